@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using MemTIFFLIB; 
-using RawLIB;
 using System.Management;
 	
 namespace TDIDemo

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using ImagingControlsLib;
-using MemTIFFLIB;
 using System.Drawing;
 
     #region Delegates 
