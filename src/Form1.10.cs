@@ -149,7 +149,10 @@ namespace TDIDemo
 						else
 						{
 							LoadAsVMUFmt(openfileImg.FileName, out bCol, out m_nImageWidth, out m_nImageHeight, ref m_pByteImage);
-							m_nImageKind = 4;
+							if (bCol)
+								m_nImageKind = 3;
+							else
+								m_nImageKind = 4;
 							if (m_pByteShading != (byte*)IntPtr.Zero)
 							{
 								chkShading.Enabled = true;

@@ -352,9 +352,7 @@ namespace TDIDemo
                         int nCol = 1;
                         if (bCol)
                             nCol = 3;
-                        // This width comes from cxImage, not from the loaded nXImage. The summing
-                        // loop below still stops by the file's sample count, nXImage*nYImage*nCol.
-                        int nImgWidth = cxImage * nCol;
+                        int nImgWidth = nXImage * nCol;
                         m_ipShadeMem = GlobalAlloc(0x0042, (uint)(nImgWidth));
                         m_pByteShading = (byte*)GlobalLock(m_ipShadeMem);
 
@@ -458,7 +456,7 @@ namespace TDIDemo
                         int nCol = 1;
                         if (bCol)
                             nCol = 3;
-                        int nImgWidth = cxImage * nCol;
+                        int nImgWidth = nXImage * nCol;
 
                         m_ipBackMem = GlobalAlloc(0x0042, (uint)(nImgWidth));
                         m_pByteBackground = (byte*)GlobalLock(m_ipBackMem);
@@ -474,7 +472,7 @@ namespace TDIDemo
                                 nAveSum[i] = nAveSum[i] + bytImg[n++];
                         }
                         for (int i = 0; i < nImgWidth; i++)
-                            m_pByteBackground[i] += (byte)(nAveSum[i] / (nXImage / cxImage * nYImage));
+                            m_pByteBackground[i] += (byte)(nAveSum[i] / nYImage);
                         nAveSum.Clear();
                         #endregion
                     }

@@ -648,7 +648,7 @@ namespace TDIDemo
 				}
 				nStart = int.Parse(textBox17.Text);
 				// move stage forward
-				SetStageDirection((int)CSTAGE_DIRECTION.FORWARD, 0);
+				SetStageDirection(1, (int)CSTAGE_DIRECTION.FORWARD);
 				// set number of TDI lines
 				SetTDILineNumber(nImages);
 				// move stage to initial position
@@ -670,12 +670,12 @@ namespace TDIDemo
 			this.Cursor = Cursors.WaitCursor;
 			ClearPicTDI();
 			if (bColor) {
-				m_nImageKind = (int)IMAGE_KIND.TDI_COLOR8;
+				m_nImageKind = (int)IMAGE_KIND.Bit16Color;
 			} else {
 				if (nDataBits == 16) {
-					m_nImageKind = (int)IMAGE_KIND.TDI_MONO16;
+					m_nImageKind = (int)IMAGE_KIND.Bit16Gray;
 				} else {
-					m_nImageKind = (int)IMAGE_KIND.TDI_MONO8;
+					m_nImageKind = (int)IMAGE_KIND.Bit8Gray;
 				}
 			}
 			m_nImageWidth = cxImage;

@@ -860,7 +860,7 @@ namespace TDIDemo
         CheckTriggerSource();
         chkRoll.Enabled = true;
 
-        if (m_pShtImage != null || m_pByteImage != IntPtr.Zero)
+        if (m_pShtImage != null || m_pByteImage != null)
         {
           chkZoom.Enabled = true;
           chkZoomSetting.Enabled = true;
@@ -1145,7 +1145,7 @@ namespace TDIDemo
             unsafe
             {
               double vl;
-              dcam_getpropertyvalue(hDCAM, DCAM_IDPROP_INTERNALLINERATE, &vl);
+              dcam_getpropertyvalue(hDCAM, DCAM_IDPROP_SENSORMODE_LINEBUNDLEHEIGHT, &vl);
               SetValue = (int)vl;
               break;
             }

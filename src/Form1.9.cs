@@ -519,7 +519,7 @@ namespace TDIDemo
                 case 1:		// TIFF files
                 {
                     switch(m_nImageKind){
-                    case (int)IMAGEKIND.K16COL:
+                    case (int)IMAGE_KIND.Bit16Color:
                         if(((long)m_nImageWidth * (long) m_nImageHeight * 3 * 2) > MaxSize){
                             MessageBox.Show("Failed to save an image because the size is too large.",
                                 "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -531,7 +531,7 @@ namespace TDIDemo
                             m_tiffLib.SaveAsTIFF(saveDialog.FileName, 1, m_nImageWidth, m_nImageHeight, 16, (IntPtr)m_pShtImage);
                         }
                         break;
-                    case (int)IMAGEKIND.K16MONO:
+                    case (int)IMAGE_KIND.Bit16Gray:
                         if(((long)m_nImageWidth * (long) m_nImageHeight * 2) > MaxSize){
                             MessageBox.Show("Failed to save an image because the size is too large.",
                                 "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -542,7 +542,7 @@ namespace TDIDemo
                         else
                             m_tiffLib.SaveAsTIFF(saveDialog.FileName, 0, m_nImageWidth, m_nImageHeight, 16, (IntPtr)m_pShtImage);
                         break;
-                    case (int)IMAGEKIND.K8COL:
+                    case (int)IMAGE_KIND.Bit8Color:
                         if(((long)m_nImageWidth * (long) m_nImageHeight * 3) > MaxSize){
                             MessageBox.Show("Failed to save an image because the size is too large.",
                                 "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -553,7 +553,7 @@ namespace TDIDemo
                         else
                             m_tiffLib.SaveAsTIFF(saveDialog.FileName, 1, m_nImageWidth, m_nImageHeight, 8, (IntPtr)m_pByteImage);
                         break;
-                    case (int)IMAGEKIND.K8MONO:
+                    case (int)IMAGE_KIND.Bit8Gray:
                         if(((long)m_nImageWidth * (long) m_nImageHeight * 1) > MaxSize){
                             MessageBox.Show("Failed to save an image because the size is too large.",
                                 "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -574,25 +574,25 @@ namespace TDIDemo
                     m_SlideInfo.nPixelFormat =  2;
 
                     switch(m_nImageKind){
-                    case (int)IMAGEKIND.K16COL:
+                    case (int)IMAGE_KIND.Bit16Color:
                         if(chkShading.Checked == true)
                             SaveAsNDPiFmt(saveDialog.FileName, m_SlideInfo, true, m_nImageWidth, m_nImageHeight, m_pShtCorrection);
                         else
                             SaveAsNDPiFmt(saveDialog.FileName, m_SlideInfo, true, m_nImageWidth, m_nImageHeight, m_pShtImage);
                         break;
-                    case (int)IMAGEKIND.K16MONO:
+                    case (int)IMAGE_KIND.Bit16Gray:
                         if(chkShading.Checked == true)
                             SaveAsNDPiFmt(saveDialog.FileName, m_SlideInfo, false, m_nImageWidth, m_nImageHeight, m_pShtCorrection);
                         else
                             SaveAsNDPiFmt(saveDialog.FileName, m_SlideInfo, false, m_nImageWidth, m_nImageHeight, m_pShtImage);
                         break;
-                    case (int)IMAGEKIND.K8COL:
+                    case (int)IMAGE_KIND.Bit8Color:
                         if(chkShading.Checked == true)
                             SaveAsNDPiFmt(saveDialog.FileName, m_SlideInfo, true, m_nImageWidth, m_nImageHeight, m_pByteCorrection);
                         else
                             SaveAsNDPiFmt(saveDialog.FileName, m_SlideInfo, true, m_nImageWidth, m_nImageHeight, m_pByteImage);
                         break;
-                    case (int)IMAGEKIND.K8MONO:
+                    case (int)IMAGE_KIND.Bit8Gray:
                         if(chkShading.Checked == true)
                             SaveAsNDPiFmt(saveDialog.FileName, m_SlideInfo, false, m_nImageWidth, m_nImageHeight, m_pByteCorrection);
                         else
@@ -605,7 +605,7 @@ namespace TDIDemo
                 {
                     m_SlideInfo.nSlideFormat =  33;
                     switch(m_nImageKind){
-                    case (int)IMAGEKIND.K16COL:
+                    case (int)IMAGE_KIND.Bit16Color:
                     {
                         m_SlideInfo.nPixelFormat =  3;
 
@@ -615,7 +615,7 @@ namespace TDIDemo
                             SaveAsVMUFmt(saveDialog.FileName, m_SlideInfo, true, m_nImageWidth, m_nImageHeight, m_pShtImage);
                     }
                         break;
-                    case (int)IMAGEKIND.K16MONO:
+                    case (int)IMAGE_KIND.Bit16Gray:
                     {
                         m_SlideInfo.nPixelFormat = 18;
 
@@ -625,7 +625,7 @@ namespace TDIDemo
                             SaveAsVMUFmt(saveDialog.FileName, m_SlideInfo, false, m_nImageWidth, m_nImageHeight, m_pShtImage);
                     }
                         break;
-                    case (int)IMAGEKIND.K8COL:
+                    case (int)IMAGE_KIND.Bit8Color:
                     {
                         m_SlideInfo.nPixelFormat =  1;
 
@@ -635,7 +635,7 @@ namespace TDIDemo
                             SaveAsVMUFmt(saveDialog.FileName, m_SlideInfo, true, m_nImageWidth, m_nImageHeight, m_pByteImage);
                     }
                         break;
-                    case (int)IMAGEKIND.K8MONO:
+                    case (int)IMAGE_KIND.Bit8Gray:
                     {
                         m_SlideInfo.nPixelFormat = DCAM_IDFEATURE_LIGHTMODE;
 
@@ -788,9 +788,9 @@ namespace TDIDemo
                         BMPSrc = (long)i*(long)nWidth*3 + j;
                         DataSrc = (long)i*(long)nWidth + j/3;
 
-                        p8bits[BMPSrc] = (byte)(*((short*)((nint)pShtImage + DataSrc*2))/dImageBitRange);
-                        p8bits[BMPSrc+1] = (byte)(*((short*)((nint)pShtImage + DataSrc*2))/dImageBitRange);
-                        p8bits[BMPSrc+2] = (byte)(*((short*)((nint)pShtImage + DataSrc*2))/dImageBitRange);
+                        p8bits[BMPSrc] = (byte)((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange);
+                        p8bits[BMPSrc+1] = (byte)((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange);
+                        p8bits[BMPSrc+2] = (byte)((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange);
                     }
                 }
 
