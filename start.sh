@@ -13,7 +13,7 @@ if [ "$1" = "--peri" ]; then
   rm -f COM[1-5]
   python3 ../stubs/devices.py . 2>devices.log &
   devices=$!
-  trap 'kill $devices 2>/dev/null' EXIT
+  trap 'kill $devices 2>/dev/null; rm -f TDIPERICON.DLL' EXIT
   for i in $(seq 50); do [ -L COM5 ] && break; sleep 0.1; done
   LD_PRELOAD="$PWD/libptyserial.so${LD_PRELOAD:+:$LD_PRELOAD}" mono TDIDemo.exe "$@"
   exit

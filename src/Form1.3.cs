@@ -1025,6 +1025,10 @@ namespace TDIDemo
 
     private void comboBox2_SelectedIndexChanged(object sender, EventArgs e)
     {
+      // Mono clears the selection where ChangeTDImode/ChangeAREAmode assign an item the list
+      // lacks (the framework leaves it), so there is no source to set then.
+      if (comboBox2.SelectedIndex < 0)
+        return;
       bool flg = SetTriggerSource(TriggerSource[comboBox2.SelectedIndex]);
       if (flg == false)
       {

@@ -400,6 +400,10 @@ namespace TDIDemo
 
         private void checkBox6_CheckedChanged(object sender, EventArgs e)
         {
+            // LoadParam restores the box before Form1_Load fills dataGridView1 and before the
+            // controller is open; the scans apply the correction lane by lane.
+            if (m_bFormLoading)
+                return;
             bool bShading = checkBox6.Checked;
             // Re-applies the correction for the lane chosen in comboBox19 whenever shading is
             // toggled.

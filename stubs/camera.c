@@ -1,16 +1,17 @@
-/* Stand-in for the camera maker's C API (dcam_* in dcamapi.dll, declared in src/Form1.Dcam.cs),
- * built as $(OUT)/dcamapi.dll. One simulated TDI line-scan camera: W x H sensor with H TDI
- * stages, grey or colour (DCAMSTUB_COLOR=1: three interleaved 16-bit samples R,G,B), model string
- * from DCAMSTUB_MODEL (default one that Form1_Load knows). It looks at a stained test slide that moves along the columns at SPEED
- * sensor rows per second under a warm lamp with vignetting and column fixed patterns.
- * Area frames show the slide moving, streaked over the exposure; TDI lines follow it at the line
- * rate, and with the internal trigger a rate away from SPEED / binning (or the wrong readout
- * direction) smears each line over stages x mismatch rows (an external trigger is taken as
- * encoder-synchronous, paced at the line rate). Capture mode 2 (dark) sees no light, capture
- * mode 3 (shading) sees the lamp without the slide; stored in a memory slot, the column means of
- * such a frame are subtracted from (subtract on) or flat-field (shading correction on) later
- * frames, since each column is one pixel of the line sensor. Binning averages. Ids below are the
- * DCAM_* values of src/Form1.Dcam.cs. */
+/* Stand-in for the camera maker's C API (the dcam_* functions of dcamapi.dll that
+ * src/Form1.Dcam.cs declares), built as $(OUT)/dcamapi.dll. One simulated TDI line-scan camera:
+ * W x H sensor with H TDI stages; grey, or colour with DCAMSTUB_COLOR=1 (three interleaved 16-bit
+ * samples R,G,B); model string from DCAMSTUB_MODEL (default: one that Form1_Load knows).
+ * It looks at a stained test slide that moves along the columns at SPEED sensor rows per second,
+ * under a warm lamp with vignetting and column fixed patterns. Area frames show the slide moving,
+ * streaked over the exposure. TDI lines follow it at the line rate; with the internal trigger a
+ * rate away from SPEED / binning (or the wrong readout direction) smears each line over
+ * stages x mismatch rows. An external trigger is paced by the controller's TDI line rate, which
+ * devices.py leaves in the file TRIGGER of the working directory, and smears the same way; without
+ * that file it counts as encoder-synchronous. Capture mode 2 (dark) sees no light, capture mode 3 (shading) the lamp without the
+ * slide; stored in a memory slot, the column means of such a frame are subtracted from
+ * (subtract on) or flat-field (shading correction on) later frames, each column being one pixel
+ * of the line sensor. Binning averages. The ids are the DCAM_* values of src/Form1.Dcam.cs. */
 #include <math.h>
 #include <pthread.h>
 #include <stdint.h>
@@ -153,16 +154,25 @@ static double csum(const int32_t *P, Pos p, int x)
     return p.k * P[(size_t)LY * W + x] + r[0] + p.f * (r[W] - r[0]);
 }
 
+static double trigger_rate(void)   /* lines per second of the external trigger, 0 if none */
+{
+    double r = 0;
+    FILE *f = fopen("TRIGGER", "r");
+    if (f) { if (fscanf(f, "%lf", &r) != 1) r = 0; fclose(f); }
+    return r;
+}
+
 static void render(unsigned char *buf, double tf)   /* the frame completed at time tf */
 {
     int cx = fcx, cy = fcy, b = W / fcx, x, c, i, mode = (int)V(P_CAPMODE), bgr = colour && V(P_COLORTYPE) == 3;
-    double fs = (1 << fbits) - 1, rate = V(P_LINERATE), e = ftdi ? H / rate : expo, L, m[3], il[W], of[W];
-    double light = mode == 2 ? 0 : 0.42 * e / 0.0064 * (1 + sens / 16.0) * (1 + V(P_GAIN) / 64);
+    double trig = ftdi && V(P_TRIGSOURCE) == 2 ? trigger_rate() : 0;
+    double fs = (1 << fbits) - 1, rate = trig > 0 ? trig : V(P_LINERATE), e = ftdi ? H / rate : expo, L, m[3], il[W], of[W];
+    double light = mode == 2 ? 0 : 0.25 * e / 0.0064 * (1 + sens / 16.0) * (1 + V(P_GAIN) / 64);
     unsigned s = (unsigned)delivered * 2654435761u + 1;
     Cal *sub = V(P_SUBTRACT) == 2 && mode == 1 ? &dark[(int)V(P_SUBMEM) - 1] : NULL;
     Cal *sh = V(P_SHADING) == 2 && mode == 1 ? &shade[(int)V(P_SHADMEM) - 1] : NULL;
     Cal *cal = mode == 2 ? &pdark : mode == 3 ? &pshade : NULL;
-    if (ftdi && V(P_TRIGSOURCE) == 1)   /* charge moves b rows per line, the slide SPEED / rate */
+    if (ftdi && (V(P_TRIGSOURCE) == 1 || trig > 0))   /* charge moves b rows per line, the slide SPEED / rate */
         L = b + (double)H / b * fabs(SPEED / rate - (V(P_READDIR) == 1 ? b : -b));
     else
         L = ftdi ? b : b + SPEED * e;
@@ -197,9 +207,8 @@ static void render(unsigned char *buf, double tf)   /* the frame completed at ti
         }
     }
     if (cal) {
-        for (c = 0; c < nch; c++) {
+        for (c = 0; c < nch; c++)
             for (x = 0; x < cx; x++) cal->mean[c] += cal->v[c * W + x] / cx;
-        }
         cal->ok = 1;
     }
 }
@@ -268,7 +277,9 @@ int dcam_getmodelinfo(int index, int id, char *buf, int bytes)
 }
 int dcam_getcapability(int h, int *cap, int kind) { CAM(h); if (kind != 0) return 0; *cap = CAPS; return 1; }
 int dcam_getdatasize(int h, Size *s) { CAM(h); pthread_mutex_lock(&mu); datasize(&s->cx, &s->cy); pthread_mutex_unlock(&mu); return 1; }
-int dcam_getdatatype(int h, int *t) { CAM(h); *t = colour || V(P_BITS) > 8 ? DT_UINT16 : DT_UINT8; return 1; }
+/* samples are as wide as the deepest bit setting needs; fewer bits narrow the range only */
+static int wide(void) { const Prop *p = &props[P_BITS - P_SENSORMODE]; return p->v[p->n - 1] > 8; }
+int dcam_getdatatype(int h, int *t) { CAM(h); *t = wide() ? DT_UINT16 : DT_UINT8; return 1; }
 int dcam_getbitstype(int h, int *t) { CAM(h); *t = colour ? 2 : 1; return 1; }
 int dcam_getdatarange(int h, int *max, int *min) { CAM(h); *max = (1 << (int)V(P_BITS)) - 1; if (min) *min = 0; return 1; }
 int dcam_getbinning(int h, int *f) { CAM(h); *f = binning; return 1; }
@@ -306,7 +317,7 @@ static int extended(int cmd, Hdr *hd, unsigned size)
         if (size < sizeof(Feature)) return 0;
         if (cmd == MSG_SETGETPARAM) {
             double v = f->featurevalue;
-            if (f->featureid == FEAT_EXPOSURETIME && !tdi() && v >= 1e-5 && v <= 10) expo = v;
+            if (f->featureid == FEAT_EXPOSURETIME && v >= 1e-5 && v <= 10) expo = v;
             else if (f->featureid == FEAT_GAIN && !setprop(P_GAIN, v)) return 0;
             else if (f->featureid == FEAT_SENSITIVITY && v >= 0 && v <= 255 && v == floor(v)) sens = (int)v;
             else if (f->featureid != FEAT_GAIN) return 0;
@@ -386,7 +397,7 @@ int dcam_allocframe(int h, int n)
     if (frames || n < 1) return 0;
     pthread_mutex_lock(&mu);
     datasize(&fcx, &fcy);
-    fspp = nch, fbits = (int)V(P_BITS), fu8 = !colour && fbits == 8, ftdi = tdi();
+    fspp = nch, fbits = (int)V(P_BITS), fu8 = !wide(), ftdi = tdi();
     frames = calloc(n, sizeof *frames);
     for (i = 0; i < n; i++) frames[i] = malloc((size_t)fcx * fcy * fspp * 2);   /* room for 16 bits */
     nframes = n, delivered = 0, newest = -1;

@@ -13,6 +13,12 @@ STX, CR = 0x02, 0x0D
 UNIT = 10000  # position units (0.1 um) per mm
 
 
+def two(i):  # an axis (0 = X, 1 = Y) or a direction (0 = forward, 1 = back)
+    if i not in (0, 1):
+        raise IndexError(i)
+    return i
+
+
 def log(*a):
     print(*a, file=sys.stderr, flush=True)
 
@@ -53,11 +59,10 @@ class Stage:
         self.focus_y, self.focus_z = [], []
         self.tdi = {"rate": 0, "lines": 0, "start": [0, 0]}
         self.presets = {}
-        self.z = 0
-        self.shutter = "closed"
+        self.z, self.shutter = 0, "closed"
 
     def axis(self, a):
-        return [self.x, self.y][a]
+        return [self.x, self.y][two(a)]
 
     def run(self, a):
         ax = self.axis(a)
@@ -66,14 +71,6 @@ class Stage:
             ax.move(self.scan_range[d], self.scan_speed[d])
         else:
             ax.move(ax.target + self.x_lane if ax.direction == 0 else self.x_home, ax.speed)
-
-    def focus_at(self, y):
-        # Z of the focus table at Y, linear between the first two points
-        if len(self.focus_y) < 2 or len(self.focus_z) < 2:
-            return None
-        y1, y2 = self.focus_y[:2]
-        z1, z2 = self.focus_z[:2]
-        return z1 if y1 == y2 else z1 + (z2 - z1) * (y - y1) / (y2 - y1)
 
 
 # ---- controller: one text command per line, answered "<status> [values]" ----
@@ -102,9 +99,6 @@ def controller(st, line):
             st.x.zero, st.y.zero = st.x.pos(), st.y.pos()
         elif c == "RUN":
             st.run(ia())
-            z = st.focus_at(st.y.target)
-            if ia() == 1 and z is not None:
-                log("controller: focus Z %g at the run's end Y %d" % (z, st.y.target))
         elif c == "STOP":
             st.axis(ia()).stop()
         elif c == "SETDIR":
@@ -127,10 +121,12 @@ def controller(st, line):
             return "0 %r" % st.focus_z[ia()] if 0 <= ia() < len(st.focus_z) else "1"
         elif c == "TDIRATE":
             st.tdi["rate"] = ia()
+            with open(TRIGGER, "w") as f:   # the trigger line to the camera stand-in (camera.c)
+                f.write("%d\n" % ia())
         elif c == "TDILINES":
             st.tdi["lines"] = ia()
         elif c == "TDISTART":
-            st.tdi["start"][ia()] = int(n[1])
+            st.tdi["start"][two(ia())] = int(n[1])
         else:
             return "1"
     except (IndexError, ValueError):
@@ -279,6 +275,8 @@ def main():
     kinds = {"controller": "controller", "z": "Z", "shutter": "shutter", "y": "Y", "x": "X"}
     if len(set(ports.values())) != len(ports):
         sys.exit("devices.py: two devices on one COM port")
+    global TRIGGER
+    TRIGGER = os.path.join(folder, "TRIGGER")
     st, devs, links = Stage(), {}, []
     for name, n in ports.items():
         m, s = os.openpty()
@@ -292,8 +290,8 @@ def main():
         log("%s on %s -> %s" % (name, link, os.ttyname(s)))
 
     def stop(*_):
-        for link in links:
-            if os.path.islink(link):
+        for link in links + [TRIGGER]:
+            if os.path.lexists(link):
                 os.unlink(link)
         sys.exit(0)
     signal.signal(signal.SIGTERM, stop)
