@@ -6,6 +6,8 @@ cd "$(dirname "$0")"
 dotnet build tests/TDIDemo.Tests.csproj -nologo -v q
 cd tests/bin
 export MONO_IOMAP=all
+# the serial cable's modem lines for the device stand-in's pseudo-terminals (stubs/ptyserial.c)
+export LD_PRELOAD="$PWD/libptyserial.so${LD_PRELOAD:+:$LD_PRELOAD}"
 set +e
 mono xunit.console.exe TDIDemo.Tests.dll -noappdomain -parallel none "$@" | tee /tmp/tdidemo-tests.log
 rc=${PIPESTATUS[0]}

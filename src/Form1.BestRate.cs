@@ -78,10 +78,10 @@ namespace TDIDemo
 
         /// <summary>
         /// Adds one dataGridLineRate row for the image just acquired. The evaluated samples are the
-        /// centre of the image, at most 512 x 512 pixels (all samples of a colour pixel).
-        /// ColumnContrast is the mean absolute difference of neighbouring lines along the scan
-        /// times 1000 (larger = sharper), ColumnContrast2 is max - min, ColumnTemp keeps the
-        /// samples for the histogram.
+        /// centre of the image, at most 512 x 512 pixels (all samples of a colour pixel; 16-bit
+        /// samples are unsigned). ColumnContrast is the mean absolute difference of neighbouring
+        /// lines along the scan times 1000 (larger = sharper), ColumnContrast2 is max - min,
+        /// ColumnTemp keeps the samples for the histogram.
         /// </summary>
         private unsafe void AddBestRateRow(int nRate)
         {
@@ -90,23 +90,27 @@ namespace TDIDemo
             int nW = Math.Min(m_nImageWidth, 512), nH = Math.Min(m_nImageHeight, 512);
             int nX = (m_nImageWidth - nW) / 2, nY = (m_nImageHeight - nH) / 2;
             int nLine = nW * nBand;
-            short[] val = new short[nLine * nH];
+            int[] nVal = new int[nLine * nH];
             for (int y = 0; y < nH; y++)
             {
                 long lSrc = ((long)(nY + y) * m_nImageWidth + nX) * nBand;
                 for (int i = 0; i < nLine; i++)
-                    val[y * nLine + i] = bSht ? m_pShtImage[lSrc + i] : (short)m_pByteImage[lSrc + i];
+                    nVal[y * nLine + i] = bSht ? (ushort)m_pShtImage[lSrc + i] : m_pByteImage[lSrc + i];
             }
-            int nMax = (val.Length > 0) ? val[0] : 0, nMin = nMax;
+            int nMax = 0, nMin = int.MaxValue;
             long lSum = 0;
-            for (int i = 0; i < val.Length; i++)
+            // The histogram (pictureBox13) bins short values below 3500; larger ones are kept at
+            // short.MaxValue so that none turns negative.
+            short[] val = new short[nVal.Length];
+            for (int i = 0; i < nVal.Length; i++)
             {
-                nMax = Math.Max(nMax, val[i]);
-                nMin = Math.Min(nMin, val[i]);
+                nMax = Math.Max(nMax, nVal[i]);
+                nMin = Math.Min(nMin, nVal[i]);
                 if (i >= nLine)
-                    lSum += Math.Abs(val[i] - val[i - nLine]);
+                    lSum += Math.Abs(nVal[i] - nVal[i - nLine]);
+                val[i] = (short)Math.Min(nVal[i], short.MaxValue);
             }
-            int nCount = val.Length - nLine;
+            int nCount = nVal.Length - nLine;
             int nContrast = (nCount > 0) ? (int)(lSum * 1000 / nCount) : 0;
 
             int n = dataGridLineRate.Rows.Add();

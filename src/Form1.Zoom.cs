@@ -74,8 +74,9 @@ namespace TDIDemo
                 long lSrc = ((long)(nY + y) * m_nImageWidth + nX) * nBand;
                 for (int i = 0; i < nLine; i++)
                 {
-                    short s = (pSht != null) ? pSht[lSrc + i] : (short)pByte[lSrc + i];
-                    m_pShtZoom[y * nLine + i] = s;
+                    // 16-bit samples are unsigned.
+                    int s = (pSht != null) ? (ushort)pSht[lSrc + i] : pByte[lSrc + i];
+                    m_pShtZoom[y * nLine + i] = (short)s;
                     // As in ImageEnhance: 16-bit colour uses each channel's range, every other kind
                     // the common one, and the channel order is reversed for the bitmap.
                     int c = i % nBand;

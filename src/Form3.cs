@@ -52,7 +52,7 @@ namespace TDIDemo
             this.AutoScaleDimensions = new SizeF(6f, 11f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = SystemColors.ControlText;
-            this.ClientSize = new Size(324, 40);
+            this.ClientSize = new Size(324, 46);
             this.ControlBox = false;
             this.Controls.Add(this.label1);
             this.ForeColor = Color.Yellow;

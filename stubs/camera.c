@@ -7,9 +7,10 @@
  * streaked over the exposure. TDI lines follow it at the line rate; with the internal trigger a
  * rate away from SPEED / binning (or the wrong readout direction) smears each line over
  * stages x mismatch rows. An external trigger is paced by the controller's TDI line rate, which
- * devices.py leaves in the file TRIGGER of the working directory, and smears the same way; without
- * that file it counts as encoder-synchronous. Capture mode 2 (dark) sees no light, capture mode 3 (shading) the lamp without the
- * slide; stored in a memory slot, the column means of such a frame are subtracted from
+ * devices.py leaves in the file TRIGGER of the working directory with the Y stage direction (a
+ * forward run moves the slide the other way), and smears the same way;
+ * without that file it counts as encoder-synchronous. Capture mode 2 (dark) sees no light,
+ * capture mode 3 (shading) the lamp without the slide; stored in a memory slot, the column means of such a frame are subtracted from
  * (subtract on) or flat-field (shading correction on) later frames, each column being one pixel
  * of the line sensor. Binning averages. The ids are the DCAM_* values of src/Form1.Dcam.cs. */
 #include <math.h>
@@ -85,6 +86,7 @@ static double val[NP], expo = 0.004, tmean[3];
 static const double tint[3] = { 1.0, 0.85, 0.6 };   /* lamp colour seen by R, G, B */
 static char model[64];
 static int32_t *cum;                  /* per channel (LY+1) x W running sums of the slide x 60000 */
+static int cum_nch;                   /* the channels cum was built for */
 static float ill[W], off[W];          /* lamp x vignetting x pixel gain, dark offset per column */
 static Cal shade[NSLOT], dark[NSLOT], pshade, pdark;
 /* capture: geometry latched at allocframe, frames in a ring of nframes */
@@ -124,6 +126,8 @@ static void build_slide(void)   /* stained cells (darker nuclei) and ruled lines
         for (x = 0; x < W; x++)
             if (y % 256 < 2 || x % 512 < 2)
                 for (c = 0; c < 3; c++) t[((size_t)c * LY + y) * W + x] *= 0.3f;
+    free(cum);
+    cum_nch = nch;
     cum = calloc((size_t)nch * (LY + 1) * W, sizeof *cum);
     for (c = 0; c < nch; c++) {
         int32_t *p = cum + (size_t)c * (LY + 1) * W;
@@ -154,18 +158,19 @@ static double csum(const int32_t *P, Pos p, int x)
     return p.k * P[(size_t)LY * W + x] + r[0] + p.f * (r[W] - r[0]);
 }
 
-static double trigger_rate(void)   /* lines per second of the external trigger, 0 if none */
+static double trigger_rate(int *dir)   /* lines per second of the external trigger, 0 if none */
 {
     double r = 0;
     FILE *f = fopen("TRIGGER", "r");
-    if (f) { if (fscanf(f, "%lf", &r) != 1) r = 0; fclose(f); }
+    if (f) { if (fscanf(f, "%lf %d", &r, dir) != 2) r = 0; fclose(f); }
     return r;
 }
 
 static void render(unsigned char *buf, double tf)   /* the frame completed at time tf */
 {
     int cx = fcx, cy = fcy, b = W / fcx, x, c, i, mode = (int)V(P_CAPMODE), bgr = colour && V(P_COLORTYPE) == 3;
-    double trig = ftdi && V(P_TRIGSOURCE) == 2 ? trigger_rate() : 0;
+    int sdir = 1;   /* a forward stage run (0) moves the slide the other way: BACKWARD readout matches */
+    double trig = ftdi && V(P_TRIGSOURCE) == 2 ? trigger_rate(&sdir) : 0;
     double fs = (1 << fbits) - 1, rate = trig > 0 ? trig : V(P_LINERATE), e = ftdi ? H / rate : expo, L, m[3], il[W], of[W];
     double light = mode == 2 ? 0 : 0.25 * e / 0.0064 * (1 + sens / 16.0) * (1 + V(P_GAIN) / 64);
     unsigned s = (unsigned)delivered * 2654435761u + 1;
@@ -173,7 +178,7 @@ static void render(unsigned char *buf, double tf)   /* the frame completed at ti
     Cal *sh = V(P_SHADING) == 2 && mode == 1 ? &shade[(int)V(P_SHADMEM) - 1] : NULL;
     Cal *cal = mode == 2 ? &pdark : mode == 3 ? &pshade : NULL;
     if (ftdi && (V(P_TRIGSOURCE) == 1 || trig > 0))   /* charge moves b rows per line, the slide SPEED / rate */
-        L = b + (double)H / b * fabs(SPEED / rate - (V(P_READDIR) == 1 ? b : -b));
+        L = b + (double)H / b * fabs(SPEED / rate - (V(P_READDIR) == (trig > 0 && sdir == 0 ? 2 : 1) ? b : -b));
     else
         L = ftdi ? b : b + SPEED * e;
     for (c = 0; c < nch; c++) {
@@ -260,7 +265,7 @@ int dcam_open(int *h, int index, void *reserved)
 {
     int i;
     if (!inited || opened || index != 0 || !h) return 0;
-    if (!cum) build_slide();
+    if (!cum || cum_nch != nch) build_slide();
     for (i = 0; i < NP; i++) val[i] = props[i].def;
     binning = 1, sens = 0, expo = 0.004;
     memset(shade, 0, sizeof shade), memset(dark, 0, sizeof dark), pshade.ok = pdark.ok = 0;

@@ -73,6 +73,13 @@ class Stage:
             ax.move(ax.target + self.x_lane if ax.direction == 0 else self.x_home, ax.speed)
 
 
+def trigger(st):
+    # the trigger line to the camera stand-in (camera.c): TDI line rate and Y scan direction
+    if st.tdi["rate"] > 0:
+        with open(TRIGGER, "w") as f:
+            f.write("%d %d\n" % (st.tdi["rate"], st.y.direction))
+
+
 # ---- controller: one text command per line, answered "<status> [values]" ----
 def controller(st, line):
     w = line.split()
@@ -105,6 +112,7 @@ def controller(st, line):
             if int(n[1]) not in (0, 1):
                 return "1"
             st.axis(ia()).direction = int(n[1])
+            trigger(st)
         elif c == "?DIR":
             return "0 %d" % st.axis(ia()).direction
         elif c == "?STS":
@@ -121,8 +129,7 @@ def controller(st, line):
             return "0 %r" % st.focus_z[ia()] if 0 <= ia() < len(st.focus_z) else "1"
         elif c == "TDIRATE":
             st.tdi["rate"] = ia()
-            with open(TRIGGER, "w") as f:   # the trigger line to the camera stand-in (camera.c)
-                f.write("%d\n" % ia())
+            trigger(st)
         elif c == "TDILINES":
             st.tdi["lines"] = ia()
         elif c == "TDISTART":

@@ -1,0 +1,158 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TDIDemo.Tests
+{
+    /// <summary>J15-J20: live view, rolling live, picture size, guide line, live TIFF, shutter.</summary>
+    public class LiveTests
+    {
+        static T C<T>(Form1 f, string name) { return Ui.Get<T>(f, name); }
+
+        static bool Frames(Form1 f, int n)
+        {
+            return App.Pump(10000, () => C<PictureBox>(f, "pictureBox1").Image != null && C<int>(f, "nCounter") >= n);
+        }
+
+        [Fact]
+        public void LiveShowsFramesHistogramAndAutoRangeThenStops()
+        {
+            using (var app = new App())
+                app.Do(f =>
+                {
+                    C<CheckBox>(f, "chkHistogram").Checked = true;
+                    C<CheckBox>(f, "checkBox7").Checked = true;
+                    C<CheckBox>(f, "checkBox2").Checked = true;
+                    Assert.True(Frames(f, 3));
+                    Assert.True(Ui.Shown(C<PictureBox>(f, "picHistogram")));
+                    Assert.False(C<ComboBox>(f, "comboBox3").Enabled);
+                    int max = C<int>(f, "nMaxLutVal"), min = C<int>(f, "nMinLutVal");
+                    Assert.True(min < max && max < C<int>(f, "m_nCameraMaxVal"), min + ".." + max);
+                    Ui.Click(f, "button41_Click");   // no shading calibration during live
+                    Assert.Equal(new[] { "Failed to set a shading image to memory." }, app.Messages);
+                    C<CheckBox>(f, "checkBox2").Checked = false;
+                    Assert.False(C<bool>(f, "bStart"));
+                    Assert.False(Ui.Shown(C<PictureBox>(f, "picHistogram")));
+                    Assert.True(C<ComboBox>(f, "comboBox3").Enabled);
+                });
+        }
+
+        [Fact]
+        public void SecondLiveToggleRunsAreaLiveAndLocksTheFirst()
+        {
+            using (var app = new App())
+                app.Do(f =>
+                {
+                    var mode = C<ComboBox>(f, "comboBox6");
+                    mode.SelectedIndex = 1;
+                    C<CheckBox>(f, "checkBox11").Checked = true;
+                    Assert.True(Frames(f, 2));
+                    Assert.Equal(1, Cam.Prop(f, "SENSORMODE"));
+                    Assert.False(C<CheckBox>(f, "checkBox2").Enabled);
+                    C<CheckBox>(f, "checkBox11").Checked = false;
+                    Assert.False(C<bool>(f, "bStart"));
+                    Assert.True(C<CheckBox>(f, "checkBox2").Enabled);
+                });
+        }
+
+        [Fact]
+        public void RollingLiveStacksTheLastFrames()
+        {
+            using (var app = new App())
+                app.Do(f =>
+                {
+                    C<NumericUpDown>(f, "nUpDownRoll").Value = 3;
+                    C<CheckBox>(f, "chkRoll").Checked = true;
+                    Assert.True(Frames(f, 5));
+                    Image img = C<PictureBox>(f, "pictureBox1").Image;
+                    Assert.Equal(new Size(C<int>(f, "cxImage") / 4, C<int>(f, "cyImage") / 4 * 3), img.Size);
+                    C<CheckBox>(f, "chkRoll").Checked = false;
+                    Assert.False(C<bool>(f, "bStart"));
+                    Assert.True(C<CheckBox>(f, "checkBox2").Enabled);
+                });
+        }
+
+        [Fact]
+        public void PictureSizeModeCombosMirrorEachOther()
+        {
+            using (var app = new App())
+                app.Do(f =>
+                {
+                    C<ComboBox>(f, "comboBox12").SelectedIndex = 1;
+                    Assert.Equal(PictureBoxSizeMode.StretchImage, C<PictureBox>(f, "pictureBox1").SizeMode);
+                    Assert.Equal(1, C<ComboBox>(f, "comboBox15").SelectedIndex);
+                    C<ComboBox>(f, "comboBox15").SelectedIndex = 2;
+                    Assert.Equal(PictureBoxSizeMode.CenterImage, C<PictureBox>(f, "pictureBox1").SizeMode);
+                    Assert.Equal(2, C<ComboBox>(f, "comboBox12").SelectedIndex);
+                });
+        }
+
+        [Fact]
+        public void GuideLineIsDraggedOnLiveAndItsColoursChosen()
+        {
+            using (var app = new App())
+            {
+                app.Answer(Color.Lime, Color.Red);
+                app.Do(f =>
+                {
+                    C<CheckBox>(f, "checkBox2").Checked = true;
+                    Assert.True(Frames(f, 1));
+                    C<CheckBox>(f, "chkVLine").Checked = true;
+                    var p = C<Point[]>(f, "m_pointVLine");
+                    int x = p[0].X, y = p[1].Y / 2;
+                    Ui.Call(f, "pictureBox1_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                    Ui.Call(f, "pictureBox1_MouseMove", null, new MouseEventArgs(MouseButtons.Left, 0, x + 40, y, 0));
+                    Ui.Call(f, "pictureBox1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, x + 40, y, 0));
+                    Ui.Call(f, "pictureBox1_MouseMove", null, new MouseEventArgs(MouseButtons.None, 0, x + 90, y, 0));
+                    Assert.Equal(x + 40, C<Point[]>(f, "m_pointVLine")[0].X);
+                    Assert.Equal(x + 40, C<Point[]>(f, "m_pointVLine")[1].X);
+                    C<CheckBox>(f, "checkBox2").Checked = false;
+                    Ui.Click(f, "btnLineColor_Click");
+                    Ui.Click(f, "btnColor_Click");
+                    Assert.Equal(Color.Lime.ToArgb(), C<Pen>(f, "m_penVLine").Color.ToArgb());
+                    Assert.Equal(Color.Red.ToArgb(), C<Pen>(f, "m_penProfile").Color.ToArgb());
+                });
+            }
+        }
+
+        [Fact]
+        public void LivePictureIsSavedAsTiff()
+        {
+            string file = App.Temp("live.tif");
+            using (var app = new App())
+            {
+                app.Answer(new FileAnswer(file, 1));
+                app.Do(f =>
+                {
+                    C<CheckBox>(f, "checkBox2").Checked = true;
+                    Assert.True(Frames(f, 1));
+                    C<CheckBox>(f, "checkBox2").Checked = false;
+                    Ui.Click(f, "button52_Click");
+                    byte[] b = File.ReadAllBytes(file);
+                    Assert.Equal("II*", System.Text.Encoding.ASCII.GetString(b, 0, 3));
+                    Assert.True(b.Length >= C<int>(f, "cxImage") * C<int>(f, "cyImage") * 2);
+                });
+            }
+        }
+
+        [Fact]
+        public void ShutterOpensAndClosesByButtonAndWithLive()
+        {
+            using (var app = new App(devices: true))
+                app.Do(f =>
+                {
+                    Ui.Click(f, "button87_Click");
+                    Assert.True(App.Pump(3000, () => app.DeviceLog.Trim().EndsWith("shutter: open")));
+                    Ui.Click(f, "button88_Click");
+                    Assert.True(App.Pump(3000, () => app.DeviceLog.Trim().EndsWith("shutter: closed")));
+                    C<CheckBox>(f, "checkBox10").Checked = true;
+                    C<CheckBox>(f, "checkBox2").Checked = true;
+                    Assert.True(App.Pump(3000, () => app.DeviceLog.Trim().EndsWith("shutter: open")));
+                    C<CheckBox>(f, "checkBox2").Checked = false;
+                    Assert.True(App.Pump(3000, () => app.DeviceLog.Trim().EndsWith("shutter: closed")));
+                });
+        }
+    }
+}
