@@ -1,3 +1,4 @@
+using System.Reflection;
 using System;
 using System.Drawing;
 using System.Linq;
@@ -24,7 +25,7 @@ namespace TDIDemo.Tests
 
         static string Info(Form f)
         {
-            return Ui.Get<Label>(f, "label1").Text;
+            return ((Label)typeof(Form2).GetField("label1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text;
         }
 
         static void Image(Form1 f, int width, int height)
