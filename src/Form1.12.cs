@@ -47,8 +47,10 @@ namespace TDIDemo {
                     // reference are scaled up and brighter ones scaled down.
                     int nShtMaxValue;
                     if (radioMax.Checked) {
-                        int nMinTemp;
-                        ImageMaxMin(pShtTemp, nWidthTemp, 1, out nShtMaxValue, out nMinTemp);
+                        nShtMaxValue = pShtTemp[0];
+                        for (int i = 1; i < nWidthTemp; i++) {
+                            nShtMaxValue = Math.Max(nShtMaxValue, pShtTemp[i]);
+                        }
                     } else {
                         int nSum = 0;
                         for (int i = 0; i < nWidthTemp; i++) {
@@ -155,8 +157,10 @@ namespace TDIDemo {
                     }
                     int nByMaxValue;
                     if (radioMax.Checked) {
-                        int nMinTemp;
-                        ImageMaxMin(pByteTemp, nWidthTemp, 1, out nByMaxValue, out nMinTemp);
+                        nByMaxValue = pByteTemp[0];
+                        for (int i = 1; i < nWidthTemp; i++) {
+                            nByMaxValue = Math.Max(nByMaxValue, pByteTemp[i]);
+                        }
                     } else {
                         int nSum = 0;
                         for (int i = 0; i < nWidthTemp; i++) {

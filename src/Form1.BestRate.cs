@@ -80,8 +80,11 @@ namespace TDIDemo
         /// Adds one dataGridLineRate row for the image just acquired. The evaluated samples are the
         /// centre of the image, at most 512 x 512 pixels (all samples of a colour pixel; 16-bit
         /// samples are unsigned). ColumnContrast is the mean absolute difference of neighbouring
-        /// lines along the scan times 1000 (larger = sharper), ColumnContrast2 is max - min,
-        /// ColumnTemp keeps the samples for the histogram.
+        /// samples within each line (of the same colour), each less its column's mean over the
+        /// lines, in millionths of the mean level (larger = sharper): the line spacing, the
+        /// brightness that the exposure of a line rate gives and the fixed pattern of the sensor's
+        /// columns do not change it. ColumnContrast2 is max - min, ColumnTemp keeps the samples
+        /// for the histogram.
         /// </summary>
         private unsafe void AddBestRateRow(int nRate)
         {
@@ -97,8 +100,11 @@ namespace TDIDemo
                 for (int i = 0; i < nLine; i++)
                     nVal[y * nLine + i] = bSht ? (ushort)m_pShtImage[lSrc + i] : m_pByteImage[lSrc + i];
             }
+            double[] dColumn = new double[nLine];
+            for (int i = 0; i < nVal.Length; i++)
+                dColumn[i % nLine] += (double)nVal[i] / nH;
             int nMax = 0, nMin = int.MaxValue;
-            long lSum = 0;
+            double dSum = 0, dLevel = 0;
             // The histogram (pictureBox13) bins short values below 3500; larger ones are kept at
             // short.MaxValue so that none turns negative.
             short[] val = new short[nVal.Length];
@@ -106,12 +112,13 @@ namespace TDIDemo
             {
                 nMax = Math.Max(nMax, nVal[i]);
                 nMin = Math.Min(nMin, nVal[i]);
-                if (i >= nLine)
-                    lSum += Math.Abs(nVal[i] - nVal[i - nLine]);
+                dLevel += nVal[i];
+                if (i % nLine >= nBand)
+                    dSum += Math.Abs(nVal[i] - dColumn[i % nLine] - nVal[i - nBand] + dColumn[i % nLine - nBand]);
                 val[i] = (short)Math.Min(nVal[i], short.MaxValue);
             }
-            int nCount = nVal.Length - nLine;
-            int nContrast = (nCount > 0) ? (int)(lSum * 1000 / nCount) : 0;
+            int nCount = nVal.Length - nH * nBand;
+            int nContrast = (nCount > 0 && dLevel > 0) ? (int)(dSum / nCount / (dLevel / nVal.Length) * 1000000) : 0;
 
             int n = dataGridLineRate.Rows.Add();
             DataGridViewCellCollection cells = dataGridLineRate.Rows[n].Cells;

@@ -77,8 +77,6 @@ namespace TDIDemo {
 			}
 			SetupPositionY = nYPosition;
 
-			cs_dcam_getbitstype();
-			cs_dcam_getdatasize();
 			toolStripStatusLabel1.Text = "Busy";
 			this.Cursor = Cursors.WaitCursor;
 			label1.Text = "Image Tiling";
@@ -91,6 +89,8 @@ namespace TDIDemo {
 			int nTriggerTemp = GetTriggerSource();
 			SetSensorMode(1);
 			SetTriggerSource(1);
+			cs_dcam_getbitstype();
+			cs_dcam_getdatasize();
 
 			// m_nImageKind selects the buffer and the stride in ZoomForDemoSetting: 1 is colour in
 			// the short buffer, 2 is mono 16-bit, and 4 is mono 8-bit.

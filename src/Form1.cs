@@ -1249,8 +1249,9 @@ namespace TDIDemo
 
         /// <summary>
         /// Rereads the camera's grey-level range and applies only the Maximum of both control sets.
-        /// Lowering Maximum below a control's Value clamps that Value, so the controls follow a
-        /// smaller range; Minimum and the stored LUT limits are left unchanged.
+        /// The stored LUT limits that the controls' handlers write back are first brought into the
+        /// new range (the minimum below the maximum); lowering Maximum below a control's Value then
+        /// clamps that Value, so the controls follow a smaller range. Minimum is left unchanged.
         /// </summary>
         private unsafe bool CheckDataRange()
         {
@@ -1261,6 +1262,10 @@ namespace TDIDemo
             {
                 m_nCameraMinVal = down;
                 m_nCameraMaxVal = up;
+                nMaxLutVal = Math.Min(nMaxLutVal, up);
+                nMinLutVal = Math.Min(nMinLutVal, nMaxLutVal - 1);
+                m_nTDIMaxLut = Math.Min(m_nTDIMaxLut, up);
+                m_nTDIMinLut = Math.Min(m_nTDIMinLut, m_nTDIMaxLut - 1);
                 // image
                 numericUpDown22.Maximum = (decimal)up;
                 // Maximum only; the lower limit is kept just in m_nCameraMinVal.

@@ -147,13 +147,16 @@ namespace TDIDemo.Tests
                 app.Do(f =>
                 {
                     var grid = C<DataGridView>(f, "dataGridLineRate");
+                    // the slow rate smears each line over 43 rows and the fast one over 14, but its
+                    // lines lie closer together along the scan
+                    C<NumericUpDown>(f, "numericUpDown6").Value = 13500;
                     Acquire(f, true);
                     Acquire(f, true);
-                    Assert.Equal(new[] { 20000, 30000 }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["ColumnLineRate"].Value)));
-                    Assert.Equal(45000, C<NumericUpDown>(f, "numericUpDown6").Value);
+                    Assert.Equal(new[] { 13500, 20250 }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["ColumnLineRate"].Value)));
+                    Assert.Equal(30375, C<NumericUpDown>(f, "numericUpDown6").Value);
                     Ui.Click(f, "btnCalcBest_Click");
-                    Assert.Equal("20000", C<TextBox>(f, "textBox13").Text);
-                    Assert.Equal(20000, C<NumericUpDown>(f, "numericUpDown6").Value);
+                    Assert.Equal("20250", C<TextBox>(f, "textBox13").Text);
+                    Assert.Equal(20250, C<NumericUpDown>(f, "numericUpDown6").Value);
                     grid.CurrentCell = grid.Rows[0].Cells["ColumnLineRate"];
                     Ui.Call(f, "dataGridLineRate_KeyDown", grid, new KeyEventArgs(Keys.Delete));
                     Assert.Equal(1, grid.Rows.Count);

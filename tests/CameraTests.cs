@@ -91,11 +91,20 @@ namespace TDIDemo.Tests
             using (var app = new App())
                 app.Do(f =>
                 {
+                    // auto enhance leaves its 16-bit limits stored while the controls show others
+                    C<CheckBox>(f, "checkBox7").Checked = true;
+                    C<CheckBox>(f, "checkBox2").Checked = true;
+                    Assert.True(App.Pump(10000, () => C<int>(f, "nCounter") >= 2));
+                    C<CheckBox>(f, "checkBox2").Checked = false;
                     var bits = C<ComboBox>(f, "comboBox5");
                     bits.SelectedIndex = Index(bits, "8");
                     Assert.Equal(8, Cam.Prop(f, "BITSPERCHANNEL"));
-                    Assert.Equal(255, C<NumericUpDown>(f, "numericUpDown23").Maximum);
-                    Assert.Equal(255, C<TrackBar>(f, "trackMax").Maximum);
+                    foreach (string name in new[] { "numericUpDown22", "numericUpDown23", "nUpDownMin", "nUpDownMax" })
+                        Assert.Equal(255, C<NumericUpDown>(f, name).Maximum);
+                    foreach (string name in new[] { "trackBar5", "trackBar6", "trackMin", "trackMax" })
+                        Assert.Equal(255, C<TrackBar>(f, name).Maximum);
+                    bits.SelectedIndex = Index(bits, "16");
+                    Assert.Equal(65535, C<TrackBar>(f, "trackMax").Maximum);
                 });
         }
 

@@ -56,11 +56,18 @@ namespace TDIDemo.Tests
         public void ReferenceFilesCorrectTheImageByMaximumOrAverageAndReset()
         {
             int w = 4096;
-            string shade = Slide.Vmu("shade16.vmu", 18, w, 2, Slide.Bytes((x, y) => x < w / 2 ? 2000 : 1000, w, 2));
+            string shade = Slide.Vmu("shade16.vmu", 18, w, 2, Slide.Bytes((x, y) => x < w / 2 ? 1000 : 2000, w, 2));
+            byte[] rows8 = new byte[w * 2], image8 = new byte[w * 2];
+            for (int i = 0; i < rows8.Length; i++)
+            {
+                rows8[i] = (byte)(i % w < w / 2 ? 100 : 200);
+                image8[i] = (byte)(20 + i % 90);
+            }
+            string shade8 = Slide.Vmu("shade8.vmu", 17, w, 2, rows8), grey8 = Slide.Vmu("grey8.vmu", 17, w, 2, image8);
             string back = Slide.Vmu("back16.vmu", 18, w, 2, Slide.Bytes((x, y) => 90 + 20 * y, w, 2));
             using (var app = new App())
             {
-                app.Answer(new FileAnswer(shade), new FileAnswer(back));
+                app.Answer(new FileAnswer(shade), new FileAnswer(back), new FileAnswer(grey8), new FileAnswer(shade8));
                 app.Do(f =>
                 {
                     ImageTests.Capture(f, 2);
@@ -73,7 +80,7 @@ namespace TDIDemo.Tests
                     Assert.True(chk.Enabled);
                     long left = 70 * w + 100, right = 70 * w + 3000;
                     Func<long, int, short> corrected = (i, reference) =>
-                        (short)((Slide.Short(f, "m_pShtImage", i) - 100) * reference / (i % w < w / 2 ? 2000 : 1000));
+                        (short)((Slide.Short(f, "m_pShtImage", i) - 100) * reference / (i % w < w / 2 ? 1000 : 2000));
                     chk.Checked = true;
                     Assert.Equal(corrected(left, 2000), Slide.Short(f, "m_pShtCorrection", left));
                     Assert.Equal(corrected(right, 2000), Slide.Short(f, "m_pShtCorrection", right));
@@ -85,6 +92,12 @@ namespace TDIDemo.Tests
                     Ui.Click(f, "btnCorrectionReset_Click");
                     Assert.False(chk.Enabled);
                     Assert.Equal(IntPtr.Zero, Slide.Ptr(f, "m_pShtShading"));
+                    // 8-bit: the reference is again the line's largest sample, not its first
+                    Ui.Click(f, "btnImgLoad_Click");
+                    Ui.Click(f, "btnShadeLoad_Click");
+                    C<RadioButton>(f, "radioMax").Checked = true;
+                    chk.Checked = true;
+                    Assert.Equal((byte)(image8[w + 100] * 200 / 100), Marshal.ReadByte(Slide.Ptr(f, "m_pByteCorrection"), w + 100));
                 });
             }
         }

@@ -117,6 +117,57 @@ namespace TDIDemo.Tests
             }
         }
 
+        /// <summary>The pixels of the live box drawn in the colour: their count and mean x and y.</summary>
+        static double[] Drawn(Form1 f, Color colour)
+        {
+            var p = C<PictureBox>(f, "pictureBox1");
+            using (var shot = new Bitmap(p.Width, p.Height))
+            {
+                p.DrawToBitmap(shot, new Rectangle(0, 0, p.Width, p.Height));
+                double n = 0, x = 0, y = 0;
+                for (int i = 0; i < p.Width; i++)
+                    for (int j = 0; j < p.Height; j++)
+                        if (shot.GetPixel(i, j).ToArgb() == colour.ToArgb())
+                        {
+                            n++; x += i; y += j;
+                        }
+                return new[] { n, x / n, y / n };
+            }
+        }
+
+        [Fact]
+        public void LineProfileFollowsTheLivePictureInItsColour()
+        {
+            using (var app = new App())
+            {
+                app.Answer(Color.Blue);
+                app.Do(f =>
+                {
+                    Ui.Click(f, "btnColor_Click");
+                    C<CheckBox>(f, "checkBox2").Checked = true;
+                    Assert.True(Frames(f, 2));
+                    var profile = C<ComboBox>(f, "cmbProfile");
+                    Assert.Equal(0, Drawn(f, Color.Blue)[0]);   // Off
+                    profile.SelectedItem = "Horizontal";
+                    double[] dim = Drawn(f, Color.Blue);
+                    Assert.True(dim[0] > 300, "horizontal profile: " + dim[0]);
+                    profile.SelectedItem = "Vertical";
+                    double[] dimV = Drawn(f, Color.Blue);
+                    Assert.True(dimV[0] > 300, "vertical profile: " + dimV[0]);
+                    // a brighter slide moves the levels up (horizontal) and right (vertical)
+                    C<NumericUpDown>(f, "numericUpDown8").Value = 12;
+                    int n = C<int>(f, "nCounter");
+                    Assert.True(Frames(f, n + 3));
+                    Assert.True(Drawn(f, Color.Blue)[1] > dimV[1] + 20);
+                    profile.SelectedItem = "Horizontal";
+                    Assert.True(Drawn(f, Color.Blue)[2] < dim[2] - 20);
+                    profile.SelectedItem = "Off";
+                    Assert.Equal(0, Drawn(f, Color.Blue)[0]);
+                    C<CheckBox>(f, "checkBox2").Checked = false;
+                });
+            }
+        }
+
         [Fact]
         public void LivePictureIsSavedAsTiff()
         {

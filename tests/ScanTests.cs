@@ -94,11 +94,13 @@ namespace TDIDemo.Tests
         {
             app.Do(f =>
             {
+                C<ComboBox>(f, "comboBox6").SelectedIndex = 1;   // TDI: 512-line frames
                 C<RadioButton>(f, "radioButton1").Checked = true;
+                C<NumericUpDown>(f, "numericUpDown15").Value = 2;
                 C<CheckBox>(f, "checkBox5").Checked = true;
                 Ui.Click(f, "btnAreaScan_Click");
                 Assert.Equal("Image Tiling", C<Label>(f, "label1").Text);
-                Assert.NotNull(C<PictureBox>(f, "picTDIImage").Image);
+                Image(f, 2 * 4096, 2 * 128);   // 2 x 2 area frames
             });
         }
 
@@ -143,18 +145,19 @@ namespace TDIDemo.Tests
             // issue 9.5: each forward scan sets the direction of axis 1 (Y), never of axis 0
             string log = Logged(f =>
             {
-                C<TextBox>(f, "textBox13").Text = "18000";
+                C<TextBox>(f, "textBox13").Text = "20000";
                 var best = C<BestLineRate1>(f, "bestRatePeri");
-                Ui.Get<RadioButton>(best, "radioHalf").Checked = true;
+                Ui.Get<RadioButton>(best, "radioQuarter").Checked = true;
                 Ui.Get<NumericUpDown>(best, "nUpDownRateRep").Value = 1;
                 Ui.Get<NumericUpDown>(best, "nUpDownRateStep").Value = 1;
                 Ui.Click(best, "btnStartRate_Click");
                 var grid = C<DataGridView>(f, "dataGridLineRate");
                 var rows = grid.Rows.Cast<DataGridViewRow>().ToList();
-                Assert.Equal(new[] { 9000, 18000, 27000 }, rows.Select(r => Convert.ToInt32(r.Cells["ColumnLineRate"].Value)));
+                Assert.Equal(new[] { 15000, 20000, 25000 }, rows.Select(r => Convert.ToInt32(r.Cells["ColumnLineRate"].Value)));
                 var sharpest = rows.OrderByDescending(r => Convert.ToInt32(r.Cells["ColumnContrast"].Value)).First();
                 Assert.Equal(sharpest.Cells["ColumnLineRate"].Value.ToString(), C<TextBox>(f, "textBox13").Text);
-                Assert.Equal("18000", C<TextBox>(f, "textBox13").Text);   // the rate that matches the slide's speed
+                // the rate nearest the slide's speed (18000): 13-row smear against 26 and 36
+                Assert.Equal("20000", C<TextBox>(f, "textBox13").Text);
             });
             Assert.Contains("SETDIR 1 0 -> 0", log);
             Assert.DoesNotContain("SETDIR 0 ", log);
