@@ -800,9 +800,6 @@ namespace TDIDemo {
 				ROIAssignArray3[3] = num.ToString();
 				ROIAssignArray3[4] = num2.ToString();
 				ZoomArea.Add(ROIAssignArray3);
-				// Mono's grid selects no added row (the framework selects the first), and
-				// SelectedRows[0] is read next.
-				ZoomArea[0].Selected = true;
 			}
         }
 

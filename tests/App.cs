@@ -81,6 +81,7 @@ namespace TDIDemo.Tests
             {
                 Setting("bUpgrade");   // Mono's Reset takes effect on loaded settings only
                 Settings("Reset");
+                Setting("bUpgrade", true);   // as an earlier exit saved it: the start loads the defaults
             }
             if (devices || peri)
                 StartDevices();
@@ -202,10 +203,12 @@ namespace TDIDemo.Tests
             return t.GetMethod(method).Invoke(s, null);
         }
 
-        public static object Setting(string name)
+        public static object Setting(string name, object value = null)
         {
             Type t = typeof(Form1).Assembly.GetType("TDIDemo.Properties.Settings");
             object s = t.GetProperty("Default").GetValue(null, null);
+            if (value != null)
+                t.GetProperty(name).SetValue(s, value, null);
             return t.GetProperty(name).GetValue(s, null);
         }
 

@@ -125,6 +125,7 @@ namespace TDIDemo.Tests
                     setting.Checked = true;   // no image yet: refused
                     Assert.False(setting.Checked);
                     ImageTests.Capture(f, 2);
+                    Ui.Reveal(setting);
                     setting.Checked = true;
                     var grid = C<DataGridView>(f, "dataGridZoomArea");
                     Assert.True(Ui.Shown(grid));
