@@ -87,11 +87,11 @@ namespace TDIDemo
         private const int DCAM_IDPROP_WHITEBALANCEMODE = 0x116;
         private const int DCAM_IDPROP_WHITEBALANCEUSERPRESET = 0x117;
 
-        private enum DCAM_CAPTUREMODE { SNAP = 0, LIVE = 1 }
+        private enum DCAM_CAPTUREMODE { LIVE = 1 }
         private enum DCAM_REQUEST_CMD { SETGETPARAM = 2 }
-        private enum DCAM_SENSORMODE { AREA = 1, TDI = 4, TDI_LOWRATE = 10 }
-        private enum DCAM_TRIGGERSOURCE { INTERNAL = 1, EXTERNAL = 2 }
-        private enum DCAM_READOUTDIRECTION { FORWARD = 1, BACKWARD = 2 }
+        private enum DCAM_SENSORMODE { AREA = 1 }
+        private enum DCAM_TRIGGERSOURCE { INTERNAL = 1 }
+        private enum DCAM_READOUTDIRECTION { BACKWARD = 2 }
 
         [DllImport(DCAMAPI)]
         private static extern bool dcam_init(IntPtr hInst, long* pCount, void* reserved);

@@ -32,7 +32,10 @@ namespace TDIDemo
             int nPhysicalZ, float fLens, int* pnSourceLens, int* pnResolution, IntPtr pBuffer, int* pnBufferSize);
         [DllImport(NDPREAD, EntryPoint = "GetLastErrorMessage")]
         private static extern IntPtr NdpReadLastError();
-        private static string GetLastErrorMessage() { return Marshal.PtrToStringAnsi(NdpReadLastError()); }
+        private static string GetLastErrorMessage()
+        {
+            return Marshal.PtrToStringAnsi(NdpReadLastError());
+        }
 
         [DllImport(NDPWRITE)]
         private static extern int CreateSlideA(string szFileName, IntPtr pSlideInfo);
@@ -46,6 +49,9 @@ namespace TDIDemo
         private static extern int CloseSlide(int hSlide);
         [DllImport(NDPWRITE, EntryPoint = "GetLastErrorMessageA")]
         private static extern IntPtr NdpWriteLastError();
-        private static string GetLastErrorMessageA() { return Marshal.PtrToStringAnsi(NdpWriteLastError()); }
+        private static string GetLastErrorMessageA()
+        {
+            return Marshal.PtrToStringAnsi(NdpWriteLastError());
+        }
     }
 }

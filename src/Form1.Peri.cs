@@ -18,8 +18,7 @@ namespace TDIDemo
 
         private enum CSTAGE_DIRECTION
         {
-            FORWARD = 0,
-            BACKWARD = 1
+            FORWARD = 0
         }
 
         private enum CSTAGE_STATE

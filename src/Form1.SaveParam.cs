@@ -49,9 +49,16 @@ namespace TDIDemo
             s.sTubeLens = textBox23.Text;
 
             // The lane radio is stored as its index 0..4; with none checked the old value stays.
-            int nLane = Array.FindIndex(new RadioButton[] { radioButton1, radioButton2, radioButton3, radioButton4, radioLaneNum }, r => r.Checked);
-            if (nLane >= 0)
-                s.nRadioLane = nLane;
+            if (radioButton1.Checked)
+                s.nRadioLane = 0;
+            else if (radioButton2.Checked)
+                s.nRadioLane = 1;
+            else if (radioButton3.Checked)
+                s.nRadioLane = 2;
+            else if (radioButton4.Checked)
+                s.nRadioLane = 3;
+            else if (radioLaneNum.Checked)
+                s.nRadioLane = 4;
             s.sLaneNum = textLaneNum.Text;
             s.nLBH = (int)numericUpDown7.Value;
             s.nPeriCOM = (int)numericUpDown1.Value;

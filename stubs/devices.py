@@ -66,11 +66,8 @@ class Stage:
 
     def run(self, a):
         ax = self.axis(a)
-        if a == 1:
-            d = ax.direction
-            ax.move(self.scan_range[d], self.scan_speed[d])
-        else:
-            ax.move(ax.target + self.x_lane if ax.direction == 0 else self.x_home, ax.speed)
+        d = ax.direction
+        ax.move(self.scan_range[d], self.scan_speed[d])
 
 
 def trigger(st):
@@ -91,8 +88,6 @@ def controller(st, line):
         n = [float(v) for v in w[1:]]
         if c == "?SSTS":
             return "X %d Y %d" % (st.x.moving(), st.y.moving())
-        if c == "?TDI":
-            return "0 %d %d %d %d" % (st.tdi["rate"], st.tdi["lines"], *st.tdi["start"])
         if c in ("VOL", "XACC", "XDEC", "YACC", "YDEC"):
             st.presets[c] = n[0]
         elif c == "MAGNET":

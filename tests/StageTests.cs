@@ -66,9 +66,6 @@ namespace TDIDemo.Tests
                 Ui.Click(f, "button18_Click");
                 C<NumericUpDown>(f, "numericUpDown3").Value = 777;
                 Ui.Click(f, "button19_Click");
-                C<TextBox>(f, "textBox11").Text = "?TDI";
-                Ui.Click(f, "button29_Click");
-                Assert.StartsWith("0 4321 777 ", C<TextBox>(f, "textBox12").Text);
                 Ui.Click(f, "button22_Click");
                 C<TextBox>(f, "textBox2").Text = "1000";
                 Ui.Click(f, "button23_Click");
@@ -91,6 +88,8 @@ namespace TDIDemo.Tests
             Assert.Equal(new[] { "Failed to open the serial port." }, app.Messages);
             app.Messages.Clear();
             Assert.Contains("controller: SETDIR 1 1 -> 0", log);
+            Assert.Contains("controller: TDIRATE 4321 -> 0", log);
+            Assert.Contains("controller: TDILINES 777 -> 0", log);
         }
 
         [Fact]

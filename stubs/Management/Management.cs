@@ -7,7 +7,7 @@ using System.IO;
 
 namespace System.Management
 {
-    public class ManagementClass : IDisposable
+    public class ManagementClass
     {
         private string m_sPath;
 
@@ -21,8 +21,6 @@ namespace System.Management
         /// </summary>
         public ManagementObjectCollection GetInstances()
         {
-            if (m_sPath == null)
-                throw new ObjectDisposedException("ManagementClass");
             if (m_sPath != "Win32_OperatingSystem")
                 throw new NotSupportedException("The class " + m_sPath + " is not available here.");
             Dictionary<string, object> props = new Dictionary<string, object>();
@@ -56,7 +54,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable, IDisposable
+    public class ManagementObjectCollection : IEnumerable
     {
         private readonly ManagementObject[] m_objects;
 
