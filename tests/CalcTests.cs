@@ -67,6 +67,9 @@ namespace TDIDemo.Tests
                     Ui.Get<TextBox>(c, "textObjLens").Text = "20";
                     Ui.Get<TextBox>(c, "textTubeLens").Text = "1.75";
                     Ui.Click(c, "btnVSize_Click");
+                    Ui.Get<TextBox>(c, "textLineRate").Text = "50000";
+                    Ui.Click(c, "btnScanSpeed_Click");
+                    Assert.Equal(50000 * 43.885714 / 128 / 1000, double.Parse(Ui.Get<TextBox>(c, "textScanSpeed").Text), 3);
                     c.SetScanSpeed(5);
                     Ui.Click(c, "btnLineRate_Click");
                     int rate = (int)(5000 / (43.885714 / 128));
