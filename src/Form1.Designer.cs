@@ -949,6 +949,7 @@ namespace TDIDemo
             this.groupBox4.Controls.Add(this.button7);
             this.groupBox4.Controls.Add(this.label104);
             this.groupBox4.Controls.Add(this.textBox9);
+            this.groupBox4.Controls.Add(this.button14);
             this.groupBox4.Location = new System.Drawing.Point(3, 316);
             this.groupBox4.Name = "groupBox4";
             this.groupBox4.Size = new System.Drawing.Size(296, 126);
@@ -1301,7 +1302,6 @@ namespace TDIDemo
             this.groupBox7.Controls.Add(this.button13);
             this.groupBox7.Controls.Add(this.label111);
             this.groupBox7.Controls.Add(this.textBox14);
-            this.groupBox7.Controls.Add(this.button14);
             this.groupBox7.Controls.Add(this.textBox15);
             this.groupBox7.Location = new System.Drawing.Point(303, 134);
             this.groupBox7.Name = "groupBox7";
@@ -1400,7 +1400,7 @@ namespace TDIDemo
             // 
             // button14
             // 
-            this.button14.Location = new System.Drawing.Point(6, 122);
+            this.button14.Location = new System.Drawing.Point(183, 95);
             this.button14.Name = "button14";
             this.button14.Size = new System.Drawing.Size(110, 23);
             this.button14.TabIndex = 10;

@@ -17,7 +17,7 @@ namespace TDIDemo.Tests
                 app.Do(f =>
                 {
                     Assert.True(C<bool>(f, "bDcamInit"));
-                    Assert.Contains(" ver.", f.Text);
+                    Assert.EndsWith(" ver.1.0.0.0", f.Text);
                     Assert.Equal(1, C<TabControl>(f, "tabControl1").TabPages.Count);
                     Assert.Equal(1, C<ComboBox>(f, "comboBox21").SelectedIndex);
                     Assert.Equal(8, C<DataGridView>(f, "dataGridView1").Rows.Count);
