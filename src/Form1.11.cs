@@ -771,18 +771,18 @@ namespace TDIDemo
         #endregion
 
         /// <summary>
-        /// Releases the 16-bit shading and background buffers and disables the shading checkbox.
+        /// Releases the 16-bit shading and background buffers, clearing their handles so that a later
+        /// load does not free a block reused since, and disables the shading checkbox.
         /// The radio buttons stay enabled.
         /// </summary>
         unsafe void btnCorrectionReset_Click(object sender, EventArgs e)
         {
             GlobalUnlock((IntPtr)m_pShtShading);
-            IntPtr ip;
-            ip = GlobalFree(m_ipShadeMem);
+            m_ipShadeMem = GlobalFree(m_ipShadeMem);
             m_pShtShading = null;
 
             GlobalUnlock((IntPtr)m_pShtBackground);
-            ip = GlobalFree(m_ipBackMem);
+            m_ipBackMem = GlobalFree(m_ipBackMem);
             m_pShtBackground = null;
 
             chkShading.Enabled = false;
