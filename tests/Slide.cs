@@ -52,7 +52,7 @@ namespace TDIDemo.Tests
         {
             // read by IL: Mono's reflection does not box pointer fields faithfully
             Type t = owner.GetType();
-            var m = new DynamicMethod("ptr_" + name, typeof(IntPtr), new[] { typeof(object) }, t, true);
+            var m = new DynamicMethod("ptr", typeof(IntPtr), new[] { typeof(object) }, t, true);
             ILGenerator il = m.GetILGenerator();
             il.Emit(OpCodes.Ldarg_0);
             il.Emit(OpCodes.Castclass, t);
