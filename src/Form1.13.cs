@@ -529,7 +529,11 @@ namespace TDIDemo
 				MessageBox.Show("Input a pixel size");
 				return;
 			}
-			double dPixelSize = double.Parse(textPixelSize3.Text);
+			double dPixelSize;
+			if (!double.TryParse(textPixelSize3.Text, out dPixelSize)) {
+				MessageBox.Show("Input a numerical value to the pixel size.");
+				return;
+			}
 			double dSpeed;
 			int nLineRate;
 			CalcLineRate(dPixelSize, out dSpeed, out nLineRate);

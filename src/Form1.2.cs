@@ -567,16 +567,17 @@ namespace TDIDemo
 	                DCAM_PROPERTYVALUETEXT vtext ;
 	                vtext.iProp = DCAM_IDPROP_READOUT_DIRECTION;
 	                vtext.value = dVal ;
+                    bool bText;
                     fixed (byte* p = name) {
                         vtext.text = p;
+                        vtext.textbytes = 256 ;
+                        vtext.cbSize = sizeof(DCAM_PROPERTYVALUETEXT) ;
+                        bText = dcam_getpropertyvaluetext(hDCAM, &vtext);
                     }
-                    vtext.textbytes = 256 ;
-                    vtext.cbSize = sizeof(DCAM_PROPERTYVALUETEXT) ;
 
-	                bool bText = dcam_getpropertyvaluetext(hDCAM, &vtext);
 	                if(bText){
                         System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
-                        String strText = ascii.GetString(name);
+                        String strText = ascii.GetString(name).Split('\0')[0];
 	                    comboBox9.Items.Add(strText);
 	                }
 
@@ -731,16 +732,17 @@ namespace TDIDemo
 	                DCAM_PROPERTYVALUETEXT vtext ;
 	                vtext.iProp = DCAM_IDPROP_CAPTUREMODE;
 	                vtext.value = dVal ;
+                    bool bText;
                     fixed (byte* p = name) {
                         vtext.text = p;
+                        vtext.textbytes = 256 ;
+                        vtext.cbSize = sizeof(DCAM_PROPERTYVALUETEXT) ;
+                        bText = dcam_getpropertyvaluetext(hDCAM, &vtext);
                     }
-                    vtext.textbytes = 256 ;
-                    vtext.cbSize = sizeof(DCAM_PROPERTYVALUETEXT) ;
 
-	                bool bText = dcam_getpropertyvaluetext(hDCAM, &vtext);
 	                if(bText){
                         System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
-                        String strText = ascii.GetString(name);
+                        String strText = ascii.GetString(name).Split('\0')[0];
 	                    comboBox22.Items.Add(strText);
 	                }
 
@@ -806,16 +808,17 @@ namespace TDIDemo
 	                DCAM_PROPERTYVALUETEXT vtext ;
 	                vtext.iProp = DCAM_IDPROP_TRIGGER_MODE;
 	                vtext.value = dVal ;
+                    bool bText;
                     fixed (byte* p = name) {
                         vtext.text = p;
+                        vtext.textbytes = 256 ;
+                        vtext.cbSize = sizeof(DCAM_PROPERTYVALUETEXT) ;
+                        bText = dcam_getpropertyvaluetext(hDCAM, &vtext);
                     }
-                    vtext.textbytes = 256 ;
-                    vtext.cbSize = sizeof(DCAM_PROPERTYVALUETEXT) ;
 
-	                bool bText = dcam_getpropertyvaluetext(hDCAM, &vtext);
 	                if(bText){
                         System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
-                        String strText = ascii.GetString(name);
+                        String strText = ascii.GetString(name).Split('\0')[0];
 	                    cmbTrigMode.Items.Add(strText);
 	                }
 
@@ -876,16 +879,17 @@ namespace TDIDemo
 	                DCAM_PROPERTYVALUETEXT vtext ;
 	                vtext.iProp = DCAM_IDPROP_WHITEBALANCEMODE;
 	                vtext.value = dVal ;
+                    bool bText;
                     fixed (byte* p = name) {
                         vtext.text = p;
+                        vtext.textbytes = 256 ;
+                        vtext.cbSize = sizeof(DCAM_PROPERTYVALUETEXT) ;
+                        bText = dcam_getpropertyvaluetext(hDCAM, &vtext);
                     }
-                    vtext.textbytes = 256 ;
-                    vtext.cbSize = sizeof(DCAM_PROPERTYVALUETEXT) ;
 
-	                bool bText = dcam_getpropertyvaluetext(hDCAM, &vtext);
 	                if(bText){
                         System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
-                        String strText = ascii.GetString(name);
+                        String strText = ascii.GetString(name).Split('\0')[0];
 	                    cmbWhite.Items.Add(strText);
 	                }
 

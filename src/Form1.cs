@@ -997,16 +997,18 @@ namespace TDIDemo
                     DCAM_PROPERTYVALUETEXT dpvt = new DCAM_PROPERTYVALUETEXT();
                     dpvt.iProp = DCAM_IDPROP_SENSORMODE;
                     dpvt.value = d;
+                    bool bText;
                     fixed (byte* pPointer = by)
                     {
                         dpvt.text = pPointer;
+                        dpvt.textbytes = 256;
+                        dpvt.cbSize = Marshal.SizeOf(typeof(DCAM_PROPERTYVALUETEXT));
+                        bText = dcam_getpropertyvaluetext(hDCAM, &dpvt);
                     }
-                    dpvt.textbytes = 256;
-                    dpvt.cbSize = Marshal.SizeOf(typeof(DCAM_PROPERTYVALUETEXT));
-                    if (dcam_getpropertyvaluetext(hDCAM, &dpvt))
+                    if (bText)
                     {
                         System.Text.ASCIIEncoding coder = new System.Text.ASCIIEncoding();
-                        String s = coder.GetString(by);
+                        String s = coder.GetString(by).Split('\0')[0];
                         comboBox6.Items.Add(s);
                     }
                     if (d == v)
@@ -1077,16 +1079,18 @@ namespace TDIDemo
                     DCAM_PROPERTYVALUETEXT dpvt = new DCAM_PROPERTYVALUETEXT();
                     dpvt.iProp = DCAM_IDPROP_TRIGGERPOLARITY;
                     dpvt.value = d;
+                    bool bText;
                     fixed (byte* pBy = by)
                     {
                         dpvt.text = pBy;
+                        dpvt.textbytes = 256;
+                        dpvt.cbSize = Marshal.SizeOf(typeof(DCAM_PROPERTYVALUETEXT));
+                        bText = dcam_getpropertyvaluetext(hDCAM, &dpvt);
                     }
-                    dpvt.textbytes = 256;
-                    dpvt.cbSize = Marshal.SizeOf(typeof(DCAM_PROPERTYVALUETEXT));
-                    if (dcam_getpropertyvaluetext(hDCAM, &dpvt))
+                    if (bText)
                     {
                         System.Text.ASCIIEncoding coder = new System.Text.ASCIIEncoding();
-                        String s = coder.GetString(by);
+                        String s = coder.GetString(by).Split('\0')[0];
                         comboBox4.Items.Add(s);
                     }
                     if (d == v)
@@ -1144,16 +1148,18 @@ namespace TDIDemo
                     DCAM_PROPERTYVALUETEXT dpvt = new DCAM_PROPERTYVALUETEXT();
                     dpvt.iProp = DCAM_IDPROP_TRIGGERSOURCE;
                     dpvt.value = d;
+                    bool bText;
                     fixed (byte* pBy = by)
                     {
                         dpvt.text = pBy;
+                        dpvt.textbytes = 256;
+                        dpvt.cbSize = Marshal.SizeOf(typeof(DCAM_PROPERTYVALUETEXT));
+                        bText = dcam_getpropertyvaluetext(hDCAM, &dpvt);
                     }
-                    dpvt.textbytes = 256;
-                    dpvt.cbSize = Marshal.SizeOf(typeof(DCAM_PROPERTYVALUETEXT));
-                    if (dcam_getpropertyvaluetext(hDCAM, &dpvt))
+                    if (bText)
                     {
                         System.Text.ASCIIEncoding coder = new System.Text.ASCIIEncoding();
-                        String s = coder.GetString(by);
+                        String s = coder.GetString(by).Split('\0')[0];
                         comboBox2.Items.Add(s);
                     }
                     if (d == v)

@@ -94,7 +94,9 @@ namespace TDIDemo.Tests
                     Assert.True(C<Button>(f, "btnSpeed").Enabled);
                     C<TextBox>(f, "textPixelSize3").Text = "";
                     Ui.Click(f, "btnSpeed_Click");
-                    Assert.Equal(new[] { "Input a pixel size" }, app.Messages);
+                    C<TextBox>(f, "textPixelSize3").Text = "abc";
+                    Ui.Click(f, "btnSpeed_Click");
+                    Assert.Equal(new[] { "Input a pixel size", "Input a numerical value to the pixel size." }, app.Messages);
                     C<TextBox>(f, "textPixelSize3").Text = "0.5";
                     Ui.Click(f, "btnSpeed_Click");
                     double speed = double.Parse(C<TextBox>(f, "textSpeed").Text);
