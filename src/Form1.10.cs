@@ -27,6 +27,7 @@ namespace TDIDemo
 			if (CreatePlane(nMap, &nPlane) == 0)
 			{
 				MessageBox.Show(GetLastErrorMessageA());
+				CloseSlide(nMap);
 				return;
 			}
 
@@ -46,6 +47,7 @@ namespace TDIDemo
 				if (AddStrip(nMap, (IntPtr)(pByteImage + skip), nStripHeight, nWidth*nChannel) == 0)
 				{
 					MessageBox.Show(GetLastErrorMessageA());
+					CloseSlide(nMap);
 					return;
 				}
 			}
@@ -56,6 +58,7 @@ namespace TDIDemo
 				if (AddStrip(nMap, (IntPtr)(pByteImage + skip), nLastStripHeight, nWidth*nChannel) == 0)
 				{
 					MessageBox.Show(GetLastErrorMessageA());
+					CloseSlide(nMap);
 					return;
 				}
 			}
@@ -116,7 +119,7 @@ namespace TDIDemo
 				// 画像読み込み関数呼出し
 				// m_pShtImage 16bit画像データ, m_pByteImage 8bit画像データ
 				bool bCol;
-				switch (imginfo.Extension)
+				switch (imginfo.Extension.ToLowerInvariant())
 				{
 					case ".ndpi":
 					{
@@ -392,6 +395,7 @@ namespace TDIDemo
 				if (GetImageDataInSourceBitDepth(sFileName, xpos, ypos, 0, GetSourceLens(sFileName), &nSrcLensNo, &nResolutionNo,
 					ipImgTemp, &nSize) == 0)
 				{
+					Marshal.FreeCoTaskMem(ipImgTemp);
 					MessageBox.Show(GetLastErrorMessage());
 					return;
 				}
@@ -439,6 +443,7 @@ namespace TDIDemo
 				if (GetImageDataInSourceBitDepth(sFileName, xpos, ypos, 0, GetSourceLens(sFileName), &nSrcLensNo, &nResolutionNo,
 					ipImgTemp, &nSize) == 0)
 				{
+					Marshal.FreeCoTaskMem(ipImgTemp);
 					MessageBox.Show(GetLastErrorMessage());
 					return;
 				}
@@ -569,6 +574,7 @@ namespace TDIDemo
 				if (GetImageDataInSourceBitDepth(sFileName, xpos, ypos, 0, GetSourceLens(sFileName),
 												 &nSrcLensNo, &nResolutionNo, ipImgTemp, &nSize) == 0)
 				{
+					Marshal.FreeCoTaskMem(ipImgTemp);
 					MessageBox.Show(GetLastErrorMessage());
 					return;
 				}
@@ -614,6 +620,7 @@ namespace TDIDemo
 				if (GetImageDataInSourceBitDepth(sFileName, xpos, ypos, 0, GetSourceLens(sFileName),
 												 &nSrcLensNo, &nResolutionNo, ipImgTemp, &nSize) == 0)
 				{
+					Marshal.FreeCoTaskMem(ipImgTemp);
 					MessageBox.Show(GetLastErrorMessage());
 					return;
 				}
@@ -673,7 +680,7 @@ namespace TDIDemo
 			pByteImage = (byte*)(IntPtr)GlobalLock(m_ipMemory);
 
 			int nBufSize = 1024 * 1024 * 1024;  // この領域で割り当てできない格納空間は,更にLoopして割り当てする
-			int nStripHeight = nBufSize / nSrcSizeX;          // 1回に獲得する上限のライン数
+			int nStripHeight = nBufSize / (nSrcSizeX * Math.Max(nChannelSize, 1));          // 1回に獲得する上限のライン数
 			int nNoStrip = nSrcSizeY / nStripHeight;            // Loopする回数
 			int nLastStripHeight = nSrcSizeY % nStripHeight;        // 後回しするライン数
 			int Magnifi = GetImageHeight(sFileName);    // Get Total motion range of the slide
@@ -710,6 +717,7 @@ namespace TDIDemo
 				if (GetImageDataInSourceBitDepth(sFileName, xpos, ypos, 0, GetSourceLens(sFileName),
 					&nSrcLensNo, &nResolutionNo, ipImgTemp, &nSize) == 0)
 				{
+					Marshal.FreeCoTaskMem(ipImgTemp);
 					MessageBox.Show(GetLastErrorMessage());
 					return;
 				}
@@ -746,16 +754,17 @@ namespace TDIDemo
 					return;
 				}
 				nSize = 0;
-				if (GetImageDataInSourceBitDepth(sFileName, 0, ypos, 0, GetSourceLens(sFileName),
+				if (GetImageDataInSourceBitDepth(sFileName, xpos, ypos, 0, GetSourceLens(sFileName),
 					&nSrcLensNo, &nResolutionNo, IntPtr.Zero, &nSize) == 0)
 				{
 					MessageBox.Show(GetLastErrorMessage());
 					return;
 				}
 				IntPtr ipImgTemp = Marshal.AllocCoTaskMem(nSize);
-				if (GetImageDataInSourceBitDepth(sFileName, 0, ypos, 0, GetSourceLens(sFileName),
+				if (GetImageDataInSourceBitDepth(sFileName, xpos, ypos, 0, GetSourceLens(sFileName),
 					&nSrcLensNo, &nResolutionNo, ipImgTemp, &nSize) == 0)
 				{
+					Marshal.FreeCoTaskMem(ipImgTemp);
 					MessageBox.Show(GetLastErrorMessage());
 					return;
 				}

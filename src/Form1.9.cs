@@ -507,6 +507,7 @@ namespace TDIDemo
                 // is opened.
                 if((m_SlideInfo.nPixelWidth == 0)|(m_SlideInfo.nPixelHeight == 0)){
                     MessageBox.Show("Can't save this image.");
+                    Cursor = Cursors.Arrow;
                     return;
                 }
 
@@ -774,7 +775,9 @@ namespace TDIDemo
                 // This factor maps the measured max-min span onto 0-255. For max 4095 and min 0 it
                 // is about 16.06, so a raw 2048 becomes 127. Each grey value is then written to
                 // all three bytes, because the strip writer is always given 3 bytes per pixel.
-                double	dImageBitRange = (double)(nImgMax-nImgMin)/255.0;
+                // A flat image counts a span of 1, and pixels outside the span (the 5-pixel
+                // margin is not measured) are held at 0 or 255.
+                double	dImageBitRange = (double)Math.Max(nImgMax-nImgMin, 1)/255.0;
 
                 long lReadSize = (long) nHeight * (long) nWidth * 3;
                 IntPtr hSht8bits = GlobalAlloc(0x0042/*GMEM_MOVEABLE | GMEM_ZEROINIT*/, lReadSize);
@@ -788,9 +791,9 @@ namespace TDIDemo
                         BMPSrc = (long)i*(long)nWidth*3 + j;
                         DataSrc = (long)i*(long)nWidth + j/3;
 
-                        p8bits[BMPSrc] = (byte)((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange);
-                        p8bits[BMPSrc+1] = (byte)((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange);
-                        p8bits[BMPSrc+2] = (byte)((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange);
+                        p8bits[BMPSrc] = (byte)Math.Min(Math.Max((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange, 0), 255);
+                        p8bits[BMPSrc+1] = (byte)Math.Min(Math.Max((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange, 0), 255);
+                        p8bits[BMPSrc+2] = (byte)Math.Min(Math.Max((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange, 0), 255);
                     }
                 }
 
@@ -958,6 +961,7 @@ namespace TDIDemo
             if(CreatePlane(hSlide, &iPlane) == 0)
             {
                 MessageBox.Show(GetLastErrorMessageA());
+                CloseSlide(hSlide);
                 return;
             }
 
@@ -987,6 +991,7 @@ namespace TDIDemo
                 if(AddStrip(hSlide, (IntPtr)((nint)pShtImage+BitOfs*2), nWriteHeight, nWidth * nPlane * 2) == 0)
                 {
                     MessageBox.Show(GetLastErrorMessageA());
+                    CloseSlide(hSlide);
                     return;
                 }
             }
@@ -996,6 +1001,7 @@ namespace TDIDemo
                 if(AddStrip(hSlide, (IntPtr)((nint)pShtImage+BitOfs*2), nMod, nWidth * nPlane * 2) == 0)
                 {
                     MessageBox.Show(GetLastErrorMessageA());
+                    CloseSlide(hSlide);
                     return;
                 }
             }

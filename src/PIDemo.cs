@@ -331,8 +331,9 @@ using System.Drawing;
 	#region SLIDEINFOW
 	/// <summary>
 	/// Mirrors SLIDEINFOA field for field in the same order; a change to one layout needs the same
-	/// change in the other.
+	/// change in the other. Only the character set differs: strReference is 500 wide characters.
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
 	public struct SLIDEINFOW 
 	{
 		/// DWORD->unsigned int

@@ -114,10 +114,27 @@ namespace TDIDemo.Tests
         }
 
         [Fact]
+        public void UpperCaseVmuLoads()
+        {
+            // issue 25.13
+            string vmu = Slide.Vmu("upper.VMU", 17, 64, 16, new byte[64 * 16]);
+            using (var app = new App())
+            {
+                app.Answer(new FileAnswer(vmu));
+                app.Do(f =>
+                {
+                    Ui.Click(f, "btnImgLoad_Click");
+                    Assert.Equal(4, C<int>(f, "m_nImageKind"));
+                });
+            }
+        }
+
+        [Fact]
         public void SixteenBitGreyNdpiSpansTheFullByteRange()
         {
             // issue 9.4: the minimum (1000 here) is subtracted before the scaling to 0..255; the
-            // range is measured inside a 5-pixel margin, so column 58 (1920) is the maximum
+            // range is measured inside a 5-pixel margin, so column 58 (1920) is the maximum;
+            // issue 25.20: the columns past it are held at 255
             string vmu = Slide.Vmu("grey16.vmu", 18, 64, 16, Slide.Bytes((x, y) => 1000 + x * 1000 / 63, 64, 16));
             string ndpi = App.Temp("grey16.ndpi");
             using (var app = new App())
@@ -132,6 +149,7 @@ namespace TDIDemo.Tests
                     Assert.Equal(0, b[Slide.Header]);
                     Assert.InRange(b[Slide.Header + 58 * 3], 254, 255);
                     Assert.InRange(b[Slide.Header + 29 * 3], 120, 135);
+                    Assert.Equal(255, b[Slide.Header + 63 * 3]);
                 });
             }
         }
