@@ -281,8 +281,7 @@ namespace TDIDemo
                 // chkShading checks.
                 GlobalUnlock((IntPtr)m_pShtShading);
                 GlobalUnlock((IntPtr)m_pByteShading);
-                IntPtr ip;
-                ip = GlobalFree(m_ipShadeMem);
+                m_ipShadeMem = GlobalFree(m_ipShadeMem);
                 m_pShtShading = null;
                 m_pByteShading = null;
 
@@ -406,8 +405,7 @@ namespace TDIDemo
                 // the same order as for shading.
                 GlobalUnlock((IntPtr)m_pShtBackground);
                 GlobalUnlock((IntPtr)m_pByteBackground);
-                IntPtr ip;
-                ip = GlobalFree(m_ipBackMem);
+                m_ipBackMem = GlobalFree(m_ipBackMem);
                 m_pShtBackground = null;
                 m_pByteBackground = null;
 
@@ -771,19 +769,24 @@ namespace TDIDemo
         #endregion
 
         /// <summary>
-        /// Releases the 16-bit shading and background buffers, clearing their handles so that a later
-        /// load does not free a block reused since, and disables the shading checkbox.
+        /// Releases the 16-bit and 8-bit shading and background buffers, clearing their handles so
+        /// that a later load does not free a block reused since, and their pointers so that no
+        /// freed line is read, and disables the shading checkbox.
         /// The radio buttons stay enabled.
         /// </summary>
         unsafe void btnCorrectionReset_Click(object sender, EventArgs e)
         {
             GlobalUnlock((IntPtr)m_pShtShading);
+            GlobalUnlock((IntPtr)m_pByteShading);
             m_ipShadeMem = GlobalFree(m_ipShadeMem);
             m_pShtShading = null;
+            m_pByteShading = null;
 
             GlobalUnlock((IntPtr)m_pShtBackground);
+            GlobalUnlock((IntPtr)m_pByteBackground);
             m_ipBackMem = GlobalFree(m_ipBackMem);
             m_pShtBackground = null;
+            m_pByteBackground = null;
 
             chkShading.Enabled = false;
 

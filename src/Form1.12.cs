@@ -143,6 +143,8 @@ namespace TDIDemo {
                             }
                         }
                         CreateBitmap(pTDIImage, nStrechWidth, nStrechHeight, picTDIImage);
+                        Marshal.FreeCoTaskMem((IntPtr)pStrechImage);
+                        Marshal.FreeCoTaskMem((IntPtr)pByteImage);
                     }
                     #endregion
                 } else {
@@ -232,6 +234,7 @@ namespace TDIDemo {
                             }
                         }
                         CreateBitmap(pTDIImage, nStrechWidth, nStrechHeight, picTDIImage);
+                        Marshal.FreeCoTaskMem((IntPtr)pByteImage);
                     }
                     #endregion
                 }
@@ -302,6 +305,8 @@ namespace TDIDemo {
                             }
                         }
                         CreateBitmap(pTDIImage, nStrechWidth, nStrechHeight, picTDIImage);
+                        Marshal.FreeCoTaskMem((IntPtr)pStrechImage);
+                        Marshal.FreeCoTaskMem((IntPtr)pByteImage);
                     }
                     break;
 
@@ -351,6 +356,7 @@ namespace TDIDemo {
                             }
                         }
                         CreateBitmap(pTDIImage, nStrechWidth, nStrechHeight, picTDIImage);
+                        Marshal.FreeCoTaskMem((IntPtr)pByteImage);
                     }
                     break;
                 }
@@ -423,7 +429,7 @@ namespace TDIDemo {
             // enabled state.
             GlobalUnlock((IntPtr)m_pShtShading);
             GlobalUnlock((IntPtr)m_pByteShading);
-            GlobalFree(m_ipShadeMem);
+            m_ipShadeMem = GlobalFree(m_ipShadeMem);
             m_pShtShading = null;
             m_pByteShading = null;
 
@@ -434,11 +440,11 @@ namespace TDIDemo {
             m_nImageHeight = cyImage * nAcquisitionNum;
 
             int nImgBandNum = 1;
-            // Colour gives kind 1 at any bit depth. Grey gives kind 2 at 16 bits and kind 4
-            // otherwise.
+            // Colour gives kind 1 at 16 bits and kind 3 otherwise, grey kind 2 and kind 4, so the
+            // kind names the buffer allocated below.
             if (bColor) {
                 nImgBandNum = 3;
-                m_nImageKind = 1;
+                m_nImageKind = nDataBits == 16 ? 1 : 3;
             } else {
                 if (nDataBits == 16)
                     m_nImageKind = 2;
@@ -583,7 +589,7 @@ namespace TDIDemo {
             ClearPicTDI();
             GlobalUnlock((IntPtr)m_pShtBackground);
             GlobalUnlock((IntPtr)m_pByteBackground);
-            GlobalFree(m_ipBackMem);
+            m_ipBackMem = GlobalFree(m_ipBackMem);
             m_pShtBackground = null;
             m_pByteBackground = null;
 
@@ -593,7 +599,7 @@ namespace TDIDemo {
             int nImgBandNum = 1;
             if (bColor) {
                 nImgBandNum = 3;
-                m_nImageKind = 1;
+                m_nImageKind = nDataBits == 16 ? 1 : 3;
             } else {
                 if (nDataBits == 16)
                     m_nImageKind = 2;

@@ -254,9 +254,9 @@ namespace TDIDemo
 			
 
 
-			// Set to shading memory
+			// Set to shading memory, only when the frame arrived
 
-			if(m_bShadingMemory)
+			if(m_bShadingMemory && ret2)
 			{
 				// The combo index is zero-based and the memory slot is one-based, so index 0
 				// writes slot 1.
@@ -292,9 +292,12 @@ namespace TDIDemo
 			if(ret == false)
 			{
 				MessageBox.Show("Failed to set the Shading Correction Mode.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				// Flipping Checked raises CheckedChanged again, so the handler re-runs with the
-				// opposite state.
+				// Checked is flipped back with this handler detached, so the camera's refusal is
+				// not retried with the opposite state, which a camera refusing both would answer
+				// with another flip and so on without end.
+				this.checkBox3.CheckedChanged -= new System.EventHandler(this.checkBox3_CheckedChanged);
 				checkBox3.Checked = !checkBox3.Checked;
+				this.checkBox3.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
 			}
 		}
 

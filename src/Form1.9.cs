@@ -237,7 +237,8 @@ namespace TDIDemo
             while(count < 3 && iSpecifics == false);
 
             // There is no return here. Even when no frame arrived, the camera is still idled, the
-            // frame buffer released and the capture mode restored below.
+            // frame buffer released and the capture mode restored below; only the store to
+            // memory is skipped.
             if (iSpecifics == false) 
             {
                 MessageBox.Show("Failed to set a subtract image.", "Error", 
@@ -249,7 +250,7 @@ namespace TDIDemo
             dcam_idle(hDCAM);
             dcam_freeframe(hDCAM);
 
-            if(m_bSubtractMemory == true){
+            if(m_bSubtractMemory == true && iSpecifics == true){
                 double val;
 
                 // The memory number written is the selected list position plus one.
@@ -281,10 +282,13 @@ namespace TDIDemo
             if (ret == false) {
                 MessageBox.Show("Failed to set the Background Subtraction Mode.", "Error", 
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // Setting Checked back raises CheckedChanged again, so this handler reruns with
-                // the opposite state and tries that setting too. Only the result of the SUBTRACT
-                // call decides failure, because a failed memory-slot write is overwritten by it.
+                // Checked is set back with this handler detached, so the opposite setting is not
+                // tried, which a camera refusing both would answer with another flip without end.
+                // Only the result of the SUBTRACT call decides failure, because a failed
+                // memory-slot write is overwritten by it.
+                this.chkSubtract.CheckedChanged -= new System.EventHandler(this.chkSubtract_CheckedChanged);
                 chkSubtract.Checked = (!chkSubtract.Checked);
+                this.chkSubtract.CheckedChanged += new System.EventHandler(this.chkSubtract_CheckedChanged);
             }
         }
 

@@ -31,6 +31,9 @@ namespace TDIDemo.Tests
                     Assert.Equal(2, Cam.Prop(f, "SHADINGCALIBDATAMEMORY"));
                     C<CheckBox>(f, "checkBox3").Checked = false;
                     Assert.Equal(1, Cam.Prop(f, "SHADINGCORRECTION"));
+                    Cam.Release();   // disconnected: on and off are refused alike, the box is set back once
+                    C<CheckBox>(f, "checkBox3").Checked = true;
+                    Assert.False(C<CheckBox>(f, "checkBox3").Checked);
                 });
         }
 
@@ -49,6 +52,9 @@ namespace TDIDemo.Tests
                     Assert.Equal(2, Cam.Prop(f, "SUBTRACT"));
                     Assert.Equal(3, Cam.Prop(f, "SUBTRACTIMAGEMEMORY"));
                     Assert.Empty(app.Messages);
+                    Cam.Release();
+                    C<CheckBox>(f, "chkSubtract").Checked = false;
+                    Assert.True(C<CheckBox>(f, "chkSubtract").Checked);
                 });
         }
 
@@ -67,7 +73,7 @@ namespace TDIDemo.Tests
             string back = Slide.Vmu("back16.vmu", 18, w, 2, Slide.Bytes((x, y) => 90 + 20 * y, w, 2));
             using (var app = new App())
             {
-                app.Answer(new FileAnswer(shade), new FileAnswer(back), new FileAnswer(grey8), new FileAnswer(shade8));
+                app.Answer(new FileAnswer(shade), new FileAnswer(back), new FileAnswer(grey8), new FileAnswer(shade8), new FileAnswer(grey8));
                 app.Do(f =>
                 {
                     ImageTests.Capture(f, 2);
@@ -98,6 +104,9 @@ namespace TDIDemo.Tests
                     C<RadioButton>(f, "radioMax").Checked = true;
                     chk.Checked = true;
                     Assert.Equal((byte)(image8[w + 100] * 200 / 100), Marshal.ReadByte(Slide.Ptr(f, "m_pByteCorrection"), w + 100));
+                    Ui.Click(f, "btnCorrectionReset_Click");
+                    Ui.Click(f, "btnImgLoad_Click");
+                    Assert.False(chk.Enabled);   // the reset 8-bit line is not offered again
                 });
             }
         }
