@@ -372,6 +372,11 @@ namespace TDIDemo
 
         private void trackMax_Scroll(object sender, EventArgs e)
         {
+            // The wheel and the arrow keys move the slider with no mouse-up to follow.
+            if (Control.MouseButtons == MouseButtons.None)
+            {
+                this.nUpDownMax.Value = this.trackMax.Value;
+            }
         }
 
         private void trackMin_MouseUp(object sender, MouseEventArgs e)
@@ -381,6 +386,11 @@ namespace TDIDemo
 
         private void trackMin_Scroll(object sender, EventArgs e)
         {
+            // The wheel and the arrow keys move the slider with no mouse-up to follow.
+            if (Control.MouseButtons == MouseButtons.None)
+            {
+                this.nUpDownMin.Value = this.trackMin.Value;
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -244,7 +244,7 @@ namespace TDIDemo
                 for (int i = 0; i < nWidth; i++)
                 {
                     Int64 lIdx = (Int64)j * nWidth + i;
-                    pBytImg[lIdx] = (byte)((pShtImg[lIdx] - nMin) / dbScale);
+                    pBytImg[lIdx] = (byte)Math.Min(255, Math.Max(0, ((ushort)pShtImg[lIdx] - nMin) / dbScale));
                 }
             }
         }
@@ -256,7 +256,7 @@ namespace TDIDemo
                 for (int i = 0; i < nWidth; i++)
                 {
                     Int64 lIdx = (Int64)j * nWidth + i;
-                    bytImg[lIdx] = (byte)((shtImg[lIdx] - nMin) / dbScale);
+                    bytImg[lIdx] = (byte)Math.Min(255, Math.Max(0, ((ushort)shtImg[lIdx] - nMin) / dbScale));
                 }
             }
         }

@@ -178,7 +178,7 @@ namespace TDIDemo
 					if (nDataBits == 16) {
 						if (imgBufBW != null) {
 							for (int i = 0; i < imgBufBW.Length; i++) {
-								int nDataTmp = imgBufBW[i] / nRatio;
+								int nDataTmp = (ushort)imgBufBW[i] / nRatio;
 								nData[nDataTmp]++;
 							}
 						} else {
@@ -215,9 +215,11 @@ namespace TDIDemo
 					if (bColor) {
 						Pen pen2 = new Pen(Color.Red);
 						e.Graphics.DrawLine(pen2, point1, point2);
+						pen2.Dispose();
 					} else {
 						Pen pen2 = new Pen(Color.Yellow);
 						e.Graphics.DrawLine(pen2, point1, point2);
+						pen2.Dispose();
 					}
 				}
 				// show the max count
@@ -264,6 +266,7 @@ namespace TDIDemo
 					PointF point2 = new PointF(x1, y1);
 					Pen penData = new Pen(Color.Green);
 					e.Graphics.DrawLine(penData, point1, point2);
+					penData.Dispose();
 				}
 				// show the max count
 				System.Drawing.Font fontMax = new System.Drawing.Font("Arial", 10f);
@@ -308,6 +311,7 @@ namespace TDIDemo
 					PointF point2 = new PointF(x1, y1);
 					Pen penData = new Pen(Color.Blue);
 					e.Graphics.DrawLine(penData, point1, point2);
+					penData.Dispose();
 				}
 				// show the max count
 				System.Drawing.Font fontMax = new System.Drawing.Font("Arial", 10f);

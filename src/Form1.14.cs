@@ -82,17 +82,22 @@ namespace TDIDemo
                 {
                     Pen wPenR = new Pen(Color.Red);
                     e.Graphics.DrawLine(wPenR, pt0, pt1);
+                    wPenR.Dispose();
                 }
                 else
                 {
                     Pen wPenY = new Pen(Color.Yellow);
                     e.Graphics.DrawLine(wPenY, pt0, pt1);
+                    wPenY.Dispose();
                 }
             }
 
             Font drawFont = new Font("Arial", 10);
             SolidBrush drawBrush = new SolidBrush(Color.White);
             e.Graphics.DrawString(maxHistogram.ToString(), drawFont, drawBrush, 2, 5);
+            wPen.Dispose();
+            drawFont.Dispose();
+            drawBrush.Dispose();
 
         }
 
@@ -127,7 +132,8 @@ namespace TDIDemo
         {
             int RowCount = dataGridLineRate.RowCount;
 
-            if (RowCount == 0)
+            // A line needs two rows: one row would divide the x step by zero.
+            if (RowCount < 2)
             {
                 return;
             }
@@ -211,6 +217,9 @@ namespace TDIDemo
             }
             Pen wPen2 = new Pen(Color.Aqua);
             e.Graphics.DrawLines(wPen2, point2);
+            wPen.Dispose();
+            wPen1.Dispose();
+            wPen2.Dispose();
 
         }
 
@@ -414,9 +423,9 @@ namespace TDIDemo
                         double dDivisor = (m_nTDIMaxLut - m_nTDIMinLut) / 255.0;
                         for (int i = 0; i < nWidth * nHeight; i++)
                         {
-                            gray[i * 3] = (byte)((pTmpR[i] - m_nTDIMinLut) / dDivisor);
-                            gray[i * 3 + 1] = (byte)((pTmpG[i] - m_nTDIMinLut) / dDivisor);
-                            gray[i * 3 + 2] = (byte)((pTmpB[i] - m_nTDIMinLut) / dDivisor);
+                            gray[i * 3] = (byte)Math.Min(255, Math.Max(0, (pTmpR[i] - m_nTDIMinLut) / dDivisor));
+                            gray[i * 3 + 1] = (byte)Math.Min(255, Math.Max(0, (pTmpG[i] - m_nTDIMinLut) / dDivisor));
+                            gray[i * 3 + 2] = (byte)Math.Min(255, Math.Max(0, (pTmpB[i] - m_nTDIMinLut) / dDivisor));
                         }
 
                         CreateBitmap(gray, true, nWidth, nHeight, picTDIImage);
@@ -460,7 +469,7 @@ namespace TDIDemo
                             {
                                 // The stretch is done in place, in the buffer that ImageStrech
                                 // filled.
-                                pTmp[y * nWidth + x] = (byte)((pTmp[y * nWidth + x] - m_nTDIMinLut) / dDivisor);
+                                pTmp[y * nWidth + x] = (byte)Math.Min(255, Math.Max(0, (pTmp[y * nWidth + x] - m_nTDIMinLut) / dDivisor));
                             }
                         }
 
@@ -580,9 +589,9 @@ namespace TDIDemo
                     {
                         // In the live RGB lookup arrays index 0 is red and index 2 is blue, the
                         // opposite of the TDI arrays. Output is written in B, G, R order.
-                        imgBuf[i * 3] = (byte)((imgBufB[i] - m_nLiveMinRGBLut[2]) * 255.0 / (m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
-                        imgBuf[i * 3 + 1] = (byte)((imgBufG[i] - m_nLiveMinRGBLut[1]) * 255.0 / (m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
-                        imgBuf[i * 3 + 2] = (byte)((imgBufR[i] - m_nLiveMinRGBLut[0]) * 255.0 / (m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
+                        imgBuf[i * 3] = (byte)Math.Min(255, Math.Max(0, (imgBufB[i] - m_nLiveMinRGBLut[2]) * 255.0 / (m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2])));
+                        imgBuf[i * 3 + 1] = (byte)Math.Min(255, Math.Max(0, (imgBufG[i] - m_nLiveMinRGBLut[1]) * 255.0 / (m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1])));
+                        imgBuf[i * 3 + 2] = (byte)Math.Min(255, Math.Max(0, (imgBufR[i] - m_nLiveMinRGBLut[0]) * 255.0 / (m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0])));
                     }
                     // The frame height comes from the buffer length: 2,048,000 samples with
                     // cxImage 2048 gives 1000 lines.
@@ -604,9 +613,9 @@ namespace TDIDemo
                         double dMag = (nMaxLutVal - nMinLutVal) / 255.0;
                         for (int i = 0; i < imgBufBW8.Length; i++)
                         {
-                            imgBuf[i * 3] = (byte)((imgBufBW8[i] - nMinLutVal) / dMag);
-                            imgBuf[i * 3 + 1] = (byte)((imgBufBW8[i] - nMinLutVal) / dMag);
-                            imgBuf[i * 3 + 2] = (byte)((imgBufBW8[i] - nMinLutVal) / dMag);
+                            imgBuf[i * 3] = (byte)Math.Min(255, Math.Max(0, (imgBufBW8[i] - nMinLutVal) / dMag));
+                            imgBuf[i * 3 + 1] = (byte)Math.Min(255, Math.Max(0, (imgBufBW8[i] - nMinLutVal) / dMag));
+                            imgBuf[i * 3 + 2] = (byte)Math.Min(255, Math.Max(0, (imgBufBW8[i] - nMinLutVal) / dMag));
                         }
                         CreateBitmap(imgBuf, true, cxImage, imgBufBW8.Length / cxImage, pictureBox1);
                     }
@@ -643,12 +652,12 @@ namespace TDIDemo
                 comboBox6.Enabled = false;
                 comboBox5.Enabled = false;
                 comboBox2.Enabled = false;
+                m_bBtnSetShading = button41.Enabled;
+                m_bBtnSetSubtract = btnSetSubtract.Enabled;
                 button41.Enabled = false;
                 btnSetSubtract.Enabled = false;
                 comboBox3.Enabled = false;
                 trackBar3.Enabled = false;
-                m_bBtnSetShading = button41.Enabled;
-                m_bBtnSetSubtract = btnSetSubtract.Enabled;
                 checkBox11.Enabled = false;
                 chkZoomSetting.Checked = false;
                 chkZoomSetting.Enabled = false;

@@ -201,7 +201,7 @@ namespace TDIDemo
                     } while (ntry < 3 && !bWait);
 
                     // No frame after 3 attempts ends the session. bWait stays false, so the
-                    // completion step at the end runs.
+                    // completion step at the end runs unless the user has stopped live.
                     if (!bWait)
                     {
                         MessageBox.Show("Failed to start rolling live.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -221,12 +221,20 @@ namespace TDIDemo
                         // Index -1 locks the most recent frame. The copy takes
                         // cxImage*cyImage*ncColor samples in one block, so it relies on frame rows
                         // being packed end to end; rowbytes is not consulted.
-                        dcam_lockdata(hDCAM, (void**)&buf, &rowbytes, -1);
+                        bWait = dcam_lockdata(hDCAM, (void**)&buf, &rowbytes, -1);
+                        if (!bWait)
+                        {
+                            break;
+                        }
                         System.Runtime.InteropServices.Marshal.Copy((System.IntPtr)buf, imgBufBW, 0, cxImage * cyImage * ncColor);
                     }
                     else
                     {
-                        dcam_lockdata(hDCAM, (void**)&buf8, &rowbytes, -1);
+                        bWait = dcam_lockdata(hDCAM, (void**)&buf8, &rowbytes, -1);
+                        if (!bWait)
+                        {
+                            break;
+                        }
                         System.Runtime.InteropServices.Marshal.Copy((System.IntPtr)buf8, imgBufBW8, 0, cxImage * cyImage * ncColor);
                     }
                     // Unlocked before any processing; everything below works on the copy.
@@ -332,13 +340,13 @@ namespace TDIDemo
                                     for (ix = 5; ix < cxImage - 5; ix++)
                                     {
                                         nRange = iy * cxImage + ix;
-                                        if (nMin > imgBufBW[nRange])
+                                        if (nMin > (ushort)imgBufBW[nRange])
                                         {
-                                            nMin = imgBufBW[nRange];
+                                            nMin = (ushort)imgBufBW[nRange];
                                         }
-                                        if (nMax < imgBufBW[nRange])
+                                        if (nMax < (ushort)imgBufBW[nRange])
                                         {
-                                            nMax = imgBufBW[nRange];
+                                            nMax = (ushort)imgBufBW[nRange];
                                         }
                                     }
                                 }
@@ -396,75 +404,75 @@ namespace TDIDemo
                                 {
                                     imgBufB[iy * cxImage + ix] = imgBufBW[(iy * cxImage + ix) * 3];
                                     // Linear stretch into 0..255 per channel: with min 100 and max
-                                    // 1100, sample 600 gives 500 × 255 / 1000 = 127. Values over
-                                    // 255 are capped.
-                                    nCalcColor = (ushort)(((double)(imgBufB[iy * cxImage + ix] - m_nLiveMinRGBLut[2]) * 255) / (m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
+                                    // 1100, sample 600 gives 500 × 255 / 1000 = 127. Values below
+                                    // 0 and over 255 are capped.
+                                    nCalcColor = (int)Math.Max(0, ((double)(imgBufB[iy * cxImage + ix] - m_nLiveMinRGBLut[2]) * 255) / Math.Max(1, m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
                                     if (nCalcColor > 255)
                                     {
                                         nCalcColor = 255;
                                     }
-                                    ImageBufB[nRange] = (byte)nCalcColor;
+                                    ImageBufB[iy * nXImage + ix] = (byte)nCalcColor;
 
                                     imgBufG[iy * cxImage + ix] = imgBufBW[(iy * cxImage + ix) * 3 + 1];
-                                    nCalcColor = (ushort)(((double)(imgBufG[iy * cxImage + ix] - m_nLiveMinRGBLut[1]) * 255) / (m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
+                                    nCalcColor = (int)Math.Max(0, ((double)(imgBufG[iy * cxImage + ix] - m_nLiveMinRGBLut[1]) * 255) / Math.Max(1, m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
                                     if (nCalcColor > 255)
                                     {
                                         nCalcColor = 255;
                                     }
-                                    ImageBufG[nRange] = (byte)nCalcColor;
+                                    ImageBufG[iy * nXImage + ix] = (byte)nCalcColor;
 
                                     imgBufR[iy * cxImage + ix] = imgBufBW[(iy * cxImage + ix) * 3 + 2];
-                                    nCalcColor = (ushort)(((double)(imgBufR[iy * cxImage + ix] - m_nLiveMinRGBLut[0]) * 255) / (m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
+                                    nCalcColor = (int)Math.Max(0, ((double)(imgBufR[iy * cxImage + ix] - m_nLiveMinRGBLut[0]) * 255) / Math.Max(1, m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
                                     if (nCalcColor > 255)
                                     {
                                         nCalcColor = 255;
                                     }
-                                    ImageBufR[nRange] = (byte)nCalcColor;
+                                    ImageBufR[iy * nXImage + ix] = (byte)nCalcColor;
                                 }
                                 else if (m_dColorType == 2)
                                 {
                                     imgBufR[iy * cxImage + ix] = imgBufBW[(iy * cxImage + ix) * 3];
-                                    nCalcColor = (ushort)(((double)(imgBufR[iy * cxImage + ix] - m_nLiveMinRGBLut[0]) * 255) / (m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
+                                    nCalcColor = (int)Math.Max(0, ((double)(imgBufR[iy * cxImage + ix] - m_nLiveMinRGBLut[0]) * 255) / Math.Max(1, m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
                                     if (nCalcColor > 255)
                                     {
                                         nCalcColor = 255;
                                     }
-                                    ImageBufR[nRange] = (byte)nCalcColor;
+                                    ImageBufR[iy * nXImage + ix] = (byte)nCalcColor;
 
                                     imgBufG[iy * cxImage + ix] = imgBufBW[(iy * cxImage + ix) * 3 + 1];
-                                    nCalcColor = (ushort)(((double)(imgBufG[iy * cxImage + ix] - m_nLiveMinRGBLut[1]) * 255) / (m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
+                                    nCalcColor = (int)Math.Max(0, ((double)(imgBufG[iy * cxImage + ix] - m_nLiveMinRGBLut[1]) * 255) / Math.Max(1, m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
                                     if (nCalcColor > 255)
                                     {
                                         nCalcColor = 255;
                                     }
-                                    ImageBufG[nRange] = (byte)nCalcColor;
+                                    ImageBufG[iy * nXImage + ix] = (byte)nCalcColor;
 
                                     imgBufB[iy * cxImage + ix] = imgBufBW[(iy * cxImage + ix) * 3 + 2];
-                                    nCalcColor = (ushort)(((double)(imgBufB[iy * cxImage + ix] - m_nLiveMinRGBLut[2]) * 255) / (m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
+                                    nCalcColor = (int)Math.Max(0, ((double)(imgBufB[iy * cxImage + ix] - m_nLiveMinRGBLut[2]) * 255) / Math.Max(1, m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
                                     if (nCalcColor > 255)
                                     {
                                         nCalcColor = 255;
                                     }
-                                    ImageBufB[nRange] = (byte)nCalcColor;
+                                    ImageBufB[iy * nXImage + ix] = (byte)nCalcColor;
                                 }
                             }
                             else
                             {
                                 if (nDataBits == 16)
                                 {
-                                    nCalcColor = (ushort)(((double)(imgBufBW[nRange] - nMin) * 255) / range);
+                                    nCalcColor = (int)Math.Max(0, ((double)((ushort)imgBufBW[nRange] - nMin) * 255) / range);
                                     this.imgBufBW[nRange] = imgBufBW[nRange];
                                 }
                                 else
                                 {
-                                    nCalcColor = (ushort)(((double)(imgBufBW8[nRange] - nMin) * 255) / range);
+                                    nCalcColor = (int)Math.Max(0, ((double)(imgBufBW8[nRange] - nMin) * 255) / range);
                                     this.imgBufBW8[nRange] = imgBufBW8[nRange];
                                 }
                                 if (nCalcColor > 255)
                                 {
                                     nCalcColor = 255;
                                 }
-                                imageBW8[nRange] = (byte)nCalcColor;
+                                imageBW8[iy * nXImage + ix] = (byte)nCalcColor;
                             }
                             nRange++;
                             nPosL = nPosL + 3;
@@ -554,9 +562,11 @@ namespace TDIDemo
             dcam_freeframe(hDCAM);
 
             bExitThread = true;
-            // Runs only when the loop ended without a good last wait. Invoke moves the call onto
-            // the UI thread, which owns chkRoll, and blocks until it returns.
-            if (!bWait)
+            // Runs only when the loop ended by itself on a failed wait or lock; then bStart is still
+            // true. Invoke moves the call onto the UI thread, which owns chkRoll, and blocks until
+            // it returns. When the user stops, StopRollingLive clears bStart first and blocks in
+            // Join on the UI thread, so an Invoke then would never return.
+            if (!bWait && bStart)
             {
                 CompleteRollingLiveThreadDelegate cStartRollingLiveDelegate = new CompleteRollingLiveThreadDelegate(CompleteRollingLiveThread);
                 this.Invoke(cStartRollingLiveDelegate);

@@ -125,12 +125,14 @@ namespace TDIDemo
           {
             // The frame is locked only for the copy; all later work uses tmpBuffer. Colour frames
             // hold three samples per pixel, hence nMulti.
-            dcam_lockdata(hDCAM, (void**)&imgBuf, &nBlklen, -1);
+            if (!dcam_lockdata(hDCAM, (void**)&imgBuf, &nBlklen, -1))
+              break;
             Marshal.Copy((System.IntPtr)imgBuf, tmpBuffer, 0, cxImage * cyImage * nMulti);
           }
           else
           {
-            dcam_lockdata(hDCAM, (void**)&imgBuf8, &nBlklen, -1);
+            if (!dcam_lockdata(hDCAM, (void**)&imgBuf8, &nBlklen, -1))
+              break;
             Marshal.Copy((System.IntPtr)imgBuf8, tmpBuffer8, 0, cxImage * cyImage * nMulti);
           }
           dcam_unlockdata(hDCAM);
@@ -149,14 +151,14 @@ namespace TDIDemo
                 for (nX = 0 + 5; nX < cxImage - 5; nX++)
                 {
                   nBundleYCount = (nY * cxImage) + nX;
-                  if (nMinLutVal > tmpBuffer[nBundleYCount])
+                  if (nMinLutVal > (ushort)tmpBuffer[nBundleYCount])
                   {
-                    nMinLutVal = tmpBuffer[nBundleYCount];
+                    nMinLutVal = (ushort)tmpBuffer[nBundleYCount];
                   }
 
-                  if (nMaxLutVal < tmpBuffer[nBundleYCount])
+                  if (nMaxLutVal < (ushort)tmpBuffer[nBundleYCount])
                   {
-                    nMaxLutVal = tmpBuffer[nBundleYCount];
+                    nMaxLutVal = (ushort)tmpBuffer[nBundleYCount];
                   }
                 }
               }
@@ -216,20 +218,20 @@ namespace TDIDemo
                 {
                   imgBufB[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3];
                   // Stretch to 0..255: with min 100 and max 1100, a value of 600 gives 127.5,
-                  // stored as 127; values above max are clamped to 255.
-                  nColor = (ushort)((imgBufB[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
+                  // stored as 127; values below min are clamped to 0 and above max to 255.
+                  nColor = (int)Math.Max(0, (imgBufB[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc] = (byte)(nColor);  //B
 
                   imgBufG[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 1];
-                  nColor = (ushort)((imgBufG[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
+                  nColor = (int)Math.Max(0, (imgBufG[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc + 1] = (byte)(nColor);//G
 
                   imgBufR[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 2];
-                  nColor = (ushort)((imgBufR[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
+                  nColor = (int)Math.Max(0, (imgBufR[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc + 2] = (byte)(nColor);//R
@@ -237,19 +239,19 @@ namespace TDIDemo
                 else if (m_dColorType == 2)
                 {
                   imgBufR[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3];
-                  nColor = (ushort)((imgBufR[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
+                  nColor = (int)Math.Max(0, (imgBufR[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc + 2] = (byte)(nColor);//R
 
                   imgBufG[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 1];
-                  nColor = (ushort)((imgBufG[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
+                  nColor = (int)Math.Max(0, (imgBufG[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc + 1] = (byte)(nColor);//G
 
                   imgBufB[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 2];
-                  nColor = (ushort)((imgBufB[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
+                  nColor = (int)Math.Max(0, (imgBufB[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc] = (byte)(nColor);  //B
@@ -259,12 +261,12 @@ namespace TDIDemo
               {
                 if (nDataBits == 16)
                 {
-                  nColor = (ushort)((tmpBuffer[buf_Num] - nMinLutVal) * 255d / nRange);
+                  nColor = (int)Math.Max(0, ((ushort)tmpBuffer[buf_Num] - nMinLutVal) * 255d / nRange);
                   imgBufBW[buf_Num] = tmpBuffer[buf_Num];
                 }
                 else
                 {
-                  nColor = (ushort)((tmpBuffer8[buf_Num] - nMinLutVal) * 255d / nRange);
+                  nColor = (int)Math.Max(0, (tmpBuffer8[buf_Num] - nMinLutVal) * 255d / nRange);
                   imgBufBW8[buf_Num] = tmpBuffer8[buf_Num];
                 }
 
@@ -521,14 +523,14 @@ namespace TDIDemo
                   for (nX = 0 + 5; nX < cxImage - 5; nX++)
                   {
                     nBundleYCount = (nY * cxImage) + nX;
-                    if (nMinLutVal > tmpBuffer[nBundleYCount])
+                    if (nMinLutVal > (ushort)tmpBuffer[nBundleYCount])
                     {
-                      nMinLutVal = tmpBuffer[nBundleYCount];
+                      nMinLutVal = (ushort)tmpBuffer[nBundleYCount];
                     }
 
-                    if (nMaxLutVal < tmpBuffer[nBundleYCount])
+                    if (nMaxLutVal < (ushort)tmpBuffer[nBundleYCount])
                     {
-                      nMaxLutVal = tmpBuffer[nBundleYCount];
+                      nMaxLutVal = (ushort)tmpBuffer[nBundleYCount];
                     }
                   }
                 }
@@ -591,19 +593,19 @@ namespace TDIDemo
                 {
                   imgBufB[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3];
                   // Each channel is stretched by its own stored limits.
-                  nColor = (ushort)((imgBufB[nY * cxImage + nX] - m_nLiveMinRGBLut[2]) * 255d / (m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
+                  nColor = (int)Math.Max(0, (imgBufB[nY * cxImage + nX] - m_nLiveMinRGBLut[2]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc] = (byte)(nColor);  //B
 
                   imgBufG[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 1];
-                  nColor = (ushort)((imgBufG[nY * cxImage + nX] - m_nLiveMinRGBLut[1]) * 255d / (m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
+                  nColor = (int)Math.Max(0, (imgBufG[nY * cxImage + nX] - m_nLiveMinRGBLut[1]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc + 1] = (byte)(nColor);//G
 
                   imgBufR[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 2];
-                  nColor = (ushort)((imgBufR[nY * cxImage + nX] - m_nLiveMinRGBLut[0]) * 255d / (m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
+                  nColor = (int)Math.Max(0, (imgBufR[nY * cxImage + nX] - m_nLiveMinRGBLut[0]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc + 2] = (byte)(nColor);//R
@@ -611,19 +613,19 @@ namespace TDIDemo
                 else if (m_dColorType == 2)
                 {
                   imgBufR[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3];
-                  nColor = (ushort)((imgBufR[nY * cxImage + nX] - m_nLiveMinRGBLut[0]) * 255d / (m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
+                  nColor = (int)Math.Max(0, (imgBufR[nY * cxImage + nX] - m_nLiveMinRGBLut[0]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc + 2] = (byte)(nColor);//R
 
                   imgBufG[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 1];
-                  nColor = (ushort)((imgBufG[nY * cxImage + nX] - m_nLiveMinRGBLut[1]) * 255d / (m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
+                  nColor = (int)Math.Max(0, (imgBufG[nY * cxImage + nX] - m_nLiveMinRGBLut[1]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc + 1] = (byte)(nColor);//G
 
                   imgBufB[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 2];
-                  nColor = (ushort)((imgBufB[nY * cxImage + nX] - m_nLiveMinRGBLut[2]) * 255d / (m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
+                  nColor = (int)Math.Max(0, (imgBufB[nY * cxImage + nX] - m_nLiveMinRGBLut[2]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
                   if (nColor > 255)
                     nColor = 255;
                   rgbbyteBuf[cc] = (byte)(nColor);  //B
@@ -633,12 +635,12 @@ namespace TDIDemo
               {
                 if (nDataBits == 16)
                 {
-                  nColor = (ushort)((tmpBuffer[buf_Num] - nMinLutVal) * 255d / nRange);
+                  nColor = (int)Math.Max(0, ((ushort)tmpBuffer[buf_Num] - nMinLutVal) * 255d / nRange);
                   imgBufBW[buf_Num] = tmpBuffer[buf_Num];
                 }
                 else
                 {
-                  nColor = (ushort)((tmpBuffer8[buf_Num] - nMinLutVal) * 255d / nRange);
+                  nColor = (int)Math.Max(0, (tmpBuffer8[buf_Num] - nMinLutVal) * 255d / nRange);
                   imgBufBW8[buf_Num] = tmpBuffer8[buf_Num];
                 }
 
@@ -809,12 +811,12 @@ namespace TDIDemo
         comboBox2.Enabled = false;
 
         //shading correction setting
+        m_bBtnSetShading = button41.Enabled;
+        m_bBtnSetSubtract = btnSetSubtract.Enabled;
         button41.Enabled = false;
         btnSetSubtract.Enabled = false;
         comboBox3.Enabled = false;
         trackBar3.Enabled = false;
-        m_bBtnSetShading = button41.Enabled;
-        m_bBtnSetSubtract = btnSetSubtract.Enabled;
 
         if (chkHistogram.Checked)
         {

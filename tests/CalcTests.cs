@@ -180,6 +180,9 @@ namespace TDIDemo.Tests
                     // 8-bit output: the histogram takes samples as short and bins those below 3500
                     C<ComboBox>(f, "comboBox5").SelectedIndex = 0;
                     Acquire(f, false);
+                    Ui.Click(f, "btnCont_Click");   // one row: no line to draw
+                    var plot = C<PictureBox>(f, "pictureBox14");
+                    plot.DrawToBitmap(new Bitmap(plot.Width, plot.Height), new Rectangle(0, 0, plot.Width, plot.Height));
                     Acquire(f, false);
                     Ui.Click(f, "btnCont_Click");
                     Assert.True(Ui.Shown(C<PictureBox>(f, "pictureBox14")) && Ui.Shown(C<PictureBox>(f, "pictureBox13")));

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -73,6 +74,22 @@ namespace TDIDemo.Tests
                     Ui.Get<RadioButton>(enh, "radioEnhanceG").Checked = true;
                     max.Value = 2000;
                     Assert.Equal(new[] { 3000, 2000, 3000 }, C<int[]>(f, "m_nTDIMaxRGBLut"));
+                });
+        }
+
+        [Fact]
+        public void StoppedLiveSamplesAboveTheRangeShowWhite()
+        {
+            using (var app = new App())
+                app.Do(f =>
+                {
+                    C<CheckBox>(f, "checkBox2").Checked = true;
+                    Assert.True(App.Pump(10000, () => C<int>(f, "nCounter") >= 2));
+                    C<CheckBox>(f, "checkBox2").Checked = false;
+                    var enh = C<Enhance>(f, "m_formEnhance");
+                    enh.SetCheckLeft(true);
+                    Ui.Get<NumericUpDown>(enh, "nUpDownMax").Value = 5;
+                    Assert.Equal(255, ((Bitmap)C<PictureBox>(f, "pictureBox1").Image).GetPixel(100, 50).G);
                 });
         }
     }

@@ -109,6 +109,9 @@ namespace TDIDemo.Tests
                     Assert.Equal(3, C<int>(f, "m_nImageKind"));
                     Color c = ((Bitmap)C<PictureBox>(f, "picTDIImage").Image).GetPixel(2, 1);
                     Assert.NotEqual(c.R, c.B);
+                    C<NumericUpDown>(f, "nUpDownMax").Value = 150;
+                    c = ((Bitmap)C<PictureBox>(f, "picTDIImage").Image).GetPixel(2, 1);
+                    Assert.Equal(255, c.R);   // 200 is above the range
                 });
             }
         }

@@ -24,12 +24,15 @@ namespace TDIDemo.Tests
                 {
                     C<CheckBox>(f, "chkHistogram").Checked = true;
                     C<CheckBox>(f, "checkBox7").Checked = true;
+                    C<NumericUpDown>(f, "numericUpDown8").Value = 20;   // samples past 32767
                     C<CheckBox>(f, "checkBox2").Checked = true;
                     Assert.True(Frames(f, 3));
-                    Assert.True(Ui.Shown(C<PictureBox>(f, "picHistogram")));
+                    var hist = C<PictureBox>(f, "picHistogram");
+                    Assert.True(Ui.Shown(hist));
+                    hist.DrawToBitmap(new Bitmap(hist.Width, hist.Height), new Rectangle(0, 0, hist.Width, hist.Height));
                     Assert.False(C<ComboBox>(f, "comboBox3").Enabled);
                     int max = C<int>(f, "nMaxLutVal"), min = C<int>(f, "nMinLutVal");
-                    Assert.True(min < max && max < C<int>(f, "m_nCameraMaxVal"), min + ".." + max);
+                    Assert.True(0 < min && min < max && max < C<int>(f, "m_nCameraMaxVal"), min + ".." + max);
                     Ui.Click(f, "button41_Click");   // no shading calibration during live
                     Assert.Equal(new[] { "Failed to set a shading image to memory." }, app.Messages);
                     C<CheckBox>(f, "checkBox2").Checked = false;
@@ -64,13 +67,36 @@ namespace TDIDemo.Tests
                 app.Do(f =>
                 {
                     C<NumericUpDown>(f, "nUpDownRoll").Value = 3;
+                    BelowRange(f);
                     C<CheckBox>(f, "chkRoll").Checked = true;
                     Assert.True(Frames(f, 5));
                     Image img = C<PictureBox>(f, "pictureBox1").Image;
                     Assert.Equal(new Size(C<int>(f, "cxImage") / 4, C<int>(f, "cyImage") / 4 * 3), img.Size);
+                    Assert.Equal(0, ((Bitmap)img).GetPixel(100, 50).R);
                     C<CheckBox>(f, "chkRoll").Checked = false;
                     Assert.False(C<bool>(f, "bStart"));
                     Assert.True(C<CheckBox>(f, "checkBox2").Enabled);
+                });
+        }
+
+        /// <summary>Sets the display range above every sample of the frame (auto enhance off).</summary>
+        static void BelowRange(Form1 f)
+        {
+            C<NumericUpDown>(f, "numericUpDown23").Value = 60000;
+            C<NumericUpDown>(f, "numericUpDown22").Value = 50000;
+        }
+
+        [Fact]
+        public void SamplesBelowTheDisplayRangeShowBlack()
+        {
+            using (var app = new App())
+                app.Do(f =>
+                {
+                    BelowRange(f);
+                    C<CheckBox>(f, "checkBox2").Checked = true;
+                    Assert.True(Frames(f, 1));
+                    Assert.Equal(0, ((Bitmap)C<PictureBox>(f, "pictureBox1").Image).GetPixel(100, 50).R);
+                    C<CheckBox>(f, "checkBox2").Checked = false;
                 });
         }
 

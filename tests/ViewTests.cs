@@ -15,12 +15,12 @@ namespace TDIDemo.Tests
             return ((Bitmap)C<PictureBox>(f, pic).Image).GetPixel(x, y);
         }
 
-        /// <summary>The grey the captured image's range maps sample (x, y) to, as ImageEnhance maps it.</summary>
+        /// <summary>The grey the captured image's range maps sample (x, y) to, black below it and white above.</summary>
         static int Expected(Form1 f, int x, int y)
         {
             int min = C<int>(f, "m_nTDIMinLut"), max = C<int>(f, "m_nTDIMaxLut");
             short s = Slide.Short(f, "m_pShtImage", (long)y * C<int>(f, "m_nImageWidth") + x);
-            return (byte)((s - min) / ((max - min) / 255.0));
+            return (int)Math.Min(255, Math.Max(0, ((ushort)s - min) / ((max - min) / 255.0)));
         }
 
         [Fact]
@@ -54,6 +54,19 @@ namespace TDIDemo.Tests
                     C<NumericUpDown>(f, "numericUpDown22").Value = 200;
                     Assert.Equal(200, C<TrackBar>(f, "trackBar5").Value);
                     Assert.Equal(200, C<int>(f, "nMinLutVal"));
+                });
+        }
+
+        [Fact]
+        public void EightBitSamplesAboveTheRangeShowWhite()
+        {
+            using (var app = new App())
+                app.Do(f =>
+                {
+                    C<ComboBox>(f, "comboBox5").SelectedIndex = 0;   // 8 bits
+                    ImageTests.Capture(f, 1);
+                    C<NumericUpDown>(f, "nUpDownMax").Value = 5;
+                    Assert.Equal(255, Pixel(f, "picTDIImage", 2000, 50).R);
                 });
         }
 
