@@ -434,11 +434,11 @@ namespace TDIDemo {
             m_nImageHeight = cyImage * nAcquisitionNum;
 
             int nImgBandNum = 1;
-            // Colour gives kind 1 at any bit depth. Grey gives kind 2 at 16 bits and kind 4
-            // otherwise.
+            // Colour gives kind 1 at 16 bits and kind 3 otherwise. Grey gives kind 2 at 16 bits
+            // and kind 4 otherwise.
             if (bColor) {
                 nImgBandNum = 3;
-                m_nImageKind = 1;
+                m_nImageKind = (nDataBits == 16) ? 1 : 3;
             } else {
                 if (nDataBits == 16)
                     m_nImageKind = 2;
@@ -593,7 +593,7 @@ namespace TDIDemo {
             int nImgBandNum = 1;
             if (bColor) {
                 nImgBandNum = 3;
-                m_nImageKind = 1;
+                m_nImageKind = (nDataBits == 16) ? 1 : 3;
             } else {
                 if (nDataBits == 16)
                     m_nImageKind = 2;

@@ -670,7 +670,7 @@ namespace TDIDemo
 			this.Cursor = Cursors.WaitCursor;
 			ClearPicTDI();
 			if (bColor) {
-				m_nImageKind = (int)IMAGE_KIND.Bit16Color;
+				m_nImageKind = (nDataBits == 16) ? (int)IMAGE_KIND.Bit16Color : (int)IMAGE_KIND.Bit8Color;
 			} else {
 				if (nDataBits == 16) {
 					m_nImageKind = (int)IMAGE_KIND.Bit16Gray;

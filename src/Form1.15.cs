@@ -838,7 +838,7 @@ namespace TDIDemo
             ClearPicTDI();
             if (bColor)
             {
-                m_nImageKind = 1;
+                m_nImageKind = (nDataBits == 16) ? 1 : 3;
             }
             else if (nDataBits == 16)
             {
@@ -876,6 +876,11 @@ namespace TDIDemo
             if (m_ipMemory == IntPtr.Zero)
             {
                 MessageBox.Show("Failed to allocate the memory.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                if (!m_bDemo)
+                {
+                    SetSensorMode(nSensorMode);
+                    SetTriggerSource(nTriggerSource);
+                }
                 toolStripStatusLabel1.Text = "Ready";
                 this.Cursor = Cursors.Arrow;
                 return;
@@ -892,6 +897,13 @@ namespace TDIDemo
                 if (nMemSize > nTotalMemory - nFreeMemory)
                 {
                     MessageBox.Show("The image size is too big.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ClearPicTDI();
+                    m_ipMemory = IntPtr.Zero;
+                    if (!m_bDemo)
+                    {
+                        SetSensorMode(nSensorMode);
+                        SetTriggerSource(nTriggerSource);
+                    }
                     toolStripStatusLabel1.Text = "Ready";
                     this.Cursor = Cursors.Arrow;
                     return;

@@ -50,8 +50,8 @@ namespace TDIDemo
 
             if(bColor==true) 
             {
-                // Color takes precedence over bit depth, so 16-bit color data still gets kind 1.
-                m_nImageKind=1;
+                // Color takes precedence over the mono kinds: kind 1 for 16-bit data, 3 for 8-bit.
+                m_nImageKind=(nDataBits==16) ? 1 : 3;
             }
             else if(nDataBits==16)
             {
@@ -410,7 +410,7 @@ namespace TDIDemo
 
                 if (bColor == true)
                 {
-                    // The color path reads pArray16 only, so it expects 16-bit data. Frames hold
+                    // The color path reads pArray16, or pArray8 for 8-bit data. Frames hold
                     // interleaved triples; sample 0 goes to sR and sample 2 to sB.
                     Int16[] sB = new Int16[cxImage * cyImage * nRepeat];
                     Int16[] sG = new Int16[cxImage * cyImage * nRepeat];
@@ -422,9 +422,9 @@ namespace TDIDemo
                     int ix, ipix;
                     for (ix = 0; ix < (cxImage * cyImage * nRepeat); ix++)
                     {
-                        sB[ix] = pArray16[ix * 3 + 2];
-                        sG[ix] = pArray16[ix * 3 + 1];
-                        sR[ix] = pArray16[ix * 3];
+                        sB[ix] = (nDataBits == 16) ? pArray16[ix * 3 + 2] : pArray8[ix * 3 + 2];
+                        sG[ix] = (nDataBits == 16) ? pArray16[ix * 3 + 1] : pArray8[ix * 3 + 1];
+                        sR[ix] = (nDataBits == 16) ? pArray16[ix * 3] : pArray8[ix * 3];
                     }
                     
                     // Each plane is passed on its own with source size cxImage x cyImage*nRepeat
@@ -589,7 +589,7 @@ namespace TDIDemo
 
                 // This is the mono scale, kept at least 1 to avoid a divide by zero. Example: min
                 // 100, max 1100 and a value of 600 give 500*255/1000 = 127.5, stored as 127.
-                // Values above max are capped at 255.
+                // Values above max are capped at 255, and values below min give 0.
                 nImageScale = nTDIMax - nTDIMin;
                 if (nImageScale <= 0)
                     nImageScale = 1;
@@ -623,15 +623,15 @@ namespace TDIDemo
                             if (m_dColorType == 3.0)
                             {
                                 // 2重露光線画像（RAW）
-                                nPix = (UInt16)((double)(shtTDIImg[xy] - m_nTDIMinRGBLut[2]) * 255 / (m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy] - m_nTDIMinRGBLut[2]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition] = (byte)(nPix);
-                                nPix = (UInt16)((double)(shtTDIImg[xy + 1] - m_nTDIMinRGBLut[1]) * 255 / (m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy + 1] - m_nTDIMinRGBLut[1]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition + 1] = (byte)(nPix);
-                                nPix = (UInt16)((double)(shtTDIImg[xy + 2] - m_nTDIMinRGBLut[0]) * 255 / (m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy + 2] - m_nTDIMinRGBLut[0]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition + 2] = (byte)(nPix);
@@ -639,18 +639,18 @@ namespace TDIDemo
                             else if (m_dColorType == 2)
                             {
                                 // 赤画像（RAW）
-                                nPix = (UInt16)((double)(shtTDIImg[xy] - m_nTDIMinRGBLut[0]) * 255 / (m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy] - m_nTDIMinRGBLut[0]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 // Type 2 writes in the opposite order. Sample 0, scaled with LUT
                                 // entry 0, goes to byte 2 (red), and sample 2 goes to byte 0
                                 // (blue).
                                 linepix[nTellPosition + 2] = (byte)(nPix);
-                                nPix = (UInt16)((double)(shtTDIImg[xy + 1] - m_nTDIMinRGBLut[1]) * 255 / (m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy + 1] - m_nTDIMinRGBLut[1]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition + 1] = (byte)(nPix);
-                                nPix = (UInt16)((double)(shtTDIImg[xy + 2] - m_nTDIMinRGBLut[2]) * 255 / (m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy + 2] - m_nTDIMinRGBLut[2]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition] = (byte)(nPix);
@@ -662,9 +662,9 @@ namespace TDIDemo
                         else
                         {
                             if (nDataBits == 16)
-                                nPix = (UInt16)((double)(shtTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
                             else
-                                nPix = (UInt16)((double)(pixTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
+                                nPix = (int)Math.Max(0, (double)(pixTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
                             if (nPix > 255)
                                 nPix = 255;
                             // For mono, the same byte goes into blue, green and red, giving gray.
@@ -911,9 +911,9 @@ namespace TDIDemo
                     int ix, ipix;
                     for (ix = 0; ix < (cxImage * cyImage * nRepeat); ix++)
                     {
-                        sB[ix] = pArray16[ix * 3 + 2];
-                        sG[ix] = pArray16[ix * 3 + 1];
-                        sR[ix] = pArray16[ix * 3];
+                        sB[ix] = (nDataBits == 16) ? pArray16[ix * 3 + 2] : pArray8[ix * 3 + 2];
+                        sG[ix] = (nDataBits == 16) ? pArray16[ix * 3 + 1] : pArray8[ix * 3 + 1];
+                        sR[ix] = (nDataBits == 16) ? pArray16[ix * 3] : pArray8[ix * 3];
                     }
 
                     ImageStrech(cxImage, cyImage * nRepeat, sB, nTDIWidth, nTDIHeight, ref sBstrech);
@@ -1086,15 +1086,15 @@ namespace TDIDemo
                             if (m_dColorType == 3.0)
                             {
                                 // 2重露光線画像（RAW）
-                                nPix = (UInt16)((double)(shtTDIImg[xy] - m_nTDIMinRGBLut[2]) * 255 / (m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy] - m_nTDIMinRGBLut[2]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition] = (byte)(nPix);
-                                nPix = (UInt16)((double)(shtTDIImg[xy + 1] - m_nTDIMinRGBLut[1]) * 255 / (m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy + 1] - m_nTDIMinRGBLut[1]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition + 1] = (byte)(nPix);
-                                nPix = (UInt16)((double)(shtTDIImg[xy + 2] - m_nTDIMinRGBLut[0]) * 255 / (m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy + 2] - m_nTDIMinRGBLut[0]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition + 2] = (byte)(nPix);
@@ -1102,15 +1102,15 @@ namespace TDIDemo
                             else if (m_dColorType == 2)
                             {
                                 // 赤画像（RAW）
-                                nPix = (UInt16)((double)(shtTDIImg[xy] - m_nTDIMinRGBLut[0]) * 255 / (m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy] - m_nTDIMinRGBLut[0]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition + 2] = (byte)(nPix);
-                                nPix = (UInt16)((double)(shtTDIImg[xy + 1] - m_nTDIMinRGBLut[1]) * 255 / (m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy + 1] - m_nTDIMinRGBLut[1]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition + 1] = (byte)(nPix);
-                                nPix = (UInt16)((double)(shtTDIImg[xy + 2] - m_nTDIMinRGBLut[2]) * 255 / (m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[xy + 2] - m_nTDIMinRGBLut[2]) * 255 / Math.Max(1, m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
                                 if (nPix > 255)
                                     nPix = 255;
                                 linepix[nTellPosition] = (byte)(nPix);
@@ -1120,9 +1120,9 @@ namespace TDIDemo
                         else
                         {
                             if (nDataBits == 16)
-                                nPix = (UInt16)((double)(shtTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
+                                nPix = (int)Math.Max(0, (double)(shtTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
                             else
-                                nPix = (UInt16)((double)(pixTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
+                                nPix = (int)Math.Max(0, (double)(pixTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
                             if (nPix > 255)
                                 nPix = 255;
                             linepix[nTellPosition] = linepix[nTellPosition + 1] = linepix[nTellPosition + 2] = (byte)(nPix);

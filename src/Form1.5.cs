@@ -104,6 +104,8 @@ namespace TDIDemo
 				if(!ret)
 				{
 					MessageBox.Show("Failed to acquire an image.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					dcam_idle(hDCAM);
+					dcam_freeframe(hDCAM);
 					return false;
 				}
 
@@ -361,8 +363,8 @@ namespace TDIDemo
 
 		private void BackToStartYPos()
 		{
-			// Axis 1 is Y, and direction 0 is the one MoveForwardY uses.
-			SetStageDirection(1, 0);
+			// Axis 1 is Y, and direction 1 is the back direction MoveBackY uses.
+			SetStageDirection(1, 1);
 			StageRun(1);
 			StageWaitStop(false, true);
 		}
@@ -873,7 +875,7 @@ namespace TDIDemo
                   
 			if( bColor )
 			{
-				m_nImageKind = 1;
+				m_nImageKind = (nDataBits == 16) ? 1 : 3;
 			}
 			else
 			{
@@ -1233,7 +1235,7 @@ namespace TDIDemo
                   
 			if( bColor )
 			{
-				m_nImageKind = 1;
+				m_nImageKind = (nDataBits == 16) ? 1 : 3;
 			}
 			else
 			{

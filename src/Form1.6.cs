@@ -657,7 +657,12 @@ namespace TDIDemo
             MoveHomeX();
 
             bool bCheck = CheckXAxisPossible(loop * 2);
-            if (!bCheck) return;
+            if (!bCheck)
+            {
+                toolStripStatusLabel1.Text = "Ready";
+                this.Cursor = Cursors.Arrow;
+                return;
+            }
 
             // Fucus correction
             bool bFocusCorrection = checkBox6.Checked;
@@ -707,8 +712,9 @@ namespace TDIDemo
 
             if (bColor)
             {
-                // The image kind is 1 for colour, 2 for 16-bit mono and 4 for 8-bit mono.
-                m_nImageKind = 1;
+                // The image kind is 1 for 16-bit colour, 3 for 8-bit colour, 2 for 16-bit mono and
+                // 4 for 8-bit mono.
+                m_nImageKind = (nDataBits == 16) ? 1 : 3;
             }
             else
             {
@@ -757,6 +763,11 @@ namespace TDIDemo
             {
                 MessageBox.Show("Failed to allocate the memory.", "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                if (!m_bDemo)
+                {
+                    SetSensorMode(nSensorMode);
+                    SetTriggerSource(nTriggerSource);
+                }
 
                 toolStripStatusLabel1.Text = "Ready";
                 this.Cursor = Cursors.Arrow;
@@ -780,6 +791,13 @@ namespace TDIDemo
                 {
                     MessageBox.Show("The image size is too big.", "Error",
                         MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    ClearPicTDI();
+                    m_ipMemory = IntPtr.Zero;
+                    if (!m_bDemo)
+                    {
+                        SetSensorMode(nSensorMode);
+                        SetTriggerSource(nTriggerSource);
+                    }
                     toolStripStatusLabel1.Text = "Ready";
                     this.Cursor = Cursors.Arrow;
                     return;

@@ -144,10 +144,11 @@ namespace TDIDemo
 
             // "PCに取り込む画像サイズを決める"
             ClearPicTDI();
-            // Only kinds 1, 2 and 4 are set here; the zoom handlers also accept 3.
+            // Colour is kind 1 in the short buffer and kind 3 in the byte buffer, as the zoom
+            // handlers read them.
             if (bColor == true)
             {
-                m_nImageKind = 1;
+                m_nImageKind = (nDataBits == 16) ? 1 : 3;
             }
             else if (nDataBits == 16)
             {
@@ -187,6 +188,11 @@ namespace TDIDemo
             {
                 MessageBox.Show("Failed to allocate the memory.", "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+                if (m_bDemo == false)
+                {
+                    SetSensorMode(nSensorMode);
+                    SetTriggerSource(nTrigMode);
+                }
                 toolStripStatusLabel1.Text = "Ready";
                 Cursor = Cursors.Arrow;
                 return;
@@ -208,6 +214,13 @@ namespace TDIDemo
                 {
                     MessageBox.Show("The image size is too big.", "Error",
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ClearPicTDI();
+                    m_ipMemory = IntPtr.Zero;
+                    if (m_bDemo == false)
+                    {
+                        SetSensorMode(nSensorMode);
+                        SetTriggerSource(nTrigMode);
+                    }
                     toolStripStatusLabel1.Text = "Ready";
                     Cursor = Cursors.Arrow;
                     return;

@@ -56,7 +56,7 @@ namespace TDIDemo
                             // 4 of 8, lane 2 of 5), centred in that lane. With xOffset 0, lane
                             // height 62.5 and side 100: 250 + 31.25 - 50 = 231.
                             m_nRoiX = (int)(xOffset + UseNo/2*oneLaneHeight+(oneLaneHeight/2-m_nRoiWidth/2));
-                            m_nRoiY = picTDIImage.Bottom/2-m_nRoiHeight/2;
+                            m_nRoiY = picTDIImage.Height/2-m_nRoiHeight/2;
                             m_nRoiPos = 1;
                             break;
                         case 1:
@@ -87,7 +87,7 @@ namespace TDIDemo
                         // region 0 then appears twice in a row.
                         default:
                             m_nRoiX = (int)(xOffset + UseNo/2*oneLaneHeight+(oneLaneHeight/2-m_nRoiWidth/2));
-                            m_nRoiY = picTDIImage.Bottom/2-m_nRoiHeight/2;
+                            m_nRoiY = picTDIImage.Height/2-m_nRoiHeight/2;
                             m_nRoiPos = 0;
                             break;
                     }
@@ -541,7 +541,7 @@ namespace TDIDemo
                 return false;
             }
 
-            if (SBUF[1] != 0x30 && SBUF[2] != 0x31)
+            if (SBUF[1] != 0x30 || SBUF[2] != 0x31)
             {
                 // Rejected replies are counted in m_nNGcount.
                 m_nNGcount++;

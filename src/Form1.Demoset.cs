@@ -93,9 +93,9 @@ namespace TDIDemo {
 			cs_dcam_getdatasize();
 
 			// m_nImageKind selects the buffer and the stride in ZoomForDemoSetting: 1 is colour in
-			// the short buffer, 2 is mono 16-bit, and 4 is mono 8-bit.
+			// the short buffer, 3 colour in the byte buffer, 2 is mono 16-bit, and 4 is mono 8-bit.
 			if (bColor) {
-				m_nImageKind = 1;
+				m_nImageKind = (nDataBits == 16) ? 1 : 3;
 			} else if (nDataBits == 16) {
 				m_nImageKind = 2;
 			} else {
@@ -114,12 +114,14 @@ namespace TDIDemo {
 			} else if (radioLaneNum.Checked) {
 				if (!int.TryParse(textLaneNum.Text, out nLaneNum)) {
 					MessageBox.Show("The number of lanes is invalid.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					this.Cursor = Cursors.Arrow;
 					return;
 				}
 			} 
 
 			bool bRet = CheckXAxisPossible(nLaneNum);
 			if (!bRet) {
+				this.Cursor = Cursors.Arrow;
 				return;
 			}
 
@@ -297,6 +299,8 @@ namespace TDIDemo {
 					skipframes--;
 				}
 				if (!bRet) {
+					dcam_idle(hDCAM);
+					dcam_freeframe(hDCAM);
 					break;
 				}
 				if (nDataBits == 16) {
@@ -413,9 +417,9 @@ namespace TDIDemo {
 					// The planes are split so each one is stretched separately, then
 					// re-interleaved in the same element order below.
 					for (i = 0; i < cxImage * cyImage * nRepeat; i++) {
-						sImageRed[i] = substance16[i * 3];
-						sImageGreen[i] = substance16[i * 3 + 1];
-						sImageBlue[i] = substance16[i * 3 + 2];
+						sImageRed[i] = (nDataBits == 16) ? substance16[i * 3] : substance8[i * 3];
+						sImageGreen[i] = (nDataBits == 16) ? substance16[i * 3 + 1] : substance8[i * 3 + 1];
+						sImageBlue[i] = (nDataBits == 16) ? substance16[i * 3 + 2] : substance8[i * 3 + 2];
 					}
 					ImageStrech(cxImage, cyImage * nRepeat, sImageBlue, nSmallWidth, nSmallHeight, ref sDrawBlue);
 					ImageStrech(cxImage, cyImage * nRepeat, sImageGreen, nSmallWidth, nSmallHeight, ref sDrawGreen);
@@ -548,33 +552,33 @@ namespace TDIDemo {
 								// The value is scaled linearly from [min, max] to [0, 255]. With
 								// min 1000, max 5000 and value 3000 the result is 127.5, which is
 								// cast to 127.
-								b = (ushort)(((sDrawImage16[nDataIndex] - m_nTDIMinRGBLut[2]) * 255.0d) / (m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
+								b = (int)Math.Max(0, ((sDrawImage16[nDataIndex] - m_nTDIMinRGBLut[2]) * 255.0d) / Math.Max(1, m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
 								if (b > 255) {
 									b = 255;
 								}
 								bSubstance[tempvalue] = (byte)b;
-								b = (ushort)(((sDrawImage16[nDataIndex + 1] - m_nTDIMinRGBLut[1]) * 255.0d) / (m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
+								b = (int)Math.Max(0, ((sDrawImage16[nDataIndex + 1] - m_nTDIMinRGBLut[1]) * 255.0d) / Math.Max(1, m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
 								if (b > 255) {
 									b = 255;
 								}
 								bSubstance[tempvalue + 1] = (byte)b;
-								b = (ushort)(((sDrawImage16[nDataIndex + 2] - m_nTDIMinRGBLut[0]) * 255.0d) / (m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
+								b = (int)Math.Max(0, ((sDrawImage16[nDataIndex + 2] - m_nTDIMinRGBLut[0]) * 255.0d) / Math.Max(1, m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
 								if (b > 255) {
 									b = 255;
 								}
 								bSubstance[tempvalue + 2] = (byte)b;
 							} else if (m_dColorType == 2) {
-								b = (ushort)(((sDrawImage16[nDataIndex] - m_nTDIMinRGBLut[0]) * 255.0d) / (m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
+								b = (int)Math.Max(0, ((sDrawImage16[nDataIndex] - m_nTDIMinRGBLut[0]) * 255.0d) / Math.Max(1, m_nTDIMaxRGBLut[0] - m_nTDIMinRGBLut[0]));
 								if (b > 255) {
 									b = 255;
 								}
 								bSubstance[tempvalue + 2] = (byte)b;
-								b = (ushort)(((sDrawImage16[nDataIndex + 1] - m_nTDIMinRGBLut[1]) * 255.0d) / (m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
+								b = (int)Math.Max(0, ((sDrawImage16[nDataIndex + 1] - m_nTDIMinRGBLut[1]) * 255.0d) / Math.Max(1, m_nTDIMaxRGBLut[1] - m_nTDIMinRGBLut[1]));
 								if (b > 255) {
 									b = 255;
 								}
 								bSubstance[tempvalue + 1] = (byte)b;
-								b = (ushort)(((sDrawImage16[nDataIndex + 2] - m_nTDIMinRGBLut[2]) * 255.0d) / (m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
+								b = (int)Math.Max(0, ((sDrawImage16[nDataIndex + 2] - m_nTDIMinRGBLut[2]) * 255.0d) / Math.Max(1, m_nTDIMaxRGBLut[2] - m_nTDIMinRGBLut[2]));
 								if (b > 255) {
 									b = 255;
 								}
@@ -583,9 +587,9 @@ namespace TDIDemo {
 							tempvalue += 3;
 						} else {
 							if (nDataBits == 16) {
-								b = (ushort)(((sDrawImage16[j * nSmallWidth + i] - r16Min) * 255.0d) / nRange);
+								b = (int)Math.Max(0, ((sDrawImage16[j * nSmallWidth + i] - r16Min) * 255.0d) / nRange);
 							} else {
-								b = (ushort)(((bDrawImage8[j * nSmallWidth + i] - r16Min) * 255.0d) / nRange);
+								b = (int)Math.Max(0, ((bDrawImage8[j * nSmallWidth + i] - r16Min) * 255.0d) / nRange);
 							}
 
 							if (b > 255) {
@@ -751,7 +755,7 @@ namespace TDIDemo {
 				// centred on lane nLaneNum/2. Rows 2 to 5 sit on the first and last lanes at a
 				// quarter and three quarters of the height.
 				int num3 = (int)(dXstart + nLaneNum / 2 * dLaneWidth + dLaneWidth / 2 - num / 2);
-				int num4 = picTDIImage.Bottom / 2 - num2 / 2;
+				int num4 = picTDIImage.Height / 2 - num2 / 2;
 				int num5 = 1;
 				string[] ROIAreaArray = new string[5];
 				ROIAreaArray[0] = num5.ToString();

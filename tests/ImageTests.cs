@@ -24,12 +24,17 @@ namespace TDIDemo.Tests
             using (var app = new App())
                 app.Do(f =>
                 {
+                    C<Enhance>(f, "m_formEnhance").SetCheckLeft(false);
+                    Ui.Get<NumericUpDown>(C<Enhance>(f, "m_formEnhance"), "nUpDownMin").Value = 5000;
                     Capture(f, 3);
                     var bmp = (Bitmap)C<PictureBox>(f, "picTDIImage").Image;
                     Assert.Equal(new Size(C<int>(f, "cxImage"), 3 * C<int>(f, "cyImage")), bmp.Size);
                     Assert.Equal(2, C<int>(f, "m_nImageKind"));
                     Assert.NotEqual(bmp.GetPixel(10, 10), bmp.GetPixel(2000, 300));
                     Assert.True(C<Button>(f, "btnImgSave").Enabled);
+                    // issue 28.6: column 0 (vignetted) lies below the minimum and is drawn black
+                    Assert.InRange(Slide.Short(f, "m_pShtImage", 0), 1, 4999);
+                    Assert.Equal(0, bmp.GetPixel(0, 0).R);
                 });
         }
 

@@ -73,6 +73,28 @@ namespace TDIDemo.Tests
         }
 
         [Fact]
+        public void ScanTooBigForTheFreeMemoryReleasesItsBufferAndRestoresTheCamera()
+        {
+            // issue 28.37: 3 lanes of 980 frames of 1024 lines (23 GiB) leave less than 1 GiB free
+            app.Do(f =>
+            {
+                double mode = Cam.Prop(f, "SENSORMODE");
+                decimal bundle = C<NumericUpDown>(f, "numericUpDown7").Value;
+                C<NumericUpDown>(f, "numericUpDown7").Value = 1024;
+                C<RadioButton>(f, "radioLaneNum").Checked = true;
+                C<TextBox>(f, "textLaneNum").Text = "3";
+                C<NumericUpDown>(f, "numericUpDown15").Value = 980;
+                Ui.Click(f, "btnMultiFW_Click");
+                Assert.Equal("The image size is too big.", app.Messages.Last());
+                Assert.Equal(mode, Cam.Prop(f, "SENSORMODE"));
+                Assert.Equal(IntPtr.Zero, Slide.Ptr(f, "m_pShtImage"));
+                C<NumericUpDown>(f, "numericUpDown7").Value = bundle;
+                C<NumericUpDown>(f, "numericUpDown15").Value = 1;
+            });
+            app.Messages.Clear();
+        }
+
+        [Fact]
         public void BidirectionalAndOneDirectionMultiLaneScansShowTheirTime()
         {
             app.Do(f =>
@@ -94,6 +116,9 @@ namespace TDIDemo.Tests
         {
             app.Do(f =>
             {
+                C<Enhance>(f, "m_formEnhance").SetCheckLeft(false);
+                var min = Ui.Get<NumericUpDown>(C<Enhance>(f, "m_formEnhance"), "nUpDownMin");
+                min.Value = 5000;
                 C<ComboBox>(f, "comboBox6").SelectedIndex = 1;   // TDI: 512-line frames
                 C<RadioButton>(f, "radioButton1").Checked = true;
                 C<NumericUpDown>(f, "numericUpDown15").Value = 2;
@@ -101,6 +126,10 @@ namespace TDIDemo.Tests
                 Ui.Click(f, "btnAreaScan_Click");
                 Assert.Equal("Image Tiling", C<Label>(f, "label1").Text);
                 Image(f, 2 * 4096, 2 * 128);   // 2 x 2 area frames
+                // issue 28.27: column 0 (vignetted) lies below the minimum and is drawn black
+                Assert.InRange(Slide.Short(f, "m_pShtImage", 0), 1, 4999);
+                Assert.Equal(0, ((Bitmap)C<PictureBox>(f, "picTDIImage").Image).GetPixel(0, 0).R);
+                min.Value = 0;
             });
         }
 
