@@ -229,6 +229,7 @@ namespace TDIDemo
             }
 
             g.Dispose();
+            pn.Dispose();
         }
 
         private void DrawImageAndRect(int nXp, int nXs, int nYs)
