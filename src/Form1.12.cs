@@ -440,11 +440,11 @@ namespace TDIDemo {
             m_nImageHeight = cyImage * nAcquisitionNum;
 
             int nImgBandNum = 1;
-            // Colour gives kind 1 at 16 bits and kind 3 otherwise, grey kind 2 and kind 4, so the
-            // kind names the buffer allocated below.
+            // Colour gives kind 1 at 16 bits and kind 3 otherwise. Grey gives kind 2 at 16 bits
+            // and kind 4 otherwise.
             if (bColor) {
                 nImgBandNum = 3;
-                m_nImageKind = nDataBits == 16 ? 1 : 3;
+                m_nImageKind = (nDataBits == 16) ? 1 : 3;
             } else {
                 if (nDataBits == 16)
                     m_nImageKind = 2;
@@ -599,7 +599,7 @@ namespace TDIDemo {
             int nImgBandNum = 1;
             if (bColor) {
                 nImgBandNum = 3;
-                m_nImageKind = nDataBits == 16 ? 1 : 3;
+                m_nImageKind = (nDataBits == 16) ? 1 : 3;
             } else {
                 if (nDataBits == 16)
                     m_nImageKind = 2;
