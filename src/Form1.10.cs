@@ -110,7 +110,7 @@ namespace TDIDemo
 				// 前回の画像データ表示開放
 				GlobalUnlock((IntPtr)m_pShtImage);
 				GlobalUnlock((IntPtr)m_pByteImage);
-				GlobalFree(m_ipMemory);
+				m_ipMemory = GlobalFree(m_ipMemory);
 				m_pShtImage = null;
 				m_pByteImage = null;
 

@@ -908,7 +908,6 @@ namespace TDIDemo
                 {
                     MessageBox.Show("The image size is too big.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     ClearPicTDI();
-                    m_ipMemory = IntPtr.Zero;
                     if (!m_bDemo)
                     {
                         SetSensorMode(nSensorMode);

@@ -662,7 +662,7 @@ namespace TDIDemo
                         else
                         {
                             if (nDataBits == 16)
-                                nPix = (int)Math.Max(0, (double)(shtTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
+                                nPix = (int)Math.Max(0, (double)((ushort)shtTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
                             else
                                 nPix = (int)Math.Max(0, (double)(pixTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
                             if (nPix > 255)
@@ -1120,7 +1120,7 @@ namespace TDIDemo
                         else
                         {
                             if (nDataBits == 16)
-                                nPix = (int)Math.Max(0, (double)(shtTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
+                                nPix = (int)Math.Max(0, (double)((ushort)shtTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
                             else
                                 nPix = (int)Math.Max(0, (double)(pixTDIImg[j * nTDIWidth + xx] - nTDIMin) * 255 / nImageScale);
                             if (nPix > 255)

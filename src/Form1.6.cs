@@ -793,7 +793,6 @@ namespace TDIDemo
                     MessageBox.Show("The image size is too big.", "Error",
                         MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     ClearPicTDI();
-                    m_ipMemory = IntPtr.Zero;
                     if (!m_bDemo)
                     {
                         SetSensorMode(nSensorMode);

@@ -410,11 +410,11 @@ namespace TDIDemo
                 m_bmpTDI.Dispose();
             }
 
-            // Both locks are released before the block is freed. The pointers are nulled
-            // afterwards so later code sees no image.
+            // Both locks are released before the block is freed. The handle (GlobalFree returns
+            // zero) and the pointers are cleared so later code sees no image and frees no block twice.
             GlobalUnlock( (IntPtr)m_pShtImage );
             GlobalUnlock( (IntPtr)m_pByteImage );
-            GlobalFree(m_ipMemory);
+            m_ipMemory = GlobalFree(m_ipMemory);
 
             m_pShtImage = null;
             m_pByteImage = null;

@@ -587,7 +587,7 @@ namespace TDIDemo {
 							tempvalue += 3;
 						} else {
 							if (nDataBits == 16) {
-								b = (int)Math.Max(0, ((sDrawImage16[j * nSmallWidth + i] - r16Min) * 255.0d) / nRange);
+								b = (int)Math.Max(0, (((ushort)sDrawImage16[j * nSmallWidth + i] - r16Min) * 255.0d) / nRange);
 							} else {
 								b = (int)Math.Max(0, ((bDrawImage8[j * nSmallWidth + i] - r16Min) * 255.0d) / nRange);
 							}

@@ -35,6 +35,15 @@ namespace TDIDemo.Tests
                     // issue 28.6: column 0 (vignetted) lies below the minimum and is drawn black
                     Assert.InRange(Slide.Short(f, "m_pShtImage", 0), 1, 4999);
                     Assert.Equal(0, bmp.GetPixel(0, 0).R);
+                    // and a sample past 32767 (stored as a negative short) is drawn bright
+                    C<NumericUpDown>(f, "numericUpDown8").Value = 25;
+                    Capture(f, 1);
+                    int w = C<int>(f, "cxImage"), x = 0;
+                    for (int i = 0; i < w; i++)
+                        if ((ushort)Slide.Short(f, "m_pShtImage", 112 * w + i) > (ushort)Slide.Short(f, "m_pShtImage", 112 * w + x))
+                            x = i;
+                    Assert.InRange((ushort)Slide.Short(f, "m_pShtImage", 112 * w + x), 32768, 65535);
+                    Assert.InRange(((Bitmap)C<PictureBox>(f, "picTDIImage").Image).GetPixel(x, 112).R, 128, 255);
                 });
         }
 

@@ -75,7 +75,11 @@ namespace TDIDemo.Tests
         [Fact]
         public void ScanTooBigForTheFreeMemoryReleasesItsBufferAndRestoresTheCamera()
         {
-            // issue 28.37: 3 lanes of 980 frames of 1024 lines (23 GiB) leave less than 1 GiB free
+            // issue 28.37: 3 lanes of 1024-line frames that fill all but 256 MiB of the free
+            // memory leave less than the 1 GiB the scan asks to keep free
+            string free = System.IO.File.ReadAllLines("/proc/meminfo").First(l => l.StartsWith("MemAvailable:"));
+            long frames = (long.Parse(free.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[1]) * 1024 - (256L << 20)) / (3L * 4096 * 1024 * 2);
+            Assert.InRange(frames, 1, 1000);
             app.Do(f =>
             {
                 double mode = Cam.Prop(f, "SENSORMODE");
@@ -83,7 +87,7 @@ namespace TDIDemo.Tests
                 C<NumericUpDown>(f, "numericUpDown7").Value = 1024;
                 C<RadioButton>(f, "radioLaneNum").Checked = true;
                 C<TextBox>(f, "textLaneNum").Text = "3";
-                C<NumericUpDown>(f, "numericUpDown15").Value = 980;
+                C<NumericUpDown>(f, "numericUpDown15").Value = frames;
                 Ui.Click(f, "btnMultiFW_Click");
                 Assert.Equal("The image size is too big.", app.Messages.Last());
                 Assert.Equal(mode, Cam.Prop(f, "SENSORMODE"));
