@@ -292,7 +292,7 @@ namespace TDIDemo
                     int nDepth = GetImageBitDepth(opfd.FileName);
                     // These two depth values take the 16-bit path. Every other depth is read as
                     // 8-bit.
-                    if (nDepth == 36 || nDepth == DCAM_IDFEATURE_FOCUS)
+                    if (nDepth == 36 || nDepth == 12)
                     {
                         bool bCol;
                         int nXImage;
@@ -412,7 +412,7 @@ namespace TDIDemo
                 if (fi.Extension == ".vmu")
                 {
                     int nDepth = GetImageBitDepth(opfd.FileName);
-                    if (nDepth == 36 || nDepth == DCAM_IDFEATURE_FOCUS)
+                    if (nDepth == 36 || nDepth == 12)
                     {
                         bool bCol;
                         int nXImage;
