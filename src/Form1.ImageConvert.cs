@@ -310,7 +310,7 @@ namespace TDIDemo
                         int nImgWidth = nXImage * nCol;
 
                         // The size is in bytes, and each short takes two.
-                        m_ipShadeMem = GlobalAlloc(0x0042, (uint)(nImgWidth * 2));
+                        m_ipShadeMem = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nImgWidth * 2);
                         m_pShtShading = (short*)GlobalLock(m_ipShadeMem);
 
                         #region Making Shading Data
@@ -352,7 +352,7 @@ namespace TDIDemo
                         if (bCol)
                             nCol = 3;
                         int nImgWidth = nXImage * nCol;
-                        m_ipShadeMem = GlobalAlloc(0x0042, (uint)(nImgWidth));
+                        m_ipShadeMem = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nImgWidth);
                         m_pByteShading = (byte*)GlobalLock(m_ipShadeMem);
 
                         #region Making Shading Data
@@ -425,7 +425,7 @@ namespace TDIDemo
                             nCol = 3;
                         int nImgWidth = nXImage * nCol;
 
-                        m_ipBackMem = GlobalAlloc(0x0042, (uint)(nImgWidth * 2));
+                        m_ipBackMem = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nImgWidth * 2);
                         m_pShtBackground = (short*)GlobalLock(m_ipBackMem);
 
                         #region Making Background Data
@@ -456,7 +456,7 @@ namespace TDIDemo
                             nCol = 3;
                         int nImgWidth = nXImage * nCol;
 
-                        m_ipBackMem = GlobalAlloc(0x0042, (uint)(nImgWidth));
+                        m_ipBackMem = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nImgWidth);
                         m_pByteBackground = (byte*)GlobalLock(m_ipBackMem);
 
                         #region Making Background Data
