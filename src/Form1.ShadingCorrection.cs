@@ -415,7 +415,7 @@ namespace TDIDemo {
             #endregion
 
             #region Setting TDI camera
-            SetStageDirection(1, 0);  // Directional trigger setting
+            SetStageDirection(STAGE_Y, 0);  // Directional trigger setting
             SetTDILineNumber(nOffTrigger);          // Setting trigger parameter
 
             SetTDIStageStartPosition(0, nFStartPos);
@@ -578,7 +578,7 @@ namespace TDIDemo {
             #endregion
 
             #region Setting TDI camera
-            SetStageDirection(1, 0);  // Directional trigger setting
+            SetStageDirection(STAGE_Y, 0);  // Directional trigger setting
             SetTDILineNumber(nOffTrigger);          // Setting trigger parameter
 
             SetTDIStageStartPosition(0, nFStartPos);
