@@ -35,13 +35,13 @@ namespace TDIDemo
 
 
 
-			int timeout = 6;
-			int eventmask, evemtmask2;
-			dcam_getdatarange(hDCAM, &evemtmask2, &eventmask);
-			eventmask = evemtmask2;
+			int eventmask = 6;
+			int nDataRange, nDataMax;
+			dcam_getdatarange(hDCAM, &nDataMax, &nDataRange);
+			nDataRange = nDataMax;
 
 			// for fast transfer, divide by 256
-			int deno = eventmask/256;
+			int deno = nDataRange/256;
 			if(deno == 0)
 			{
 				deno = 1;
@@ -92,11 +92,11 @@ namespace TDIDemo
 
 				// WaitEvent will be success in 100ms if there allocated buffer exist.  Don't need to start capture.
 				int count = 0;
-				// Up to 5 attempts, each with the same nTimeOut. timeout is passed by address, so
+				// Up to 5 attempts, each with the same nTimeOut. eventmask is passed by address, so
 				// dcam_wait may change it between attempts.
 				do
 				{
-					ret = dcam_wait(hDCAM, &timeout, nTimeOut, null);
+					ret = dcam_wait(hDCAM, &eventmask, nTimeOut, null);
 					count++;
 				}
 				while( 5>count && !ret );
@@ -235,16 +235,16 @@ namespace TDIDemo
 			
 			dcam_capture(hDCAM);		// start capture
 
-			bool ret2 = false;
-			int count2 = 0;
+			bool bCaptured = false;
+			int count = 0;
 			do
 			{
-				ret2 = dcam_wait(hDCAM, &eventmask, nTimeOut, null);
-				count2++;
+				bCaptured = dcam_wait(hDCAM, &eventmask, nTimeOut, null);
+				count++;
 			}
-			while( 3>count2 && !ret2 );
+			while( 3>count && !bCaptured );
 
-			if( !ret2 )
+			if( !bCaptured )
 			{
 				MessageBox.Show("Failed to set a shading image.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
@@ -258,7 +258,7 @@ namespace TDIDemo
 
 			// Set to shading memory, only when the frame arrived
 
-			if(m_bShadingMemory && ret2)
+			if(m_bShadingMemory && bCaptured)
 			{
 				// The combo index is zero-based and the memory slot is one-based, so index 0
 				// writes slot 1.
@@ -858,19 +858,19 @@ namespace TDIDemo
             int nNumberOfLane = (int)numericUpDown15.Value;
 
             bool bDummy = this.checkBox12.Checked;
-            int a = Int32.Parse(this.textBox18.Text);
+            int nLines = Int32.Parse(this.textBox18.Text);
             // Example: textBox18 = 10000, cyImage 128, 4 lanes and repeat 2 give 10000 + 128*6 =
             // 10768 lines. The backward scan always adds these extra lines.
             if (bDummy)
-                a = a + cyImage * (nNumberOfLane + nLineRepeat);
+                nLines = nLines + cyImage * (nNumberOfLane + nLineRepeat);
                                 
-            int b = Int32.Parse(this.textBox17.Text);
-            int c = Int32.Parse(this.textBox13.Text);
+            int nStart = Int32.Parse(this.textBox17.Text);
+            int nLineRate = Int32.Parse(this.textBox13.Text);
 
             SetStageDirection(1, 0);
-            SetTDILineNumber(a);
-            SetTDIStageStartPosition(0, b);
-            SetTDILineRate(c);
+            SetTDILineNumber(nLines);
+            SetTDIStageStartPosition(0, nStart);
+            SetTDILineRate(nLineRate);
 
 			// Clear PictureBox
 			ClearPicTDI();
@@ -1123,7 +1123,7 @@ namespace TDIDemo
 			double dPixelSize = double.Parse(textBox22.Text);
 			double dLensPower = double.Parse(textBox23.Text);
 			// Example: 2 * 1000 = 2000, divided by (6.5 * 20) = 130, gives 15 after truncation.
-			int nDipBuf = (int)(dXMicron/(dPixelSize * dLensPower));
+			int nLaneWidth = (int)(dXMicron/(dPixelSize * dLensPower));
 
 			// Using TDI method, there is a ratio of readout speed to the standard camera framerate in Y-axis
 			int nStageSpeed = (int)numericUpDown7.Value;
@@ -1141,7 +1141,7 @@ namespace TDIDemo
 			// The cast applies to nWidth before the multiplication, so the product is computed in
 			// long. The "Pixels" text, however, multiplies nWidth by nLanes in int.
 			long ltotalpix = (long)nWidth * nLanes * nMicroPix / 1000000;
-			string messageStage = "Lane Size = " + nDipBuf + " x " + nYPixels + "um\nStage Speed = " + numericUpDown2.Value + "mm/s\nTDI Line Rate = " + this.textBox13.Text + "Hz\nPixels = " + (nWidth*nLanes) + " x " + nMicroPix + "\nTotal = " + ltotalpix + "Mega Pixels";
+			string messageStage = "Lane Size = " + nLaneWidth + " x " + nYPixels + "um\nStage Speed = " + numericUpDown2.Value + "mm/s\nTDI Line Rate = " + this.textBox13.Text + "Hz\nPixels = " + (nWidth*nLanes) + " x " + nMicroPix + "\nTotal = " + ltotalpix + "Mega Pixels";
 
 			ModelessDlg.SetInfo(messageStage);
 
@@ -1220,17 +1220,17 @@ namespace TDIDemo
 
             // Unlike the forward scan, this always adds cyImage * (lanes + repeat) lines, whatever
             // checkBox12 says.
-            int a = Int32.Parse(this.textBox18.Text) + cyImage * (nNumberOfLane + nLineRepeat);
-            int b = Int32.Parse(this.textBox19.Text);
+            int nLines = Int32.Parse(this.textBox18.Text) + cyImage * (nNumberOfLane + nLineRepeat);
+            int nStart = Int32.Parse(this.textBox19.Text);
 
 
 
             SetStageDirection(1, 1);
-            SetTDILineNumber(a);
-            SetTDIStageStartPosition(1, b);
+            SetTDILineNumber(nLines);
+            SetTDIStageStartPosition(1, nStart);
 
-            int c = Int32.Parse(this.textBox13.Text);
-            SetTDILineRate(c);
+            int nLineRate = Int32.Parse(this.textBox13.Text);
+            SetTDILineRate(nLineRate);
 
 			// Clear PictureBox
 			ClearPicTDI();
