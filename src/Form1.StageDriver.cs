@@ -191,10 +191,10 @@ namespace TDIDemo
             // The check byte is the XOR of bytes 1..12, leaving out 0x02 and the trailing bytes.
             // For CommandNo 1 it comes to 0x09, sent as the two characters "09".
             byte bcc = (byte)(SBUF[1] ^ SBUF[2] ^ SBUF[3] ^ SBUF[4] ^ SBUF[5] ^ SBUF[6] ^ SBUF[7] ^ SBUF[8] ^ SBUF[9] ^ SBUF[10] ^ SBUF[11] ^ SBUF[12]);
-            string bvInfo = string.Format("{0:X2}", bcc);
+            string bccText = string.Format("{0:X2}", bcc);
 
-            SBUF[13] = (byte)bvInfo[0];
-            SBUF[14] = (byte)bvInfo[1];
+            SBUF[13] = (byte)bccText[0];
+            SBUF[14] = (byte)bccText[1];
 
             SBUF[15] = 0x0D;
 
@@ -219,10 +219,10 @@ namespace TDIDemo
             SBUF2[12] = (byte)ParamVal[7];
 
             bcc = (byte)(SBUF2[1] ^ SBUF2[2] ^ SBUF2[3] ^ SBUF2[4] ^ SBUF2[5] ^ SBUF2[6] ^ SBUF2[7] ^ SBUF2[8] ^ SBUF2[9] ^ SBUF2[10] ^ SBUF2[11] ^ SBUF2[12]);
-            string bcInfo2 = string.Format("{0:X2}", bcc);
+            string bccText2 = string.Format("{0:X2}", bcc);
 
-            SBUF2[13] = (byte)bcInfo2[0];
-            SBUF2[14] = (byte)bcInfo2[1];
+            SBUF2[13] = (byte)bccText2[0];
+            SBUF2[14] = (byte)bccText2[1];
 
             SBUF2[15] = 0x0D;
 
@@ -275,10 +275,10 @@ namespace TDIDemo
             SBUF[12] = (byte)CommandVal[7];
 
             byte bcc = (byte)(SBUF[1] ^ SBUF[2] ^ SBUF[3] ^ SBUF[4] ^ SBUF[5] ^ SBUF[6] ^ SBUF[7] ^ SBUF[8] ^ SBUF[9] ^ SBUF[10] ^ SBUF[11] ^ SBUF[12]);
-            string bvInfo = string.Format("{0:X2}", bcc);
+            string bccText = string.Format("{0:X2}", bcc);
 
-            SBUF[13] = (byte)bvInfo[0];
-            SBUF[14] = (byte)bvInfo[1];
+            SBUF[13] = (byte)bccText[0];
+            SBUF[14] = (byte)bccText[1];
 
             SBUF[15] = 0x0D;
 
@@ -395,10 +395,10 @@ namespace TDIDemo
             SBUF[12] = (byte)CommandVal[7];
 
             byte bcc = (byte)(SBUF[1] ^ SBUF[2] ^ SBUF[3] ^ SBUF[4] ^ SBUF[5] ^ SBUF[6] ^ SBUF[7] ^ SBUF[8] ^ SBUF[9] ^ SBUF[10] ^ SBUF[11] ^ SBUF[12]);
-            string bvInfo = string.Format("{0:X2}", bcc);
+            string bccText = string.Format("{0:X2}", bcc);
 
-            SBUF[13] = (byte)bvInfo[0];
-            SBUF[14] = (byte)bvInfo[1];
+            SBUF[13] = (byte)bccText[0];
+            SBUF[14] = (byte)bccText[1];
 
             SBUF[15] = 0x0D;
 
@@ -465,10 +465,10 @@ namespace TDIDemo
             string Val = CharCodeToString(SBUF[5]) + CharCodeToString(SBUF[6]) + CharCodeToString(SBUF[7]) + CharCodeToString(SBUF[8]) +
                             CharCodeToString(SBUF[9]) + CharCodeToString(SBUF[10]) + CharCodeToString(SBUF[11]) + CharCodeToString(SBUF[12]);
 
-            long bvV = HexAsciiToInt64(Val);
+            long lValue = HexAsciiToInt64(Val);
             // Unchecked cast. Eight hex digits fill 32 bits, so a reply of FFFFFFFE is 4294967294
             // as a long and -2 as an int. This is how negative positions come back.
-            int nPosition = (int)bvV;
+            int nPosition = (int)lValue;
 
             return nPosition;
         }
@@ -505,10 +505,10 @@ namespace TDIDemo
             SBUF[12] = (byte)CommandVal[7];
 
             byte bcc = (byte)(SBUF[1] ^ SBUF[2] ^ SBUF[3] ^ SBUF[4] ^ SBUF[5] ^ SBUF[6] ^ SBUF[7] ^ SBUF[8] ^ SBUF[9] ^ SBUF[10] ^ SBUF[11] ^ SBUF[12]);
-            string bvInfo = string.Format("{0:X2}", bcc);
+            string bccText = string.Format("{0:X2}", bcc);
 
-            SBUF[13] = (byte)bvInfo[0];
-            SBUF[14] = (byte)bvInfo[1];
+            SBUF[13] = (byte)bccText[0];
+            SBUF[14] = (byte)bccText[1];
 
             SBUF[15] = 0x0D;
 
@@ -551,8 +551,8 @@ namespace TDIDemo
             string Val = CharCodeToString(SBUF[5]) + CharCodeToString(SBUF[6]) + CharCodeToString(SBUF[7]) + CharCodeToString(SBUF[8]) +
                             CharCodeToString(SBUF[9]) + CharCodeToString(SBUF[10]) + CharCodeToString(SBUF[11]) + CharCodeToString(SBUF[12]);
 
-            long bvV = HexAsciiToInt64(Val);
-            *nPos = (int)bvV;
+            long lValue = HexAsciiToInt64(Val);
+            *nPos = (int)lValue;
 
             return true;
         }
@@ -996,21 +996,21 @@ namespace TDIDemo
         //Set Scan range
         private void button6_Click(object sender, EventArgs e)
         {
-            int spd;
+            int nPos;
 
             if (!bStageON)
                 return;
 
             // int.Parse throws on non-numeric text. A bad textBox16 value fails only after the
             // mode 0 range has already been sent.
-            spd = int.Parse(this.textBox27.Text);
+            nPos = int.Parse(this.textBox27.Text);
 
-            SetYAxisScanRange(0, spd);
+            SetYAxisScanRange(0, nPos);
 
             WaitTime(100);
 
-            spd = int.Parse(this.textBox16.Text);
-            SetYAxisScanRange(1, spd);
+            nPos = int.Parse(this.textBox16.Text);
+            SetYAxisScanRange(1, nPos);
 
             // Once both ranges are set, the Y stage is moved back and its position cleared through
             // button17.
@@ -1020,7 +1020,7 @@ namespace TDIDemo
         //Move Y stage
         private void button7_Click(object sender, EventArgs e)
         {
-            int spd;
+            int nPos;
             int current;
 
             int wait_time; 
@@ -1030,7 +1030,7 @@ namespace TDIDemo
 
             this.Cursor = Cursors.WaitCursor;
 
-            spd = int.Parse(this.textBox28.Text);
+            nPos = int.Parse(this.textBox28.Text);
 
             current = GetYAxisPosition();
             // speed feeds the wait estimate below, which truncates at each integer step. A
@@ -1048,21 +1048,21 @@ namespace TDIDemo
             }
 
             // wait time in ms 
-            wait_time = Math.Abs(spd - current) / 10 / 1000 / speed * 1000 + 2000; 
+            wait_time = Math.Abs(nPos - current) / 10 / 1000 / speed * 1000 + 2000; 
 
-            MoveYAxisPosition(spd);
+            MoveYAxisPosition(nPos);
 
             // Equal positions take the backward branch, which is satisfied at once because curPos
             // <= target.
-            if (current < spd)			// forward
-                WaitToStopYStage(spd, wait_time, true);
+            if (current < nPos)			// forward
+                WaitToStopYStage(nPos, wait_time, true);
             else						// backward
-                WaitToStopYStage(spd, wait_time, false);
+                WaitToStopYStage(nPos, wait_time, false);
             // Records the target rather than a read-back position, whether or not the wait
             // reported arrival.
-            SetupPositionY = spd;
+            SetupPositionY = nPos;
 
-            this.textBox9.Text = spd.ToString(); 
+            this.textBox9.Text = nPos.ToString(); 
 
             this.Cursor = Cursors.Arrow;
         }
@@ -1077,7 +1077,7 @@ namespace TDIDemo
 
             // Steps from the last commanded X position, not a fresh reading, toward smaller
             // values.
-            int spd = SetupPositionX - (int)numericUpDown30.Value;
+            int nPos = SetupPositionX - (int)numericUpDown30.Value;
 
             // speed feeds the integer wait estimate below. A step of 200000 at speed 5 gives
             // 200000/10/1000/5 = 4, so 4000 + 2000 = 6000 ms.
@@ -1090,10 +1090,10 @@ namespace TDIDemo
             // wait time in ms 
             int wait_time = (int)numericUpDown30.Value / 10 / 1000 / speed * 1000 + 2000;
 
-            MoveXAxisPosition(spd);
+            MoveXAxisPosition(nPos);
 
-            WaitToStopXStage(spd, wait_time, false);
-            SetupPositionX = spd;
+            WaitToStopXStage(nPos, wait_time, false);
+            SetupPositionX = nPos;
 
             this.textBox14.Text = SetupPositionX.ToString(); 
 
@@ -1110,7 +1110,7 @@ namespace TDIDemo
 
 			// Same as Lane UP but with its own step size; both lane buttons move X toward smaller
 			// values.
-			int spd = SetupPositionX - (int)numericUpDown29.Value;
+			int nPos = SetupPositionX - (int)numericUpDown29.Value;
 
             int speed = Math.Abs(GetXAxisSpeed());
 
@@ -1119,11 +1119,11 @@ namespace TDIDemo
             // wait time in ms 
             int wait_time = (int)numericUpDown29.Value / 10 / 1000 / speed * 1000 + 2000;
 
-			MoveXAxisPosition(spd);
+			MoveXAxisPosition(nPos);
 			
-            WaitToStopXStage(spd, wait_time, false);
+            WaitToStopXStage(nPos, wait_time, false);
 
-            SetupPositionX = spd;
+            SetupPositionX = nPos;
 
             this.textBox14.Text = SetupPositionX.ToString(); 
 
@@ -1139,7 +1139,7 @@ namespace TDIDemo
             this.Cursor = Cursors.WaitCursor;
 
 			// Ladder buttons move X toward larger values, so the wait uses the forward test.
-			int spd = SetupPositionX + (int)numericUpDown28.Value;
+			int nPos = SetupPositionX + (int)numericUpDown28.Value;
 
             int speed = Math.Abs(GetXAxisSpeed());
 
@@ -1148,11 +1148,11 @@ namespace TDIDemo
             // wait time in ms 
             int wait_time = (int)numericUpDown28.Value / 10 / 1000 / speed * 1000 + 2000;
 
-			MoveXAxisPosition(spd);
+			MoveXAxisPosition(nPos);
 			
-            WaitToStopXStage(spd, wait_time, true);
+            WaitToStopXStage(nPos, wait_time, true);
 
-            SetupPositionX = spd;
+            SetupPositionX = nPos;
 
             this.textBox14.Text = SetupPositionX.ToString(); 
 
@@ -1167,7 +1167,7 @@ namespace TDIDemo
 
             this.Cursor = Cursors.WaitCursor;
 
-			int spd = SetupPositionX + (int)numericUpDown26.Value;
+			int nPos = SetupPositionX + (int)numericUpDown26.Value;
 
             int speed = Math.Abs(GetXAxisSpeed());
 
@@ -1176,11 +1176,11 @@ namespace TDIDemo
             // wait time in ms 
             int wait_time = (int)numericUpDown26.Value / 10 / 1000 / speed * 1000 + 2000;
 
-			MoveXAxisPosition(spd);
+			MoveXAxisPosition(nPos);
 			
-            WaitToStopXStage(spd, wait_time, true);
+            WaitToStopXStage(nPos, wait_time, true);
 
-            SetupPositionX = spd;
+            SetupPositionX = nPos;
 
             this.textBox14.Text = SetupPositionX.ToString(); 
 
@@ -1193,11 +1193,11 @@ namespace TDIDemo
             if (!bStageON)
                 return;
 
-            int spd = 0;
+            int nPos = 0;
 
-            GetStagePosition(1, &spd);
+            GetStagePosition(1, &nPos);
 
-            textBox15.Text = spd.ToString();
+            textBox15.Text = nPos.ToString();
         }
 
         private void button17_Click(object sender, EventArgs e)
