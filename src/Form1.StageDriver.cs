@@ -618,7 +618,7 @@ namespace TDIDemo
 
         private void SetYAxisSpeed(int nSpeed)
         {
-            SendDriverCommand(1, DCAM_IDFEATURE_LIGHTMODE, nSpeed);
+            SendDriverCommand(1, 17, nSpeed);
         }
 
         private int GetYAxisSpeed()
@@ -1083,9 +1083,8 @@ namespace TDIDemo
             // 200000/10/1000/5 = 4, so 4000 + 2000 = 6000 ms.
             int speed = Math.Abs(GetXAxisSpeed());
 
-            // A non-positive reading falls back to DCAM_IDFEATURE_AMPLIFIERGAIN so the division
-            // below never sees 0.
-            if (speed <= 0) speed = DCAM_IDFEATURE_AMPLIFIERGAIN;
+            // A non-positive reading falls back to 20 so the division below never sees 0.
+            if (speed <= 0) speed = 20;
 
             // wait time in ms 
             int wait_time = (int)numericUpDown30.Value / 10 / 1000 / speed * 1000 + 2000;
@@ -1114,7 +1113,7 @@ namespace TDIDemo
 
             int speed = Math.Abs(GetXAxisSpeed());
 
-            if (speed <= 0) speed = DCAM_IDFEATURE_AMPLIFIERGAIN;
+            if (speed <= 0) speed = 20;
 
             // wait time in ms 
             int wait_time = (int)numericUpDown29.Value / 10 / 1000 / speed * 1000 + 2000;
@@ -1143,7 +1142,7 @@ namespace TDIDemo
 
             int speed = Math.Abs(GetXAxisSpeed());
 
-            if (speed <= 0) speed = DCAM_IDFEATURE_AMPLIFIERGAIN;
+            if (speed <= 0) speed = 20;
 
             // wait time in ms 
             int wait_time = (int)numericUpDown28.Value / 10 / 1000 / speed * 1000 + 2000;
@@ -1171,7 +1170,7 @@ namespace TDIDemo
 
             int speed = Math.Abs(GetXAxisSpeed());
 
-            if (speed <= 0) speed = DCAM_IDFEATURE_AMPLIFIERGAIN;
+            if (speed <= 0) speed = 20;
 
             // wait time in ms 
             int wait_time = (int)numericUpDown26.Value / 10 / 1000 / speed * 1000 + 2000;

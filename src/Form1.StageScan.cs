@@ -227,7 +227,7 @@ namespace TDIDemo
 			// Example: an interval of 0.01 gives 1010 per attempt, and up to 3 attempts are made.
 			int nTimeOut = (int)((dFrameInterval+1)*1000);
 
-			int eventmask = DCAM_IDFEATURE_AMPLIFIERGAIN;         // for wait.
+			int eventmask = 20;         // for wait.
 
 
 			dcam_precapture(hDCAM, 0);
