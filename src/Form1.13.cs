@@ -728,8 +728,8 @@ namespace TDIDemo
 				// wait for stopping the stage
 				int nWaitTime = (int.Parse(textBox27.Text) - int.Parse(textBox16.Text)) / 10 / 1000 / (int)numericUpDown2.Value * 1000 + 2000;
 				WaitToStopYStage(int.Parse(textBox27.Text), nWaitTime, true);
-				nStageYState = (int)CSTAGE_STATE.STOP;
-				DisplayAcquisitionInfo((int)AcquisitionInfo.Stage);
+				nStageYState = 1;
+				DisplayAcquisitionInfo(1);
 			} else {
 				Sequential(nRepeat, nSkip, 0, false, false, true, true, checkBox1.Checked);
 			}

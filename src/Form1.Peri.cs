@@ -21,16 +21,6 @@ namespace TDIDemo
             FORWARD = 0
         }
 
-        private enum CSTAGE_STATE
-        {
-            STOP = 1
-        }
-
-        private enum AcquisitionInfo
-        {
-            Stage = 1
-        }
-
         [DllImport(TDIPERICON)]
         private static extern int OpenDevice(int nPort);
         [DllImport(TDIPERICON)]
