@@ -87,7 +87,7 @@ namespace TDIDemo
 
 
 			int repeating = 0;
-			while(repeating < (int)nRepeat)
+			while(repeating < nRepeat)
 			{
 
 				// WaitEvent will be success in 100ms if there allocated buffer exist.  Don't need to start capture.
@@ -905,16 +905,16 @@ namespace TDIDemo
             {
                 // Example: 4096 x 512 pixels, mono, 16-bit gives 4096*512*1*2 = 4,194,304 bytes.
                 long llsize = (long)m_nImageWidth * (long)m_nImageHeight * (long)cbPixel * 2;
-                // 0x0002 | 0x0040 is GMEM_MOVEABLE | GMEM_ZEROINIT. A moveable block is used only
-                // through the pointer from GlobalLock, and only while it stays locked.
-                m_ipMemory = GlobalAlloc((uint)(0x0002 | 0x0040), llsize);
+                // A moveable block is used only through the pointer from GlobalLock, and only while
+                // it stays locked.
+                m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, llsize);
                 // Lock memory block and get a pointer to copy image block
                 m_pShtImage = (short*)GlobalLock(m_ipMemory);
             }
             else
             {
                 long llsize = (long)m_nImageWidth * (long)m_nImageHeight * (long)cbPixel;
-                m_ipMemory = GlobalAlloc((uint)(0x0002 | 0x0040), llsize);
+                m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, llsize);
                 // Lock memory block and get a pointer to copy image block
                 m_pByteImage = (byte*)GlobalLock(m_ipMemory);
             }
@@ -936,7 +936,7 @@ namespace TDIDemo
 
 				if ( (nImgSzX % 8) != 0 )
 				{
-					nImgSzX = (int)((nImgSzX / 8 ) + 1) * 8;
+					nImgSzX = ((nImgSzX / 8 ) + 1) * 8;
 				}
 
 				nImgSzY = cyImage * nNumberOfLane / 8 ;	
@@ -1266,14 +1266,14 @@ namespace TDIDemo
             if (nDataBits == 16)
             {
                 long llsize = (long)m_nImageWidth * (long)m_nImageHeight * (long)cbPixel * 2;
-                m_ipMemory = GlobalAlloc((uint)(0x0002 | 0x0040), llsize);
+                m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, llsize);
                 // Lock memory block and get a pointer to copy image block
                 m_pShtImage = (short*)GlobalLock(m_ipMemory);
             }
             else
             {
                 long llsize = (long)m_nImageWidth * (long)m_nImageHeight * (long)cbPixel;
-                m_ipMemory = GlobalAlloc((uint)(0x0002 | 0x0040), llsize);
+                m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, llsize);
                 // Lock memory block and get a pointer to copy image block
                 m_pByteImage = (byte*)GlobalLock(m_ipMemory);
             }
@@ -1289,7 +1289,7 @@ namespace TDIDemo
 
 				if ( (nImgSzX % 8) != 0 )
 				{
-					nImgSzX = (int)((nImgSzX / 8 ) + 1) * 8;
+					nImgSzX = ((nImgSzX / 8 ) + 1) * 8;
 				}
 
 				nImgSzY = cyImage * nNumberOfLane / 8 ;	
