@@ -1194,7 +1194,7 @@ namespace TDIDemo
 
             int nPos = 0;
 
-            GetStagePosition(1, &nPos);
+            GetStagePosition(STAGE_Y, &nPos);
 
             textBox15.Text = nPos.ToString();
         }

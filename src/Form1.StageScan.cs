@@ -82,7 +82,7 @@ namespace TDIDemo
 				nTimeOut = GetAcquireImageTimeout(bFwDir);
 				// StageRun comes after dcam_capture, so capture is already running when the stage
 				// starts moving. Keep this order.
-				StageRun(1);
+				StageRun(STAGE_Y);
 			}
 
 
@@ -366,9 +366,9 @@ namespace TDIDemo
 
 		private void BackToStartYPos()
 		{
-			// Axis 1 is Y, and direction 1 is the back direction MoveBackY uses.
-			SetStageDirection(1, 1);
-			StageRun(1);
+			// Direction 1 is the back direction MoveBackY uses.
+			SetStageDirection(STAGE_Y, 1);
+			StageRun(STAGE_Y);
 			StageWaitStop(false, true);
 		}
 		/// <summary>
@@ -384,7 +384,7 @@ namespace TDIDemo
             {
                 while (true)
                 {
-                    GetStageStatus(0, &nXStatus);
+                    GetStageStatus(STAGE_X, &nXStatus);
 
                     if (nXStatus == 1)
                         break;
@@ -396,7 +396,7 @@ namespace TDIDemo
             {
                 while (true)
                 {
-                    GetStageStatus(1, &nYStatus);
+                    GetStageStatus(STAGE_Y, &nYStatus);
 
                     if (nYStatus == 1)
                         break;
@@ -574,12 +574,12 @@ namespace TDIDemo
 			ClearStageFocusData();		// clear status for focus correction
 
 			// insert 20100621
-			nRet = StageMagnetPosition(0, 1);
-            nRet = StageMagnetPosition(1, 1);
+			nRet = StageMagnetPosition(STAGE_X, 1);
+            nRet = StageMagnetPosition(STAGE_Y, 1);
 
 			// for execute init parameter input, wait a little time
-			nRet = StageInit(0);
-			nRet = StageInit(1);
+			nRet = StageInit(STAGE_X);
+			nRet = StageInit(STAGE_Y);
 			
 			// wait 10[sec] until completion of initialize
 			WaitTime(10000);
@@ -713,8 +713,8 @@ namespace TDIDemo
 
 			// Both axes are stopped while the port is still open. CloseDevice must come after
 			// these calls.
-			StageStop(0);		// X stop
-			StageStop(1);		// Y stop
+			StageStop(STAGE_X);		// X stop
+			StageStop(STAGE_Y);		// Y stop
 
 			// close serial port
 			CloseDevice();
@@ -867,7 +867,7 @@ namespace TDIDemo
             int nStart = Int32.Parse(this.textBox17.Text);
             int nLineRate = Int32.Parse(this.textBox13.Text);
 
-            SetStageDirection(1, 0);
+            SetStageDirection(STAGE_Y, 0);
             SetTDILineNumber(nLines);
             SetTDIStageStartPosition(0, nStart);
             SetTDILineRate(nLineRate);
@@ -1029,8 +1029,8 @@ namespace TDIDemo
 
 			// Direction 1 pairs with range textBox16 and speed numericUpDown12, and direction 0
 			// with textBox27 and numericUpDown2, matching the setup in StageInit.
-			SetStageDirection(1,1);		// back direction
-			StageRun(1);
+			SetStageDirection(STAGE_Y, 1);		// back direction
+			StageRun(STAGE_Y);
 
 			// 20130117 
 			int nTime = Math.Abs(nYPos - Int32.Parse(textBox16.Text)) / 10 / 1000 / (int)numericUpDown12.Value * 1000 + 2000;
@@ -1076,8 +1076,8 @@ namespace TDIDemo
 
 			int nYPos = GetYAxisPosition();		// Get Y axis position
 
-			SetStageDirection(1,0);		// forward direction
-			StageRun(1);
+			SetStageDirection(STAGE_Y, 0);		// forward direction
+			StageRun(STAGE_Y);
 
             int nTime = Math.Abs(nYPos - Int32.Parse(textBox27.Text)) / 10 / 1000 / (int)numericUpDown2.Value * 1000 + 2000;        // 20130117 
 
@@ -1225,7 +1225,7 @@ namespace TDIDemo
 
 
 
-            SetStageDirection(1, 1);
+            SetStageDirection(STAGE_Y, 1);
             SetTDILineNumber(nLines);
             SetTDIStageStartPosition(1, nStart);
 
