@@ -135,7 +135,7 @@ namespace TDIDemo
 					}
 					case ".vmu":
 					{
-						if (GetImageBitDepth(openfileImg.FileName) == 36 || GetImageBitDepth(openfileImg.FileName) == DCAM_IDFEATURE_FOCUS)
+						if (GetImageBitDepth(openfileImg.FileName) == 36 || GetImageBitDepth(openfileImg.FileName) == 12)
 						{
 							LoadAsVMUFmt(openfileImg.FileName, out bCol, out m_nImageWidth, out m_nImageHeight, ref m_pShtImage);
 							if (bCol)
@@ -553,7 +553,7 @@ namespace TDIDemo
 			int nTransSizeY = nStripHeight;
 			nSize = 0;	// = 0 --> Requests the number of bytes required.
 			int ypos = y - Magnifi / 2;
-			ypos += DCAM_IDFEATURE_AMPLIFIERGAIN * ratio;
+			ypos += 20 * ratio;
 			int xpos = x - ratio;
 			for (int i = 0; i < nNoStrip; i++)
 			{
@@ -696,7 +696,7 @@ namespace TDIDemo
 			nSize = 0;  // = 0 --> Requests the number of bytes required.
 			int ypos = y - Magnifi / 2;
 
-			ypos += DCAM_IDFEATURE_AMPLIFIERGAIN * ratio;
+			ypos += 20 * ratio;
 			int xpos = x - ratio;
 			for (int i = 0; i < nNoStrip; i++)
 			{

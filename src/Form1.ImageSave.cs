@@ -218,7 +218,7 @@ namespace TDIDemo
             double Exposure = 0;
             GetFrameInterval( &Exposure);            
             int	time = (int)((Exposure + 1.0) * 1000);
-            int		fmask = DCAM_IDFEATURE_AMPLIFIERGAIN;
+            int		fmask = 20;
 
             dcam_precapture(hDCAM, 0); // Single Frame Capture
             dcam_allocframe(hDCAM, 1);
@@ -575,7 +575,7 @@ namespace TDIDemo
                     break;
                 case 2:		// NDPi files
                 {
-                    m_SlideInfo.nSlideFormat =  DCAM_IDFEATURE_LIGHTMODE;
+                    m_SlideInfo.nSlideFormat =  17;
                     m_SlideInfo.nPixelFormat =  2;
 
                     switch(m_nImageKind){
@@ -642,7 +642,7 @@ namespace TDIDemo
                         break;
                     case (int)IMAGE_KIND.Bit8Gray:
                     {
-                        m_SlideInfo.nPixelFormat = DCAM_IDFEATURE_LIGHTMODE;
+                        m_SlideInfo.nPixelFormat = 17;
 
                         if(chkShading.Checked == true)
                             SaveAsVMUFmt(saveDialog.FileName, m_SlideInfo, false, m_nImageWidth, m_nImageHeight, m_pByteCorrection);
@@ -700,7 +700,7 @@ namespace TDIDemo
                 long lReadSize = (long)nWidth * (long)nHeight * 3;
                 // This temporary buffer holds the channel-swapped copy at 2 bytes per sample. The
                 // 8-bit buffer below is half its size.
-                IntPtr hShtBlockTmp = GlobalAlloc(0x0042/*GMEM_MOVEABLE | GMEM_ZEROINIT*/, lReadSize*2);
+                IntPtr hShtBlockTmp = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lReadSize*2);
                 short* pShtBlockTmp = (short*)GlobalLock(hShtBlockTmp);
                 
                 short[] pSht = new short[nWidth * nHeight];
@@ -725,7 +725,7 @@ namespace TDIDemo
                     *((short*)((nint)pShtBlockTmp + (offset+2)*2)) = pSht[i];
                 }
 
-                IntPtr hShtBlock8 = GlobalAlloc(0x0042/*GMEM_MOVEABLE | GMEM_ZEROINIT*/, lReadSize);
+                IntPtr hShtBlock8 = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lReadSize);
                 byte* pShtBlock8 = (byte*)GlobalLock(hShtBlock8);
 
                 // The interleaved buffer is converted as one mono row three times as wide, so
@@ -784,7 +784,7 @@ namespace TDIDemo
                 double	dImageBitRange = (double)Math.Max(nImgMax-nImgMin, 1)/255.0;
 
                 long lReadSize = (long) nHeight * (long) nWidth * 3;
-                IntPtr hSht8bits = GlobalAlloc(0x0042/*GMEM_MOVEABLE | GMEM_ZEROINIT*/, lReadSize);
+                IntPtr hSht8bits = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lReadSize);
                 byte* p8bits = (byte*)GlobalLock(hSht8bits);
 
                 for(int i = 0; i < nHeight; i++){
@@ -865,7 +865,7 @@ namespace TDIDemo
 
             // The output buffer is always 3 bytes per pixel, for colour and grey alike.
             long lReadSize = (long) nHeight * (long) nWidth * 3;
-            IntPtr hSht8bits = GlobalAlloc(0x0042/*GMEM_MOVEABLE | GMEM_ZEROINIT*/, lReadSize);
+            IntPtr hSht8bits = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lReadSize);
             byte* p8bits = (byte*)GlobalLock(hSht8bits);
 
             if(bCol == true)
