@@ -215,11 +215,11 @@ namespace TDIDemo
 					case 2:
 					{
 						// TDI用 PictureBoxにデータを振る
-						short* pShtAryImage = (short*)(IntPtr)Marshal.AllocCoTaskMem(nLimitSizeX * nLimitSizeY * 2);
+						short* pShtAryImage = (short*)Marshal.AllocCoTaskMem(nLimitSizeX * nLimitSizeY * 2);
 						ImageStrech(m_nImageWidth, m_nImageHeight, m_pShtImage, nLimitSizeX, nLimitSizeY, ref pShtAryImage);
 
 						// TDIに作成イメージを表示
-						byte* pBytImage = (byte*)(IntPtr)Marshal.AllocCoTaskMem(nLimitSizeX * nLimitSizeY);
+						byte* pBytImage = (byte*)Marshal.AllocCoTaskMem(nLimitSizeX * nLimitSizeY);
 						Image16to8(pShtAryImage, nLimitSizeX, nLimitSizeY, ref pBytImage);
 
 						// TDIは R,G,B完全一致のImageとして表示
@@ -278,7 +278,7 @@ namespace TDIDemo
 					case 4:
 					{
 						// TDI用 PictureBoxにデータを振る
-						byte* pBytAryImage = (byte*)(IntPtr)Marshal.AllocCoTaskMem(nLimitSizeX * nLimitSizeY);
+						byte* pBytAryImage = (byte*)Marshal.AllocCoTaskMem(nLimitSizeX * nLimitSizeY);
 						ImageStrech(m_nImageWidth, m_nImageHeight, m_pByteImage, nLimitSizeX, nLimitSizeY, ref pBytAryImage);
 
 						// TDIは R,G,B完全一致のImageとして表示
@@ -358,7 +358,7 @@ namespace TDIDemo
 				bCol = true;
 			long lSize = (long)nSrcSizeX * (long)nSrcSizeY * 3;
 			m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lSize);
-			pByteImage = (byte*)(IntPtr)GlobalLock(m_ipMemory);
+			pByteImage = (byte*)GlobalLock(m_ipMemory);
 
 			int nBufSize = 1024 * 1024 * 1024;
 			int nStripHeight = nBufSize / (nSrcSizeX * 3);
@@ -469,9 +469,9 @@ namespace TDIDemo
 				IntPtr ipTempR = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lBufSize);
 				IntPtr ipTempG = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lBufSize);
 				IntPtr ipTempB = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lBufSize);
-				byte* pBytTempR = (byte*)(IntPtr)GlobalLock(ipTempR);
-				byte* pBytTempG = (byte*)(IntPtr)GlobalLock(ipTempG);
-				byte* pBytTempB = (byte*)(IntPtr)GlobalLock(ipTempB);
+				byte* pBytTempR = (byte*)GlobalLock(ipTempR);
+				byte* pBytTempG = (byte*)GlobalLock(ipTempG);
+				byte* pBytTempB = (byte*)GlobalLock(ipTempB);
 
 				for (int i = 0; i < nWidth * nHeight; i++)
 				{
@@ -535,7 +535,7 @@ namespace TDIDemo
 
 			long lSize = (long)nSrcSizeX * (long)nSrcSizeY * nChannelSize * 2;
 			m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lSize);
-			pShtImage = (short*)(IntPtr)GlobalLock(m_ipMemory);
+			pShtImage = (short*)GlobalLock(m_ipMemory);
 
 			int nBufSize = 1024 * 1024 * 1024;
 			int nStripHeight = nBufSize / (nSrcSizeX * nChannelSize);	// 1回に獲得する上限のライン数
@@ -677,7 +677,7 @@ namespace TDIDemo
 
 			long lSize = (long)nSrcSizeX * (long)nSrcSizeY * Math.Max(nChannelSize, 1);
 			m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lSize);
-			pByteImage = (byte*)(IntPtr)GlobalLock(m_ipMemory);
+			pByteImage = (byte*)GlobalLock(m_ipMemory);
 
 			int nBufSize = 1024 * 1024 * 1024;  // この領域で割り当てできない格納空間は,更にLoopして割り当てする
 			int nStripHeight = nBufSize / (nSrcSizeX * Math.Max(nChannelSize, 1));          // 1回に獲得する上限のライン数

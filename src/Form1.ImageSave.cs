@@ -149,7 +149,7 @@ namespace TDIDemo
 
             // The values come from the scan fields. With step 100, start 41, overlap 10, pixel
             // size 0.5, Y move 2 and 4 scan lines, this gives 100 + 1.0 + 5 + 4 = 110.
-            double dtmp = (double)l_stepX + (nScanStart - 31) * 0.1 + nImageOverlap * pixelsize + nAxisY_stage_MoveNext * nYscanLines * pixelsize;
+            double dtmp = l_stepX + (nScanStart - 31) * 0.1 + nImageOverlap * pixelsize + nAxisY_stage_MoveNext * nYscanLines * pixelsize;
             textBox35.Text = dtmp.ToString();
 
             int iStepRatio = 1;
@@ -231,7 +231,7 @@ namespace TDIDemo
                 // The wait is tried up to three times, each with a timeout of the frame interval
                 // plus one second, in milliseconds. An interval of 0.5 s gives 1500 ms per try and
                 // at most 4.5 s in total.
-                iSpecifics = dcam_wait(hDCAM, &fmask, (int)time, null);
+                iSpecifics = dcam_wait(hDCAM, &fmask, time, null);
                 count++;
             }
             while(count < 3 && iSpecifics == false);
@@ -713,16 +713,16 @@ namespace TDIDemo
                 // the channels in the reverse of the camera buffer's order.
                 for(i = 0; i < nWidth * nHeight; i++){
                     long offset = i*3L;
-                    pSht[i] = *((short*)((nint)pShtImage + offset*2));
-                    pSht2[i] = *((short*)((nint)pShtImage + (offset+1)*2));
-                    pSht3[i] = *((short*)((nint)pShtImage + (offset+2)*2));
+                    pSht[i] = pShtImage[offset];
+                    pSht2[i] = pShtImage[offset+1];
+                    pSht3[i] = pShtImage[offset+2];
                 }
 
                 for(i = 0; i < nWidth * nHeight; i++){
                     long offset = i*3L;
-                    *((short*)((nint)pShtBlockTmp + offset*2)) = pSht3[i];
-                    *((short*)((nint)pShtBlockTmp + (offset+1)*2)) = pSht2[i];
-                    *((short*)((nint)pShtBlockTmp + (offset+2)*2)) = pSht[i];
+                    pShtBlockTmp[offset] = pSht3[i];
+                    pShtBlockTmp[offset+1] = pSht2[i];
+                    pShtBlockTmp[offset+2] = pSht[i];
                 }
 
                 IntPtr hShtBlock8 = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lReadSize);
@@ -781,7 +781,7 @@ namespace TDIDemo
                 // all three bytes, because the strip writer is always given 3 bytes per pixel.
                 // A flat image counts a span of 1, and pixels outside the span (the 5-pixel
                 // margin is not measured) are held at 0 or 255.
-                double	dImageBitRange = (double)Math.Max(nImgMax-nImgMin, 1)/255.0;
+                double	dImageBitRange = Math.Max(nImgMax-nImgMin, 1)/255.0;
 
                 long lReadSize = (long) nHeight * (long) nWidth * 3;
                 IntPtr hSht8bits = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lReadSize);
@@ -795,9 +795,9 @@ namespace TDIDemo
                         BMPSrc = (long)i*(long)nWidth*3 + j;
                         DataSrc = (long)i*(long)nWidth + j/3;
 
-                        p8bits[BMPSrc] = (byte)Math.Min(Math.Max((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange, 0), 255);
-                        p8bits[BMPSrc+1] = (byte)Math.Min(Math.Max((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange, 0), 255);
-                        p8bits[BMPSrc+2] = (byte)Math.Min(Math.Max((*((short*)((nint)pShtImage + DataSrc*2)) - nImgMin)/dImageBitRange, 0), 255);
+                        p8bits[BMPSrc] = (byte)Math.Min(Math.Max((pShtImage[DataSrc] - nImgMin)/dImageBitRange, 0), 255);
+                        p8bits[BMPSrc+1] = (byte)Math.Min(Math.Max((pShtImage[DataSrc] - nImgMin)/dImageBitRange, 0), 255);
+                        p8bits[BMPSrc+2] = (byte)Math.Min(Math.Max((pShtImage[DataSrc] - nImgMin)/dImageBitRange, 0), 255);
                     }
                 }
 
@@ -877,16 +877,16 @@ namespace TDIDemo
                 int i;
                 for(i = 0; i < nWidth * nHeight; i++){
                     long offset = i*3L;
-                    pbyte[i] = *((byte*)((nint)pByteImage + offset));
-                    pbyte2[i] = *((byte*)((nint)pByteImage + (offset+1)));
-                    pbyte3[i] = *((byte*)((nint)pByteImage + (offset+2)));
+                    pbyte[i] = pByteImage[offset];
+                    pbyte2[i] = pByteImage[offset+1];
+                    pbyte3[i] = pByteImage[offset+2];
                 }
 
                 for(i = 0; i < nWidth * nHeight; i++){
                     long offset = i*3L;
-                    *((byte*)((nint)p8bits + offset)) = pbyte3[i];
-                    *((byte*)((nint)p8bits + (offset+1))) = pbyte2[i];
-                    *((byte*)((nint)p8bits + (offset+2))) = pbyte[i];
+                    p8bits[offset] = pbyte3[i];
+                    p8bits[offset+1] = pbyte2[i];
+                    p8bits[offset+2] = pbyte[i];
                 }
             }
             else
@@ -901,9 +901,9 @@ namespace TDIDemo
                         BMPSrc = (long)i*(long)nWidth*3 + j;
                         DataSrc = (long)i*(long)nWidth + j/3;
 
-                        *((byte*)((nint)p8bits + BMPSrc)) = *((byte*)((nint)pByteImage + DataSrc));
-                        *((byte*)((nint)p8bits + BMPSrc + 1)) = *((byte*)((nint)pByteImage + DataSrc));
-                        *((byte*)((nint)p8bits + BMPSrc + 2)) = *((byte*)((nint)pByteImage + DataSrc));
+                        p8bits[BMPSrc] = pByteImage[DataSrc];
+                        p8bits[BMPSrc + 1] = pByteImage[DataSrc];
+                        p8bits[BMPSrc + 2] = pByteImage[DataSrc];
                     }
                 }
             }
@@ -992,7 +992,7 @@ namespace TDIDemo
             for(int j = 0; j < nCopyCount; j++){
                 long BitOfs;
                 BitOfs = (long)j*nWriteHeight*nWidth*nPlane;
-                if(AddStrip(hSlide, (IntPtr)((nint)pShtImage+BitOfs*2), nWriteHeight, nWidth * nPlane * 2) == 0)
+                if(AddStrip(hSlide, (IntPtr)(pShtImage+BitOfs), nWriteHeight, nWidth * nPlane * 2) == 0)
                 {
                     MessageBox.Show(GetLastErrorMessageA());
                     CloseSlide(hSlide);
@@ -1002,7 +1002,7 @@ namespace TDIDemo
             if(nMod > 0){
                 long BitOfs;
                 BitOfs = (long)nCopyCount*nWriteHeight*nWidth*nPlane;
-                if(AddStrip(hSlide, (IntPtr)((nint)pShtImage+BitOfs*2), nMod, nWidth * nPlane * 2) == 0)
+                if(AddStrip(hSlide, (IntPtr)(pShtImage+BitOfs), nMod, nWidth * nPlane * 2) == 0)
                 {
                     MessageBox.Show(GetLastErrorMessageA());
                     CloseSlide(hSlide);
