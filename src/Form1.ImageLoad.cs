@@ -11,23 +11,23 @@ namespace TDIDemo
 		private unsafe void SaveAsVMUFmt(string sFileName, SLIDEINFOA info, bool bCol,
 			int nWidth, int nHeight, byte* pByteImage)
 		{
-			int nMap;
+			int hSlide;
 
 			IntPtr pNewInfo = Marshal.AllocCoTaskMem(Marshal.SizeOf(info.GetType()));   //構造体のメモリ領域を確保
 			Marshal.StructureToPtr(info, pNewInfo, false);  //構造体のポインタを取得
-			nMap = CreateSlideA(sFileName, pNewInfo);
+			hSlide = CreateSlideA(sFileName, pNewInfo);
 			Marshal.FreeCoTaskMem(pNewInfo);
 
-			if (nMap == 0)
+			if (hSlide == 0)
 			{
 				MessageBox.Show(GetLastErrorMessageA());
 				return;
 			}
 			int nPlane;
-			if (CreatePlane(nMap, &nPlane) == 0)
+			if (CreatePlane(hSlide, &nPlane) == 0)
 			{
 				MessageBox.Show(GetLastErrorMessageA());
-				CloseSlide(nMap);
+				CloseSlide(hSlide);
 				return;
 			}
 
@@ -44,10 +44,10 @@ namespace TDIDemo
 			for (int nStripNo = 0; nStripNo < nNoStrip; nStripNo++)
 			{
 				long skip = (long)nStripNo*(long)nStripHeight*(long)nWidth*(long)nChannel;
-				if (AddStrip(nMap, (IntPtr)(pByteImage + skip), nStripHeight, nWidth*nChannel) == 0)
+				if (AddStrip(hSlide, (IntPtr)(pByteImage + skip), nStripHeight, nWidth*nChannel) == 0)
 				{
 					MessageBox.Show(GetLastErrorMessageA());
-					CloseSlide(nMap);
+					CloseSlide(hSlide);
 					return;
 				}
 			}
@@ -55,16 +55,16 @@ namespace TDIDemo
 			if (nLastStripHeight > 0)
 			{
 				long skip = (long)nNoStrip*(long)nStripHeight*(long)nWidth*(long)nChannel;
-				if (AddStrip(nMap, (IntPtr)(pByteImage + skip), nLastStripHeight, nWidth*nChannel) == 0)
+				if (AddStrip(hSlide, (IntPtr)(pByteImage + skip), nLastStripHeight, nWidth*nChannel) == 0)
 				{
 					MessageBox.Show(GetLastErrorMessageA());
-					CloseSlide(nMap);
+					CloseSlide(hSlide);
 					return;
 				}
 			}
 
-			ClosePlane(nMap);
-			CloseSlide(nMap);
+			ClosePlane(hSlide);
+			CloseSlide(hSlide);
 		}
 
 		/// <summary>
@@ -364,17 +364,17 @@ namespace TDIDemo
 			int nStripHeight = nBufSize / (nSrcSizeX * 3);
 			int nNoStrip = nSrcSizeY / nStripHeight;
 			int nLastStripHeight = nSrcSizeY % nStripHeight;
-			int Magnifi = GetImageHeight(sFileName);
-			if (Magnifi == 0)
+			int nPhysicalHeight = GetImageHeight(sFileName);
+			if (nPhysicalHeight == 0)
 			{
 				MessageBox.Show(GetLastErrorMessage());
 				return;
 			}
-			int ratio = Magnifi / nSrcSizeY;
+			int ratio = nPhysicalHeight / nSrcSizeY;
 			int nTransSizeX = nSrcSizeX;
 			int nTransSizeY = nStripHeight;
 			nSize = 0;	// = 0 --> Requests the number of bytes required.
-			int ypos = y - Magnifi / 2;
+			int ypos = y - nPhysicalHeight / 2;
 			int xpos = x - ratio;
 			for (int i = 0; i < nNoStrip; i++)
 			{
@@ -541,18 +541,18 @@ namespace TDIDemo
 			int nStripHeight = nBufSize / (nSrcSizeX * nChannelSize);	// 1回に獲得する上限のライン数
 			int nNoStrip = nSrcSizeY / nStripHeight;
 			int nLastStripHeight = nSrcSizeY % nStripHeight;
-			int Magnifi = GetImageHeight(sFileName);    // Get Total motion range of the slide 2014.09.27
-			if (Magnifi == 0)
+			int nPhysicalHeight = GetImageHeight(sFileName);    // Get Total motion range of the slide 2014.09.27
+			if (nPhysicalHeight == 0)
 			{
 				MessageBox.Show(GetLastErrorMessage());
 				return;
 			}
-			int ratio = Magnifi / nSrcSizeY;	// Ratio motion in one line / acquired line size
+			int ratio = nPhysicalHeight / nSrcSizeY;	// Ratio motion in one line / acquired line size
 
 			int nTransSizeX = nSrcSizeX;
 			int nTransSizeY = nStripHeight;
 			nSize = 0;	// = 0 --> Requests the number of bytes required.
-			int ypos = y - Magnifi / 2;
+			int ypos = y - nPhysicalHeight / 2;
 			ypos += 20 * ratio;
 			int xpos = x - ratio;
 			for (int i = 0; i < nNoStrip; i++)
@@ -683,18 +683,18 @@ namespace TDIDemo
 			int nStripHeight = nBufSize / (nSrcSizeX * Math.Max(nChannelSize, 1));          // 1回に獲得する上限のライン数
 			int nNoStrip = nSrcSizeY / nStripHeight;            // Loopする回数
 			int nLastStripHeight = nSrcSizeY % nStripHeight;        // 後回しするライン数
-			int Magnifi = GetImageHeight(sFileName);    // Get Total motion range of the slide
-			if (Magnifi == 0)
+			int nPhysicalHeight = GetImageHeight(sFileName);    // Get Total motion range of the slide
+			if (nPhysicalHeight == 0)
 			{
 				MessageBox.Show(GetLastErrorMessage());
 				return;
 			}
-			int ratio = Magnifi / nSrcSizeY;    // Ratio motion in one line / acquired line size
+			int ratio = nPhysicalHeight / nSrcSizeY;    // Ratio motion in one line / acquired line size
 
 			int nTransSizeX = nSrcSizeX;
 			int nTransSizeY = nStripHeight;
 			nSize = 0;  // = 0 --> Requests the number of bytes required.
-			int ypos = y - Magnifi / 2;
+			int ypos = y - nPhysicalHeight / 2;
 
 			ypos += 20 * ratio;
 			int xpos = x - ratio;

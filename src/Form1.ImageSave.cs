@@ -225,21 +225,21 @@ namespace TDIDemo
 
             dcam_capture(hDCAM);
 
-            bool		iSpecifics = false;
+            bool		bCaptured = false;
             int		count = 0;
             do{
                 // The wait is tried up to three times, each with a timeout of the frame interval
                 // plus one second, in milliseconds. An interval of 0.5 s gives 1500 ms per try and
                 // at most 4.5 s in total.
-                iSpecifics = dcam_wait(hDCAM, &fmask, time, null);
+                bCaptured = dcam_wait(hDCAM, &fmask, time, null);
                 count++;
             }
-            while(count < 3 && iSpecifics == false);
+            while(count < 3 && bCaptured == false);
 
             // There is no return here. Even when no frame arrived, the camera is still idled, the
             // frame buffer released and the capture mode restored below; only the store to
             // memory is skipped.
-            if (iSpecifics == false) 
+            if (bCaptured == false) 
             {
                 MessageBox.Show("Failed to set a subtract image.", "Error", 
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -250,7 +250,7 @@ namespace TDIDemo
             dcam_idle(hDCAM);
             dcam_freeframe(hDCAM);
 
-            if(m_bSubtractMemory == true && iSpecifics == true){
+            if(m_bSubtractMemory == true && bCaptured == true){
                 double val;
 
                 // The memory number written is the selected list position plus one.
@@ -971,17 +971,17 @@ namespace TDIDemo
 
             // VMU data goes straight from the caller's buffer, with no channel swap and no 8-bit
             // conversion. Colour counts 3 samples per pixel.
-            int		nPlane = 1;
+            int		nChannel = 1;
             if(bCol == true)
-                nPlane = 3;
+                nChannel = 3;
 
 
             int		nMaxSize = 1024*1024*1024;
 
             int		nWriteHeight;
-            // Rows here are counted in samples, not bytes, while each row spans nWidth * nPlane *
+            // Rows here are counted in samples, not bytes, while each row spans nWidth * nChannel *
             // 2 bytes, so a strip of 16-bit data can hold up to twice nMaxSize bytes.
-            nWriteHeight = nMaxSize / (nWidth * nPlane);
+            nWriteHeight = nMaxSize / (nWidth * nChannel);
 
             int		nCopyCount;
             nCopyCount = nHeight/nWriteHeight;
@@ -991,8 +991,8 @@ namespace TDIDemo
 
             for(int j = 0; j < nCopyCount; j++){
                 long BitOfs;
-                BitOfs = (long)j*nWriteHeight*nWidth*nPlane;
-                if(AddStrip(hSlide, (IntPtr)(pShtImage+BitOfs), nWriteHeight, nWidth * nPlane * 2) == 0)
+                BitOfs = (long)j*nWriteHeight*nWidth*nChannel;
+                if(AddStrip(hSlide, (IntPtr)(pShtImage+BitOfs), nWriteHeight, nWidth * nChannel * 2) == 0)
                 {
                     MessageBox.Show(GetLastErrorMessageA());
                     CloseSlide(hSlide);
@@ -1001,8 +1001,8 @@ namespace TDIDemo
             }
             if(nMod > 0){
                 long BitOfs;
-                BitOfs = (long)nCopyCount*nWriteHeight*nWidth*nPlane;
-                if(AddStrip(hSlide, (IntPtr)(pShtImage+BitOfs), nMod, nWidth * nPlane * 2) == 0)
+                BitOfs = (long)nCopyCount*nWriteHeight*nWidth*nChannel;
+                if(AddStrip(hSlide, (IntPtr)(pShtImage+BitOfs), nMod, nWidth * nChannel * 2) == 0)
                 {
                     MessageBox.Show(GetLastErrorMessageA());
                     CloseSlide(hSlide);
