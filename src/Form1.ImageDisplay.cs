@@ -29,18 +29,18 @@ namespace TDIDemo
 
             Pen wPen = new Pen(Color.White);
             Point[] points = {
-                             new Point(5, DCAM_IDFEATURE_AMPLIFIERGAIN),
+                             new Point(5, 20),
                              new Point(5, pictureBox13.Height-10),
                              new Point(pictureBox13.Width-10, pictureBox13.Height-10)
                          };
             e.Graphics.DrawLines(wPen, points);
 
             // There is one bin per horizontal pixel of the plot area.
-            int[] iHisVal = new int[pictureBox13.Width - DCAM_IDFEATURE_TEMPERATURE];
+            int[] iHisVal = new int[pictureBox13.Width - 15];
 
             // The bin width is rounded up so every value below 3500 lands in a bin inside the
             // array. With 350 bins, scale is 3500/350+1 = 11, and 3499 goes to bin 318.
-            int scale = 3500 / (pictureBox13.Width - DCAM_IDFEATURE_TEMPERATURE)+1;
+            int scale = 3500 / (pictureBox13.Width - 15)+1;
             // ColumnTemp must hold a short[] for the current row, since the cast throws otherwise.
             short[] val = (short[])dataGridLineRate.CurrentRow.Cells["ColumnTemp"].Value;
             for (int i = 0; i < val.Length; i++)
@@ -56,7 +56,7 @@ namespace TDIDemo
 
 
             int maxHistogram = iHisVal[0];
-            for (int i = 0; i < pictureBox13.Width - DCAM_IDFEATURE_TEMPERATURE; i++)
+            for (int i = 0; i < pictureBox13.Width - 15; i++)
             {
                 if (maxHistogram < iHisVal[i])
                 {
@@ -69,7 +69,7 @@ namespace TDIDemo
             if ((maxHistogram % 500) != 0)
                 maxHistogram = maxHistogram + 1000 - (maxHistogram % 1000);
 
-            for (int i = 0; i < pictureBox13.Width - DCAM_IDFEATURE_TEMPERATURE; i++)
+            for (int i = 0; i < pictureBox13.Width - 15; i++)
             {
                 float x = 5 + i;
                 // The bar for maxHistogram reaches 20 pixels from the top, and an empty bin stays
@@ -143,7 +143,7 @@ namespace TDIDemo
             }
             Pen wPen = new Pen(Color.White);
             Point[] points = {
-                             new Point(5, DCAM_IDFEATURE_AMPLIFIERGAIN),
+                             new Point(5, 20),
                              new Point(5, pictureBox14.Height-10),
                              new Point(pictureBox14.Width-10, pictureBox14.Height-10)
                          };
@@ -172,9 +172,9 @@ namespace TDIDemo
             for (int i = 0; i < RowCount; i++)
             {
                 // Integer division fixes the step between points, so the last point can fall short
-                // of the right edge. With Width - DCAM_IDFEATURE_AMPLIFIERGAIN at 370 and 4 rows,
+                // of the right edge. With Width - 20 at 370 and 4 rows,
                 // the step is 123 and x runs 10, 133, 256, 379.
-                float x = 10 + ((pictureBox14.Width - DCAM_IDFEATURE_AMPLIFIERGAIN) / (RowCount - 1) * i);
+                float x = 10 + ((pictureBox14.Width - 20) / (RowCount - 1) * i);
                 // Each series is scaled to its own minimum and maximum: low sits on the axis at
                 // Height-10 and high sits 20 pixels from the top. The two lines share no common y
                 // scale.
@@ -208,7 +208,7 @@ namespace TDIDemo
             PointF[] point2 = new PointF[RowCount];
             for (int i = 0; i < RowCount; i++)
             {
-                float x = 10 + ((pictureBox14.Width - DCAM_IDFEATURE_AMPLIFIERGAIN) / (RowCount - 1) * i);
+                float x = 10 + ((pictureBox14.Width - 20) / (RowCount - 1) * i);
                 // Both operands are cast to float so the ratio is not cut to 0 or 1 by integer
                 // division.
                 float y = (float)(pictureBox14.Height - 10 - ((pictureBox14.Height - 30) * ((float)(val2[i] - low2) / (float)(high2 - low2))));

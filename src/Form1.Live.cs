@@ -331,7 +331,7 @@ namespace TDIDemo
         nWidth = ((nWidth / 4) + 1) * 4;
       }
 
-      int eventhappened = DCAM_IDFEATURE_SENSITIVITY;
+      int eventhappened = 22;
 
       // Get a data maximum value from the camera feature
       int nDataMax = 0, nDataMin = 0, nMax;
@@ -1012,7 +1012,7 @@ namespace TDIDemo
         // The header carries the structure size and parameter id for the extended call.
         param.hdr.cbSize = (uint)sizeof(DCAM_PARAM_FEATURE);
         param.hdr.id = DCAM_IDPARAM_FEATURE;
-        param.featureid = 22;
+        param.featureid = DCAM_IDFEATURE_SENSITIVITY;
         param.featurevalue = (float)numericUpDown9.Value;
 
         dcam_extended(hDCAM, DCAM_REQUEST_CMD.SETGETPARAM, (void*)&param, (uint)sizeof(DCAM_PARAM_FEATURE));
