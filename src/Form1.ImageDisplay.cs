@@ -25,8 +25,6 @@ namespace TDIDemo
                 return;
             }
 
-            DataGridViewRow dataRow = dataGridLineRate.CurrentRow;
-
             Pen wPen = new Pen(Color.White);
             Point[] points = {
                              new Point(5, 20),

@@ -52,7 +52,7 @@ namespace TDIDemo
       short[] tmpBuffer = new short[cxImage * cyImage * nMulti];
       byte[] tmpBuffer8 = new byte[cxImage * cyImage * nMulti];
       //Old auto enhance
-      long nHistSize = (long)(nMax / 256);
+      long nHistSize = nMax / 256;
 
       #endregion
 
@@ -64,7 +64,7 @@ namespace TDIDemo
         dcam_precapture(hDCAM, DCAM_CAPTUREMODE.LIVE);
 
         //attach buffer
-        dcam_allocframe(hDCAM, (Int32)3);
+        dcam_allocframe(hDCAM, 3);
 
         dcam_capture(hDCAM);//captu start
 
@@ -348,7 +348,7 @@ namespace TDIDemo
       short[] tmpBuffer = new short[cxImage * cyImage * nMulti];
       byte[] tmpBuffer8 = new byte[cxImage * cyImage * nMulti];
       //Old auto enhance
-      long nHistSize = (long)(nMax / 256);
+      long nHistSize = nMax / 256;
 
       #endregion
 
@@ -358,7 +358,7 @@ namespace TDIDemo
       dcam_precapture(hDCAM, DCAM_CAPTUREMODE.LIVE);
 
       //attach buffer
-      dcam_allocframe(hDCAM, (Int32)3);
+      dcam_allocframe(hDCAM, 3);
 
       dcam_capture(hDCAM);//captu start
 
