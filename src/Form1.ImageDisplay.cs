@@ -316,19 +316,19 @@ namespace TDIDemo
                         Image16to8(pTmpG, nWidth, nHeight, m_nTDIMaxRGBLut[1], m_nTDIMinRGBLut[1], ref pOutG);
                         Image16to8(pTmpR, nWidth, nHeight, m_nTDIMaxRGBLut[2], m_nTDIMinRGBLut[2], ref pOutR);
 
-                        byte[] gray = new byte[nWidth * nHeight * 3];
+                        byte[] rgb = new byte[nWidth * nHeight * 3];
                         for (int i = 0; i < nWidth * nHeight; i++)
                         {
                             // Channels are written back out in R, G, B order, the reverse of the
                             // source order.
-                            gray[i * 3] = pOutR[i];
-                            gray[i * 3 + 1] = pOutG[i];
-                            gray[i * 3 + 2] = pOutB[i];
+                            rgb[i * 3] = pOutR[i];
+                            rgb[i * 3 + 1] = pOutG[i];
+                            rgb[i * 3 + 2] = pOutB[i];
                         }
 
                         // Every native buffer is freed right after this call, so the bitmap must
                         // not keep pointing into them.
-                        CreateBitmap(gray, true, nWidth, nHeight, picTDIImage);
+                        CreateBitmap(rgb, true, nWidth, nHeight, picTDIImage);
                         GlobalUnlock((IntPtr)pInBluePixel);
                         GlobalUnlock((IntPtr)pInGreenPixel);
                         GlobalUnlock((IntPtr)pInRedPixel);
@@ -414,19 +414,19 @@ namespace TDIDemo
                         ImageStrech(m_nImageWidth, m_nImageHeight, pInGreenPixel, nWidth, nHeight, ref pTmpG);
                         ImageStrech(m_nImageWidth, m_nImageHeight, pInRedPixel, nWidth, nHeight, ref pTmpR);
 
-                        byte[] gray = new byte[nWidth * nHeight * 3];
+                        byte[] rgb = new byte[nWidth * nHeight * 3];
 
                         // This maps m_nTDIMinLut to 0 and m_nTDIMaxLut to 255. With 50 and 200 the
                         // divisor is 150/255 ≈ 0.588, and 125 becomes 127.
                         double dDivisor = (m_nTDIMaxLut - m_nTDIMinLut) / 255.0;
                         for (int i = 0; i < nWidth * nHeight; i++)
                         {
-                            gray[i * 3] = (byte)Math.Min(255, Math.Max(0, (pTmpR[i] - m_nTDIMinLut) / dDivisor));
-                            gray[i * 3 + 1] = (byte)Math.Min(255, Math.Max(0, (pTmpG[i] - m_nTDIMinLut) / dDivisor));
-                            gray[i * 3 + 2] = (byte)Math.Min(255, Math.Max(0, (pTmpB[i] - m_nTDIMinLut) / dDivisor));
+                            rgb[i * 3] = (byte)Math.Min(255, Math.Max(0, (pTmpR[i] - m_nTDIMinLut) / dDivisor));
+                            rgb[i * 3 + 1] = (byte)Math.Min(255, Math.Max(0, (pTmpG[i] - m_nTDIMinLut) / dDivisor));
+                            rgb[i * 3 + 2] = (byte)Math.Min(255, Math.Max(0, (pTmpB[i] - m_nTDIMinLut) / dDivisor));
                         }
 
-                        CreateBitmap(gray, true, nWidth, nHeight, picTDIImage);
+                        CreateBitmap(rgb, true, nWidth, nHeight, picTDIImage);
                         GlobalUnlock((IntPtr)pInBluePixel);
                         GlobalUnlock((IntPtr)pInGreenPixel);
                         GlobalUnlock((IntPtr)pInRedPixel);
@@ -489,30 +489,30 @@ namespace TDIDemo
                 double dPicWidth, dPicHeight;
                 GetPictureSize(picTDIImage, out dPicWidth, out dPicHeight);
 
-                double val1, val2;
+                double dOffsetX, dOffsetY;
                 double ratio;
                 int width;
                 long offset = 0;
 
                 // These are the margins between picTDIImage and the centred image drawn inside it.
                 // ROI coordinates are shifted by them before scaling.
-                val1 = picTDIImage.Width / 2.0 - dPicWidth / 2.0;
-                val2 = picTDIImage.Height / 2.0 - dPicHeight / 2.0;
+                dOffsetX = picTDIImage.Width / 2.0 - dPicWidth / 2.0;
+                dOffsetY = picTDIImage.Height / 2.0 - dPicHeight / 2.0;
 
                 // One ratio taken from the width serves both axes, so the displayed image has to
                 // keep the source aspect ratio.
                 ratio = m_nImageWidth / dPicWidth;
 
-                double dKeika = m_nRoiWidth * ratio;
+                double dZoomWidth = m_nRoiWidth * ratio;
                 // The ROI width in source pixels is rounded up to a multiple of 4: 250.0 becomes
                 // 252, while 248.0 stays 248.
-                if (dKeika % 4.0 != 0.0)
+                if (dZoomWidth % 4.0 != 0.0)
                 {
-                    width = ((int)(dKeika/4.0)+1)*4;
+                    width = ((int)(dZoomWidth/4.0)+1)*4;
                 }
                 else
                 {
-                    width = (int)dKeika;
+                    width = (int)dZoomWidth;
                 }
 
                 int height = (int)(m_nRoiHeight * ratio);
@@ -522,7 +522,7 @@ namespace TDIDemo
                     case 1:
                         // The offset counts samples, not bytes. It is the row times m_nImageWidth
                         // plus the column, times 3 for the three-sample kinds 1 and 3.
-                        offset = (((long)((m_nRoiY - val2) * ratio)) * m_nImageWidth + ((long)((m_nRoiX - val1) * ratio))) * 3;
+                        offset = (((long)((m_nRoiY - dOffsetY) * ratio)) * m_nImageWidth + ((long)((m_nRoiX - dOffsetX) * ratio))) * 3;
                         if (chkShading.Checked)
                         {
                             CreateZoomImage(m_pShtCorrection, true, offset, width, height, pictureBox1);
@@ -533,7 +533,7 @@ namespace TDIDemo
                         }
                         break;
                     case 2:
-                        offset = ((long)((m_nRoiY - val2) * ratio)) * m_nImageWidth + ((long)((m_nRoiX - val1) * ratio));
+                        offset = ((long)((m_nRoiY - dOffsetY) * ratio)) * m_nImageWidth + ((long)((m_nRoiX - dOffsetX) * ratio));
                         if (chkShading.Checked)
                         {
                             CreateZoomImage(m_pShtCorrection, false, offset, width, height, pictureBox1);
@@ -544,7 +544,7 @@ namespace TDIDemo
                         }
                         break;
                     case 3:
-                        offset = (((long)((m_nRoiY - val2) * ratio)) * m_nImageWidth + ((long)((m_nRoiX - val1) * ratio))) * 3;
+                        offset = (((long)((m_nRoiY - dOffsetY) * ratio)) * m_nImageWidth + ((long)((m_nRoiX - dOffsetX) * ratio))) * 3;
                         if (chkShading.Checked)
                         {
                             CreateZoomImage(m_pByteCorrection, true, offset, width, height, pictureBox1);
@@ -555,7 +555,7 @@ namespace TDIDemo
                         }
                         break;
                     case 4:
-                        offset = ((long)((m_nRoiY - val2) * ratio)) * m_nImageWidth + ((long)((m_nRoiX - val1) * ratio));
+                        offset = ((long)((m_nRoiY - dOffsetY) * ratio)) * m_nImageWidth + ((long)((m_nRoiX - dOffsetX) * ratio));
                         if (chkShading.Checked)
                         {
                             CreateZoomImage(m_pByteCorrection, false, offset, width, height, pictureBox1);

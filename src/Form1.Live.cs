@@ -25,7 +25,7 @@ namespace TDIDemo
       bool flg = false;
       IntPtr imgPointer;
       Bitmap bmpSet;
-      int nX, nY, nBundleYCount = 0;
+      int nX, nY, nPixel = 0;
       int nWidth = cxImage;
       // Pads the bitmap width up to a multiple of 4, e.g. 1021 becomes 1024. With that width a
       // 24-bit row is exactly nWidth * 3 bytes, so the flat buffer below matches the bitmap stride
@@ -88,7 +88,7 @@ namespace TDIDemo
           short* imgBuf;
           byte* imgBuf8;
           int nBlklen;
-          nBundleYCount = 0;
+          nPixel = 0;
           int nMinLutVal = 65535;
           int nMaxLutVal = 0;
 
@@ -150,15 +150,15 @@ namespace TDIDemo
               {
                 for (nX = 0 + 5; nX < cxImage - 5; nX++)
                 {
-                  nBundleYCount = (nY * cxImage) + nX;
-                  if (nMinLutVal > (ushort)tmpBuffer[nBundleYCount])
+                  nPixel = (nY * cxImage) + nX;
+                  if (nMinLutVal > (ushort)tmpBuffer[nPixel])
                   {
-                    nMinLutVal = (ushort)tmpBuffer[nBundleYCount];
+                    nMinLutVal = (ushort)tmpBuffer[nPixel];
                   }
 
-                  if (nMaxLutVal < (ushort)tmpBuffer[nBundleYCount])
+                  if (nMaxLutVal < (ushort)tmpBuffer[nPixel])
                   {
-                    nMaxLutVal = (ushort)tmpBuffer[nBundleYCount];
+                    nMaxLutVal = (ushort)tmpBuffer[nPixel];
                   }
                 }
               }
@@ -169,15 +169,15 @@ namespace TDIDemo
               {
                 for (nX = 0 + 5; nX < cxImage - 5; nX++)
                 {
-                  nBundleYCount = (nY * cxImage) + nX;
-                  if (nMinLutVal > tmpBuffer8[nBundleYCount])
+                  nPixel = (nY * cxImage) + nX;
+                  if (nMinLutVal > tmpBuffer8[nPixel])
                   {
-                    nMinLutVal = tmpBuffer8[nBundleYCount];
+                    nMinLutVal = tmpBuffer8[nPixel];
                   }
 
-                  if (nMaxLutVal < tmpBuffer8[nBundleYCount])
+                  if (nMaxLutVal < tmpBuffer8[nPixel])
                   {
-                    nMaxLutVal = tmpBuffer8[nBundleYCount];
+                    nMaxLutVal = tmpBuffer8[nPixel];
                   }
                 }
               }
@@ -203,12 +203,12 @@ namespace TDIDemo
           int size = bmpSet.Width * bmpSet.Height * 3;
           byte[] rgbbyteBuf = new byte[size];
 
-          int cc = 0;
+          int nOffset = 0;
           int buf_Num = 0;
-          nBundleYCount = 0;
+          nPixel = 0;
           for (nY = 0; nY < cyImage; nY++)
           {
-            cc = nY * nWidth * 3;
+            nOffset = nY * nWidth * 3;
             for (nX = 0; nX < cxImage; nX++)
             {
               if (bColor)//when color
@@ -222,19 +222,19 @@ namespace TDIDemo
                   nColor = (int)Math.Max(0, (imgBufB[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc] = (byte)(nColor);  //B
+                  rgbbyteBuf[nOffset] = (byte)(nColor);  //B
 
                   imgBufG[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 1];
                   nColor = (int)Math.Max(0, (imgBufG[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc + 1] = (byte)(nColor);//G
+                  rgbbyteBuf[nOffset + 1] = (byte)(nColor);//G
 
                   imgBufR[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 2];
                   nColor = (int)Math.Max(0, (imgBufR[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc + 2] = (byte)(nColor);//R
+                  rgbbyteBuf[nOffset + 2] = (byte)(nColor);//R
                 }
                 else if (m_dColorType == 2)
                 {
@@ -242,19 +242,19 @@ namespace TDIDemo
                   nColor = (int)Math.Max(0, (imgBufR[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc + 2] = (byte)(nColor);//R
+                  rgbbyteBuf[nOffset + 2] = (byte)(nColor);//R
 
                   imgBufG[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 1];
                   nColor = (int)Math.Max(0, (imgBufG[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc + 1] = (byte)(nColor);//G
+                  rgbbyteBuf[nOffset + 1] = (byte)(nColor);//G
 
                   imgBufB[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 2];
                   nColor = (int)Math.Max(0, (imgBufB[nY * cxImage + nX] - nMinLutVal) * 255d / nRange);
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc] = (byte)(nColor);  //B
+                  rgbbyteBuf[nOffset] = (byte)(nColor);  //B
                 }
               }
               else
@@ -274,11 +274,11 @@ namespace TDIDemo
                   nColor = 255;
 
                 //Necessary to tbe only byte array
-                rgbbyteBuf[cc] = rgbbyteBuf[cc + 1] = rgbbyteBuf[cc + 2] = (byte)nColor;
+                rgbbyteBuf[nOffset] = rgbbyteBuf[nOffset + 1] = rgbbyteBuf[nOffset + 2] = (byte)nColor;
 
                 buf_Num++;
               }
-              cc += 3;
+              nOffset += 3;
             }
 
           }
@@ -322,7 +322,7 @@ namespace TDIDemo
       bool flg = false;
       IntPtr imgPointer;
       Bitmap bmpSet;
-      int nX, nY, nBundleYCount = 0;
+      int nX, nY, nPixel = 0;
       int nWidth = cxImage;
       // Same multiple-of-4 padding as the worker, e.g. 1021 becomes 1024, so each bitmap row is
       // exactly nWidth * 3 bytes.
@@ -373,7 +373,7 @@ namespace TDIDemo
             break;
           }
 
-          nBundleYCount = 0;
+          nPixel = 0;
           int nMinLutVal = 65535;
           int nMaxLutVal = 0;
 
@@ -522,15 +522,15 @@ namespace TDIDemo
                 {
                   for (nX = 0 + 5; nX < cxImage - 5; nX++)
                   {
-                    nBundleYCount = (nY * cxImage) + nX;
-                    if (nMinLutVal > (ushort)tmpBuffer[nBundleYCount])
+                    nPixel = (nY * cxImage) + nX;
+                    if (nMinLutVal > (ushort)tmpBuffer[nPixel])
                     {
-                      nMinLutVal = (ushort)tmpBuffer[nBundleYCount];
+                      nMinLutVal = (ushort)tmpBuffer[nPixel];
                     }
 
-                    if (nMaxLutVal < (ushort)tmpBuffer[nBundleYCount])
+                    if (nMaxLutVal < (ushort)tmpBuffer[nPixel])
                     {
-                      nMaxLutVal = (ushort)tmpBuffer[nBundleYCount];
+                      nMaxLutVal = (ushort)tmpBuffer[nPixel];
                     }
                   }
                 }
@@ -541,15 +541,15 @@ namespace TDIDemo
                 {
                   for (nX = 0 + 5; nX < cxImage - 5; nX++)
                   {
-                    nBundleYCount = (nY * cxImage) + nX;
-                    if (nMinLutVal > tmpBuffer8[nBundleYCount])
+                    nPixel = (nY * cxImage) + nX;
+                    if (nMinLutVal > tmpBuffer8[nPixel])
                     {
-                      nMinLutVal = tmpBuffer8[nBundleYCount];
+                      nMinLutVal = tmpBuffer8[nPixel];
                     }
 
-                    if (nMaxLutVal < tmpBuffer8[nBundleYCount])
+                    if (nMaxLutVal < tmpBuffer8[nPixel])
                     {
-                      nMaxLutVal = tmpBuffer8[nBundleYCount];
+                      nMaxLutVal = tmpBuffer8[nPixel];
                     }
                   }
                 }
@@ -578,12 +578,12 @@ namespace TDIDemo
           int size = bmpSet.Width * bmpSet.Height * 3;
           byte[] rgbbyteBuf = new byte[size];
 
-          int cc = 0;
+          int nOffset = 0;
           int buf_Num = 0;
-          nBundleYCount = 0;
+          nPixel = 0;
           for (nY = 0; nY < cyImage; nY++)
           {
-            cc = nY * nWidth * 3;
+            nOffset = nY * nWidth * 3;
             for (nX = 0; nX < cxImage; nX++)
             {
               if (bColor)//when color
@@ -596,19 +596,19 @@ namespace TDIDemo
                   nColor = (int)Math.Max(0, (imgBufB[nY * cxImage + nX] - m_nLiveMinRGBLut[2]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc] = (byte)(nColor);  //B
+                  rgbbyteBuf[nOffset] = (byte)(nColor);  //B
 
                   imgBufG[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 1];
                   nColor = (int)Math.Max(0, (imgBufG[nY * cxImage + nX] - m_nLiveMinRGBLut[1]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc + 1] = (byte)(nColor);//G
+                  rgbbyteBuf[nOffset + 1] = (byte)(nColor);//G
 
                   imgBufR[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 2];
                   nColor = (int)Math.Max(0, (imgBufR[nY * cxImage + nX] - m_nLiveMinRGBLut[0]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc + 2] = (byte)(nColor);//R
+                  rgbbyteBuf[nOffset + 2] = (byte)(nColor);//R
                 }
                 else if (m_dColorType == 2)
                 {
@@ -616,19 +616,19 @@ namespace TDIDemo
                   nColor = (int)Math.Max(0, (imgBufR[nY * cxImage + nX] - m_nLiveMinRGBLut[0]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[0] - m_nLiveMinRGBLut[0]));
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc + 2] = (byte)(nColor);//R
+                  rgbbyteBuf[nOffset + 2] = (byte)(nColor);//R
 
                   imgBufG[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 1];
                   nColor = (int)Math.Max(0, (imgBufG[nY * cxImage + nX] - m_nLiveMinRGBLut[1]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[1] - m_nLiveMinRGBLut[1]));
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc + 1] = (byte)(nColor);//G
+                  rgbbyteBuf[nOffset + 1] = (byte)(nColor);//G
 
                   imgBufB[nY * cxImage + nX] = tmpBuffer[(nY * cxImage + nX) * 3 + 2];
                   nColor = (int)Math.Max(0, (imgBufB[nY * cxImage + nX] - m_nLiveMinRGBLut[2]) * 255d / Math.Max(1, m_nLiveMaxRGBLut[2] - m_nLiveMinRGBLut[2]));
                   if (nColor > 255)
                     nColor = 255;
-                  rgbbyteBuf[cc] = (byte)(nColor);  //B
+                  rgbbyteBuf[nOffset] = (byte)(nColor);  //B
                 }
               }
               else
@@ -648,11 +648,11 @@ namespace TDIDemo
                   nColor = 255;
 
                 //Necessary to tbe only byte array
-                rgbbyteBuf[cc] = rgbbyteBuf[cc + 1] = rgbbyteBuf[cc + 2] = (byte)nColor;
+                rgbbyteBuf[nOffset] = rgbbyteBuf[nOffset + 1] = rgbbyteBuf[nOffset + 2] = (byte)nColor;
 
                 buf_Num++;
               }
-              cc += 3;
+              nOffset += 3;
             }
 
           }
@@ -1085,11 +1085,11 @@ namespace TDIDemo
         {
           double vl = 0;
           dcam_getpropertyvalue(hDCAM, DCAM_IDPROP_SENSORMODE, &vl);
-          for (int num = 0; num < SensorMode.Length; num++)
+          for (int i = 0; i < SensorMode.Length; i++)
           {
-            if (SensorMode[num] == (int)vl)
+            if (SensorMode[i] == (int)vl)
             {
-              comboBox6.SelectedIndex = num;
+              comboBox6.SelectedIndex = i;
               break;
             }
           }
@@ -1189,9 +1189,9 @@ namespace TDIDemo
       }
 
       // The line rate can change the exposure time, so it is read back from the camera.
-      double lnt = 0;
-      dcam_getexposuretime(hDCAM, &lnt);
-      dfExposureTime = lnt;
+      double dExposure = 0;
+      dcam_getexposuretime(hDCAM, &dExposure);
+      dfExposureTime = dExposure;
 
       // The range is widened first because NumericUpDown throws when Value is set outside
       // Minimum..Maximum.
