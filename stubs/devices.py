@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 # Stand-in for the devices on the program's serial ports: the peripheral stage controller
 # (behind TDIPERICON.DLL, see peri.c), the X and Y motor drivers (16-byte frames,
-# Form1.StageDriver.cs), the Z focus drive (MOVREL, Form1.7.cs) and the shutter ('@' / 'A').
+# Form1.StageDriver.cs), the Z focus drive (MOVREL, Form1.OneWayScan.cs) and the shutter ('@' / 'A').
 # Each is served on a pseudo-terminal linked as COMn in the given directory (the program's
 # working directory; Mono opens a serial port by its name as a path). One stage model lies
 # behind the controller and the drivers: positions move over time at the set speed; the drivers
