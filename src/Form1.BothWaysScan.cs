@@ -263,7 +263,7 @@ namespace TDIDemo
             {
                 // A non-positive speed is replaced here because nSpeed is a divisor in the wait
                 // time below.
-                nSpeed = DCAM_IDFEATURE_AMPLIFIERGAIN;
+                nSpeed = 20;
             }
             // Every division here is an integer division, so each step truncates. With a distance
             // of 500000 and speed 5: 500000/10/1000 = 50, 50/5 = 10, then *1000 + 2000 = 12000.
@@ -293,7 +293,7 @@ namespace TDIDemo
             int nSpeed = Math.Abs(GetXAxisSpeed());
             if (nSpeed <= 0)
             {
-                nSpeed = DCAM_IDFEATURE_AMPLIFIERGAIN;
+                nSpeed = 20;
             }
             int nWaitTime = Math.Abs(nNextPos - nCurrPos) / 10 / 1000 / nSpeed * 1000 + 2000;
             MoveXAxisHomePosition();
@@ -746,16 +746,16 @@ namespace TDIDemo
                 if (nDataBits == 16)
                 {
                     memSize = (long)m_nImageWidth * (long)m_nImageHeight * nCh * 2;
-                    // 0x0042 is GMEM_MOVEABLE | GMEM_ZEROINIT. The block starts zeroed, and
+                    // The block starts zeroed, and
                     // GlobalLock is needed to get a usable pointer. A 16-bit image takes 2 bytes
                     // per channel, and colour uses 3 channels.
-                    m_ipMemory = GlobalAlloc(0x0042, memSize);
+                    m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, memSize);
                     m_pShtImage = (short*)(IntPtr)GlobalLock(m_ipMemory);
                 }
                 else
                 {
                     memSize = (long)m_nImageWidth * (long)m_nImageHeight * nCh;
-                    m_ipMemory = GlobalAlloc(0x0042, memSize);
+                    m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, memSize);
                     m_pByteImage = (byte*)(IntPtr)GlobalLock(m_ipMemory);
                 }
             }

@@ -138,11 +138,11 @@ namespace TDIDemo {
 				// The long cast keeps the size from overflowing int. A 32768 x 20000 colour 16-bit
 				// image needs 3,932,160,000 bytes.
 				long lMemSize = (long)m_nImageWidth * m_nImageHeight * nPlusStep * 2;
-				m_ipMemory = GlobalAlloc(66u, lMemSize);
+				m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lMemSize);
 				m_pShtImage = (short*)(void*)GlobalLock(m_ipMemory);
 			} else {
 				long lMemSize = (long)m_nImageWidth * m_nImageHeight * nPlusStep;
-				m_ipMemory = GlobalAlloc(66u, lMemSize);
+				m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lMemSize);
 				m_pByteImage = (byte*)(void*)GlobalLock(m_ipMemory);
 			}
 

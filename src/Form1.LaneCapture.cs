@@ -81,9 +81,9 @@ namespace TDIDemo
                 // 8000 x 3 samples x 2 = 98,304,000 bytes.
                 long sizeMem = (long)m_nImageWidth * (long)m_nImageHeight*nColor;
                 sizeMem *= 2;
-                // 0x0002 | 0x0040 is GMEM_MOVEABLE | GMEM_ZEROINIT. The buffer starts zeroed and
+                // The buffer starts zeroed and
                 // is reached only through the pointer from GlobalLock.
-                m_ipMemory = GlobalAlloc((0x0002 | 0x0040), sizeMem);
+                m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, sizeMem);
                 //アロケートしたメモリにアクセス出来るようにイメージのポインタを取得
                 unsafe
                 {
@@ -94,7 +94,7 @@ namespace TDIDemo
             {
                 long sizeMem = (long)m_nImageWidth * (long)m_nImageHeight * nColor;
                 // 8-bit data uses one byte per sample.
-                m_ipMemory = GlobalAlloc((0x0002 | 0x0040), sizeMem);
+                m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, sizeMem);
                 //アロケートしたメモリにアクセス出来るようにイメージのポインタを取得
                 unsafe
                 {
@@ -170,7 +170,7 @@ namespace TDIDemo
             if (width % 4 != 0) {
                 width = (width / 4 + 1) * 4;
             }
-            int nEvent = DCAM_IDFEATURE_SENSITIVITY;
+            int nEvent = 22;
 
             // BitsType and DataSize is set before this function.
             int dwMax,dwMin,dwSteps;

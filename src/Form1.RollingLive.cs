@@ -871,16 +871,16 @@ namespace TDIDemo
             if (nDataBits == 16)
             {
                 nMemSize = (long)m_nImageWidth * (long)m_nImageHeight * nPix * 2;
-                // 2 | 0x40 is GMEM_MOVEABLE | GMEM_ZEROINIT, so the block starts zeroed and must
+                // The block starts zeroed and must
                 // be locked to get a pointer. The products are taken in long so sizes beyond int
                 // range do not overflow.
-                m_ipMemory = GlobalAlloc(2 | 0x40, nMemSize);
+                m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nMemSize);
                 m_pShtImage = (short*)GlobalLock(m_ipMemory);
             }
             else
             {
                 nMemSize = (long)m_nImageWidth * (long)m_nImageHeight * nPix;
-                m_ipMemory = GlobalAlloc(2 | 0x40, nMemSize);
+                m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nMemSize);
                 m_pByteImage = (byte*)GlobalLock(m_ipMemory);
             }
             if (m_ipMemory == IntPtr.Zero)
