@@ -750,17 +750,17 @@ namespace TDIDemo
                     // GlobalLock is needed to get a usable pointer. A 16-bit image takes 2 bytes
                     // per channel, and colour uses 3 channels.
                     m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, memSize);
-                    m_pShtImage = (short*)(IntPtr)GlobalLock(m_ipMemory);
+                    m_pShtImage = (short*)GlobalLock(m_ipMemory);
                 }
                 else
                 {
                     memSize = (long)m_nImageWidth * (long)m_nImageHeight * nCh;
                     m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, memSize);
-                    m_pByteImage = (byte*)(IntPtr)GlobalLock(m_ipMemory);
+                    m_pByteImage = (byte*)GlobalLock(m_ipMemory);
                 }
             }
 
-            if (((IntPtr)m_ipMemory == IntPtr.Zero))
+            if (m_ipMemory == IntPtr.Zero)
             {
                 MessageBox.Show("Failed to allocate the memory.", "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -788,7 +788,7 @@ namespace TDIDemo
                 // image buffer. For example, 4,000,000 KB free gives 4,096,000,000 bytes, so the
                 // buffer may be at most 3,022,258,176 bytes.
                 long lSub = 1073741824L;
-                if ((long)(memSize) > lByte - lSub)
+                if (memSize > lByte - lSub)
                 {
                     MessageBox.Show("The image size is too big.", "Error",
                         MessageBoxButtons.OK, MessageBoxIcon.Hand);

@@ -139,11 +139,11 @@ namespace TDIDemo {
 				// image needs 3,932,160,000 bytes.
 				long lMemSize = (long)m_nImageWidth * m_nImageHeight * nPlusStep * 2;
 				m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lMemSize);
-				m_pShtImage = (short*)(void*)GlobalLock(m_ipMemory);
+				m_pShtImage = (short*)GlobalLock(m_ipMemory);
 			} else {
 				long lMemSize = (long)m_nImageWidth * m_nImageHeight * nPlusStep;
 				m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lMemSize);
-				m_pByteImage = (byte*)(void*)GlobalLock(m_ipMemory);
+				m_pByteImage = (byte*)GlobalLock(m_ipMemory);
 			}
 
 			int nBmpWidth, nBmpHeight;

@@ -87,7 +87,7 @@ namespace TDIDemo
                 //アロケートしたメモリにアクセス出来るようにイメージのポインタを取得
                 unsafe
                 {
-                    m_pShtImage = (short *)((System.IntPtr)GlobalLock(m_ipMemory)).ToPointer();
+                    m_pShtImage = (short *)GlobalLock(m_ipMemory).ToPointer();
                 }
             }
             else
@@ -98,7 +98,7 @@ namespace TDIDemo
                 //アロケートしたメモリにアクセス出来るようにイメージのポインタを取得
                 unsafe
                 {
-                    m_pByteImage = (byte *)((System.IntPtr)GlobalLock(m_ipMemory)).ToPointer();
+                    m_pByteImage = (byte *)GlobalLock(m_ipMemory).ToPointer();
                 }
             }
 
@@ -176,7 +176,7 @@ namespace TDIDemo
             int dwMax,dwMin,dwSteps;
             dcam_getdatarange(hDCAM, &dwMax, &dwMin);
 
-            dwSteps = (int)dwMax;
+            dwSteps = dwMax;
                
             int dwStep=dwSteps/256;
             if(dwStep==0 )dwStep=1;
@@ -222,7 +222,7 @@ namespace TDIDemo
             GetFrameInterval(&intvl);
             // The timeout is the frame interval plus a 3 second margin, in milliseconds, treating
             // the interval as seconds. An interval of 0.5 s gives 3500 ms.
-            int timeout =(int)(((double)intvl+3)*1000);
+            int timeout =(int)((intvl+3)*1000);
             
             if (bUseStage == true) 
             {
@@ -716,7 +716,7 @@ namespace TDIDemo
             int dwMax, dwMin, dwSteps;
             dcam_getdatarange(hDCAM, &dwMax, &dwMin);
 
-            dwSteps = (int)dwMax;
+            dwSteps = dwMax;
 
             int dwStep = dwSteps / 256;
             if (dwStep == 0) dwStep = 1;
@@ -757,7 +757,7 @@ namespace TDIDemo
 
             double intvl = 0;
             GetFrameInterval(&intvl);
-            int timeout = (int)(((double)intvl + 3) * 1000);
+            int timeout = (int)((intvl + 3) * 1000);
 
             if (bUseStage == true)
             {

@@ -175,14 +175,14 @@ namespace TDIDemo
                 // locked to get a usable pointer. The long casts keep the size from overflowing
                 // int, e.g. 40960 x 8192 x 3 x 2 = 2,013,265,920 bytes.
                 m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nAllocSize);
-                m_pShtImage = (short*)(void*)GlobalLock(m_ipMemory);
+                m_pShtImage = (short*)GlobalLock(m_ipMemory);
             }
             else
             {
                 // 8bit画像のメモリサイズ[Byte]
                 nAllocSize = (long)m_nImageWidth * m_nImageHeight * nValueM;
                 m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nAllocSize);
-                m_pByteImage = (byte*)(void*)GlobalLock(m_ipMemory);
+                m_pByteImage = (byte*)GlobalLock(m_ipMemory);
             }
             if (m_ipMemory == IntPtr.Zero)
             {

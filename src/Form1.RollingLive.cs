@@ -1064,9 +1064,9 @@ namespace TDIDemo
                 // is image pixels per shown pixel (16384 wide shown at 819.2 gives 20).
                 double dLeft = picTDIImage.Width / 2.0 - dWidth / 2;
                 double dTop = picTDIImage.Height / 2.0 - dHeight / 2;
-                double dRate = (double)m_nImageWidth / (double)dWidth;
+                double dRate = (double)m_nImageWidth / dWidth;
                 int nZoomWidth;
-                double dZoomWidht = (double)m_nRoiWidth * (double)dRate;
+                double dZoomWidht = m_nRoiWidth * dRate;
                 // Zoom width is rounded up to a multiple of 4, so 1001.5 becomes 1004; an exact
                 // multiple such as 1000 is kept.
                 if (dZoomWidht % 4 != 0.0)
@@ -1077,7 +1077,7 @@ namespace TDIDemo
                 {
                     nZoomWidth = (int)dZoomWidht;
                 }
-                int nZoomHeight = (int)((double)m_nRoiHeight * (double)dRate);
+                int nZoomHeight = (int)(m_nRoiHeight * dRate);
                 long nImagePos = 0;
                 switch (m_nImageKind)
                 {
