@@ -12,7 +12,7 @@ namespace TDIDemo
             {
                 // Stays true only while every row fits; the first row that does not stops the
                 // check.
-                bool flagNG = true;
+                bool flagOK = true;
                 for (int i = 0; i < dataGridZoomArea.RowCount; ++i)
                 {
                     int x = Convert.ToInt32(dataGridZoomArea.Rows[i].Cells["ColumnX"].Value);
@@ -21,43 +21,43 @@ namespace TDIDemo
                     int h = Convert.ToInt32(dataGridZoomArea.Rows[i].Cells["ColumnHeight"].Value);
                     double pictureWidth, pictureHeight;
                     GetPictureSize(picTDIImage, out pictureWidth, out pictureHeight);
-                    // Despite the name, this is the offset of the image's top-left corner inside
+                    // This is the offset of the image's top-left corner inside
                     // the centered picture box: an 800x600 box showing a 600x400 image gives (100,
                     // 100), so areas must lie within x 100..700 and y 100..500.
-                    double centerX = picTDIImage.Width / 2.0 - pictureWidth / 2.0;
-                    double centerY = picTDIImage.Height / 2.0 - pictureHeight / 2.0;
+                    double offsetX = picTDIImage.Width / 2.0 - pictureWidth / 2.0;
+                    double offsetY = picTDIImage.Height / 2.0 - pictureHeight / 2.0;
                     if (w > pictureWidth)
                     {
-                        flagNG = false;
+                        flagOK = false;
                         break;
                     }
                     else if (h > pictureHeight)
                     {
-                        flagNG = false;
+                        flagOK = false;
                         break;
                     }
-                    else if (x < centerX)
+                    else if (x < offsetX)
                     {
-                        flagNG = false;
+                        flagOK = false;
                         break;
                     }
-                    else if ((x + w) > (centerX + pictureWidth))
+                    else if ((x + w) > (offsetX + pictureWidth))
                     {
-                        flagNG = false;
+                        flagOK = false;
                         break;
                     }
-                    else if (y < centerY)
+                    else if (y < offsetY)
                     {
-                        flagNG = false;
+                        flagOK = false;
                         break;
                     }
-                    else if ((y + h) > (centerY + pictureHeight))
+                    else if ((y + h) > (offsetY + pictureHeight))
                     {
-                        flagNG = false;
+                        flagOK = false;
                         break;
                     }
                 }
-                if (!flagNG)
+                if (!flagOK)
                 {
                     // One out-of-bounds area resets all areas to the defaults.
                     GetZoomDefaultAreaInfo();
