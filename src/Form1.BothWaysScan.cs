@@ -703,7 +703,7 @@ namespace TDIDemo
             int nStageStartPos = int.Parse(textBox17.Text);
             int nStageStartPos_2 = int.Parse(textBox19.Text);
 
-            bool bFilp = checkBox5.Checked;
+            bool bMakeImage = checkBox5.Checked;
 
             int nRate;
             nRate = int.Parse(textBox13.Text);
@@ -865,7 +865,7 @@ namespace TDIDemo
                 else
                     m_bFirstLane = false;
 
-                bRtn = Sequential(nH, nAcc, j * 2 + 0, true, false, bFilp, true, bEnhance, nSmplSize);
+                bRtn = Sequential(nH, nAcc, j * 2 + 0, true, false, bMakeImage, true, bEnhance, nSmplSize);
                 m_bFirstLane = false;
 
                 // The wait time is worked out like the X-stage one. It uses numericUpDown2 as the
@@ -898,7 +898,7 @@ namespace TDIDemo
                 SetTDILineNumber(nTdiToBtm);
                 SetTDIStageStartPosition(1, nStageStartPos_2);
 
-                bRtn = Sequential(nH, nYR, j * 2 + 1, true, true, bFilp, false, bEnhance, nSmplSize);
+                bRtn = Sequential(nH, nYR, j * 2 + 1, true, true, bMakeImage, false, bEnhance, nSmplSize);
 
                 nWaitT = Math.Abs(int.Parse(textBox27.Text) - int.Parse(textBox16.Text)) / 10 / 1000 / (int)numericUpDown12.Value * 1000 + 2000;
                 WaitToStopYStage(int.Parse(textBox16.Text), nWaitT, false);

@@ -196,8 +196,8 @@ namespace TDIDemo {
 			// selected by GetRGB is passed.
 			m_formEnhance.SetCheckLeft(false);
 			if (bColor) {
-				int num = m_formEnhance.GetRGB();
-				m_formEnhance.SetEnhance(m_nTDIMaxRGBLut[num], m_nTDIMinRGBLut[num]);
+				int nrgb = m_formEnhance.GetRGB();
+				m_formEnhance.SetEnhance(m_nTDIMaxRGBLut[nrgb], m_nTDIMinRGBLut[nrgb]);
 			} else {
 				m_formEnhance.SetEnhance(m_nTDIMaxLut, m_nTDIMinLut);
 			}
@@ -234,14 +234,14 @@ namespace TDIDemo {
 			int b;
 			byte* pbyte;
 			short* pshort;
-			int count, all, i, j;
+			int dwMax, dwMin, i, j;
 			int width = cxImage;
 			if ((width % 4) != 0) {		// X-axis 4-pixel boundary
 				width = (width / 4 + 1) * 4;
 			}
-			int nFlameTimeOut = 6;
-			dcam_getdatarange(hDCAM, &count, &all);
-			int max = count;
+			int nEvent = 6;
+			dcam_getdatarange(hDCAM, &dwMax, &dwMin);
+			int max = dwMax;
 			int size = max / 256;			// 256 = 65535/255
 			if (size == 0)
 				size = 1;
@@ -250,15 +250,15 @@ namespace TDIDemo {
 				onepixel = 3;				// rgb 8bit
 			// This counts elements per frame, not bytes: cxImage*cyImage samples times 1 or 3
 			// channels.
-			int onebyte = cxImage * cyImage * onepixel;
+			int nOneImageSize = cxImage * cyImage * onepixel;
 			// Only the buffer for the active bit depth is sized to hold nRepeat frames back to
 			// back. The other buffer keeps a single element.
 			int size16 = 1;					// monochrome 16bit or color
 			int size8 = 1;					// monochrome 8bit
 			if (nDataBits == 16) {			// monochrome 16bit or color
-				size16 = onebyte * nRepeat;
+				size16 = nOneImageSize * nRepeat;
 			} else {						// monochrome 8bit
-				size8 = onebyte * nRepeat;
+				size8 = nOneImageSize * nRepeat;
 			}
 			short[] substance16 = new short[size16];
 			byte[] substance8 = new byte[size8];
@@ -283,13 +283,13 @@ namespace TDIDemo {
 				dcam_capture(hDCAM);
  
 				while (true) {
-					int num = 0;
+					int nRetry = 0;
 					// The frame is retried up to 5 times, each with nFrameTimeOut, before the lane
 					// fails.
 					do {
-						bRet = dcam_wait(hDCAM, &nFlameTimeOut, nFrameTimeOut, null);
-						num++;
-					} while (num < 5 && !bRet);
+						bRet = dcam_wait(hDCAM, &nEvent, nFrameTimeOut, null);
+						nRetry++;
+					} while (nRetry < 5 && !bRet);
 					if (!bRet) {
 						MessageBox.Show("Failed to acquire an image.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						break;
@@ -305,9 +305,9 @@ namespace TDIDemo {
 				}
 				if (nDataBits == 16) {
 					if (m_bMaintenance) {
-						int nFrameCount, nByteOfPacket;
-						dcam_gettransferinfo(hDCAM, &nFrameCount, &nByteOfPacket);
-						string str = nFrameCount.ToString() + ", " + nByteOfPacket.ToString();
+						int nNewestFrame, nFrameCount;
+						dcam_gettransferinfo(hDCAM, &nNewestFrame, &nFrameCount);
+						string str = nNewestFrame.ToString() + ", " + nFrameCount.ToString();
 						m_streamW.WriteLine(str);
 					}
 
@@ -318,16 +318,16 @@ namespace TDIDemo {
 					// nRepeat-1-i, so every lane's strip runs the same way down the stitched
 					// image. With nRepeat=4, the first frame of a backward lane lands in slot 3.
 					if (bFwDir) {
-						Marshal.Copy((IntPtr)pshort, substance16, onebyte * i, onebyte);
+						Marshal.Copy((IntPtr)pshort, substance16, nOneImageSize * i, nOneImageSize);
 					} else {
-						Marshal.Copy((IntPtr)pshort, substance16, onebyte * (nRepeat - i - 1), onebyte);
+						Marshal.Copy((IntPtr)pshort, substance16, nOneImageSize * (nRepeat - i - 1), nOneImageSize);
 					}
 				} else {
 					dcam_lockdata(hDCAM, (void**)(&pbyte), &b, -1);
 					if (bFwDir) {
-						Marshal.Copy((IntPtr)pbyte, substance8, onebyte * i, onebyte);
+						Marshal.Copy((IntPtr)pbyte, substance8, nOneImageSize * i, nOneImageSize);
 					} else {
-						Marshal.Copy((IntPtr)pbyte, substance8, onebyte * (nRepeat - i - 1), onebyte);
+						Marshal.Copy((IntPtr)pbyte, substance8, nOneImageSize * (nRepeat - i - 1), nOneImageSize);
 					}
 				}
 				dcam_unlockdata(hDCAM);
@@ -442,63 +442,63 @@ namespace TDIDemo {
 					if (bColor) {
 						if (m_dColorType == 2) {
 							if (m_formEnhance.IsRGBLinkChecked()) {
-								int r16Max3 = 0;
-								int r16Min3 = 65535;
+								int nMaxLink = 0;
+								int nMinLink = 65535;
 								// Linked mode takes one min and max over all three channels. i
 								// counts elements, not pixels, and a 5-pixel border is left out of
 								// the measurement.
 								for (j = 5; j < nSmallHeight - 5; j++) {
 									for (i = 5; i < ((nSmallWidth - 5) * 3); i++) {
-										r16Min3 = Math.Min(r16Min3, sDrawImage16[j * nSmallWidth * 3 + i]);
-										r16Max3 = Math.Max(r16Max3, sDrawImage16[j * nSmallWidth * 3 + i]);
+										nMinLink = Math.Min(nMinLink, sDrawImage16[j * nSmallWidth * 3 + i]);
+										nMaxLink = Math.Max(nMaxLink, sDrawImage16[j * nSmallWidth * 3 + i]);
 									}
 								}
 								for (i = 0; i < 3; i++) {
-									m_nTDIMinRGBLut[i] = r16Min3;
-									m_nTDIMaxRGBLut[i] = r16Max3;
+									m_nTDIMinRGBLut[i] = nMinLink;
+									m_nTDIMaxRGBLut[i] = nMaxLink;
 								}
 							} else {
-								int num = m_formEnhance.GetRGB();
-								int num2 = 0;
-								int num3 = 65535;
+								int nrgb = m_formEnhance.GetRGB();
+								int nMax = 0;
+								int nMin = 65535;
 								for (j = 5; j < nSmallHeight - 5; j++) {
 									for (i = 5; i < nSmallWidth - 5; i++) {
-										num3 = Math.Min(num3, sDrawImage16[(j * nSmallWidth + i) * onepixel + num]);
-										num2 = Math.Max(num2, sDrawImage16[(j * nSmallWidth + i) * onepixel + num]);
+										nMin = Math.Min(nMin, sDrawImage16[(j * nSmallWidth + i) * onepixel + nrgb]);
+										nMax = Math.Max(nMax, sDrawImage16[(j * nSmallWidth + i) * onepixel + nrgb]);
 									}
 								}
-								m_nTDIMinRGBLut[num] = num3;
-								m_nTDIMaxRGBLut[num] = num2;
+								m_nTDIMinRGBLut[nrgb] = nMin;
+								m_nTDIMaxRGBLut[nrgb] = nMax;
 							}
 						} else if (m_dColorType == 3) {
 							if (m_formEnhance.IsRGBLinkChecked()) {
-								int r16Max4 = 0;
-								int r16Min4 = 65535;
+								int nMaxLink = 0;
+								int nMinLink = 65535;
 								for (j = 5; j < nSmallHeight - 5; j++) {
 									for (i = 5; i < (nSmallWidth - 5) * 3; i++) {
-										r16Min4 = Math.Min(r16Min4, sDrawImage16[j * nSmallWidth * 3 + i]);
-										r16Max4 = Math.Max(r16Max4, sDrawImage16[j * nSmallWidth * 3 + i]);
+										nMinLink = Math.Min(nMinLink, sDrawImage16[j * nSmallWidth * 3 + i]);
+										nMaxLink = Math.Max(nMaxLink, sDrawImage16[j * nSmallWidth * 3 + i]);
 									}
 								}
 								for (i = 0; i < 3; i++) {
-									m_nTDIMinRGBLut[i] = r16Min4;
-									m_nTDIMaxRGBLut[i] = r16Max4;
+									m_nTDIMinRGBLut[i] = nMinLink;
+									m_nTDIMaxRGBLut[i] = nMaxLink;
 								}
 							} else {
-								int num4 = m_formEnhance.GetRGB();
-								int num5 = 0;
-								int num6 = 65535;
+								int nrgb = m_formEnhance.GetRGB();
+								int nMax = 0;
+								int nMin = 65535;
 								for (j = 5; j < nSmallHeight - 5; j++) {
 									for (i = 5; i < nSmallWidth - 5; i++) {
-										// Type 3 reads channel 2-num rather than num, so the
+										// Type 3 reads channel 2-nrgb rather than nrgb, so the
 										// element order is reversed from type 2 for the same
 										// GetRGB selection.
-										num6 = Math.Min(num6, sDrawImage16[(j * nSmallWidth + i) * onepixel + (2 - num4)]);
-										num5 = Math.Max(num5, sDrawImage16[(j * nSmallWidth + i) * onepixel + (2 - num4)]);
+										nMin = Math.Min(nMin, sDrawImage16[(j * nSmallWidth + i) * onepixel + (2 - nrgb)]);
+										nMax = Math.Max(nMax, sDrawImage16[(j * nSmallWidth + i) * onepixel + (2 - nrgb)]);
 									}
 								}
-								m_nTDIMinRGBLut[num4] = num6;
-								m_nTDIMaxRGBLut[num4] = num5;
+								m_nTDIMinRGBLut[nrgb] = nMin;
+								m_nTDIMaxRGBLut[nrgb] = nMax;
 							}
 						}
 					} else {

@@ -129,8 +129,8 @@ namespace TDIDemo
             // m_bFirstLane is set only around this call, which lets Sequential measure the auto
             // range. Clearing it afterwards makes any later Sequential call reuse that range.
             m_bFirstLane = true; 
-            bool b=m_formEnhance.IsAutoEnhanceChecked();
-            Sequential(nRepeat,nSkipFrames,0,false,false,true, true, b); 
+            bool bEnhance=m_formEnhance.IsAutoEnhanceChecked();
+            Sequential(nRepeat,nSkipFrames,0,false,false,true, true, bEnhance); 
             m_bFirstLane = false;
 
             m_formEnhance.SetCheckLeft(false);

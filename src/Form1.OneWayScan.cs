@@ -132,7 +132,7 @@ namespace TDIDemo
             // 100, cyImage = 128, nLaneY = 10 and nSpaceY = 2 give 100 + 128 * 12 = 1636 lines.
             int nLineNumber = int.Parse(textBox18.Text) + cyImage * (nLaneY + nSpaceY);
             int nYStartPos = int.Parse(textBox19.Text);     // Y軸の開始位置
-            bool bMulti = checkBox5.Checked;
+            bool bMakeImage = checkBox5.Checked;
 
             // "ラインパラメータ取得"
             int nLineRate1 = int.Parse(textBox13.Text);    // TDI時間
@@ -164,13 +164,13 @@ namespace TDIDemo
             m_nImageHeight = cyImage * nLaneY;
 
             // Colour images hold 3 samples per pixel, tripling the byte count.
-            int nValueM = 1;
-            if (bColor) nValueM = 3;
+            int nColor = 1;
+            if (bColor) nColor = 3;
             long nAllocSize = 0;
             if (nDataBits == 16)
             {
                 // 16bit画像のメモリサイズ[Byte]
-                nAllocSize = (long)m_nImageWidth * m_nImageHeight * nValueM * 2;
+                nAllocSize = (long)m_nImageWidth * m_nImageHeight * nColor * 2;
                 // The block starts zeroed and must be
                 // locked to get a usable pointer. The long casts keep the size from overflowing
                 // int, e.g. 40960 x 8192 x 3 x 2 = 2,013,265,920 bytes.
@@ -180,7 +180,7 @@ namespace TDIDemo
             else
             {
                 // 8bit画像のメモリサイズ[Byte]
-                nAllocSize = (long)m_nImageWidth * m_nImageHeight * nValueM;
+                nAllocSize = (long)m_nImageWidth * m_nImageHeight * nColor;
                 m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nAllocSize);
                 m_pByteImage = (byte*)GlobalLock(m_ipMemory);
             }
@@ -317,7 +317,7 @@ namespace TDIDemo
                 bEnhance = m_formEnhance.IsAutoEnhanceChecked();
 
                 // スキャンを実行
-                bResult = Sequential(nLaneY, nSpaceY, nLoop, true, false, bMulti, false, bEnhance, nScalingDown);
+                bResult = Sequential(nLaneY, nSpaceY, nLoop, true, false, bMakeImage, false, bEnhance, nScalingDown);
 
                 // Cleared after every scan so only lane 0 runs with m_bFirstLane set.
                 m_bFirstLane = false;

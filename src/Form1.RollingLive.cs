@@ -127,12 +127,12 @@ namespace TDIDemo
             {
                 nXImage = (nXImage / 4 + 1) * 4;
             }
-            int dwWaitTimeout = 6;
+            int nEvent = 6;
             int nDataRange;
             int nMinimumLevel, nMaximumLevel;
-            dcam_getdatarange(hDCAM, &nMinimumLevel, &nMaximumLevel);
+            dcam_getdatarange(hDCAM, &nMaximumLevel, &nMinimumLevel);
 
-            nDataRange = nMinimumLevel;
+            nDataRange = nMaximumLevel;
 
             int ncColor = 1;
             if (bColor)
@@ -192,7 +192,7 @@ namespace TDIDemo
                         {
                             break;
                         }
-                        bWait = dcam_wait(hDCAM, &dwWaitTimeout, nTimeout, null);
+                        bWait = dcam_wait(hDCAM, &nEvent, nTimeout, null);
                         if (!bStart)
                         {
                             break;
@@ -210,12 +210,12 @@ namespace TDIDemo
 
                     if (nDataBits == 16)
                     {
-                        int time1 = 0;
-                        int time2 = 0;
+                        int nNewestFrame = 0;
+                        int nFrameCount = 0;
                         if (m_bMaintenance)
                         {
-                            dcam_gettransferinfo(hDCAM, &time1, &time2);
-                            string sInfo = time1 + ", " + time2;
+                            dcam_gettransferinfo(hDCAM, &nNewestFrame, &nFrameCount);
+                            string sInfo = nNewestFrame + ", " + nFrameCount;
                             m_streamW.WriteLine(sInfo);
                         }
                         // Index -1 locks the most recent frame. The copy takes
@@ -568,8 +568,8 @@ namespace TDIDemo
             // Join on the UI thread, so an Invoke then would never return.
             if (!bWait && bStart)
             {
-                CompleteRollingLiveThreadDelegate cStartRollingLiveDelegate = new CompleteRollingLiveThreadDelegate(CompleteRollingLiveThread);
-                this.Invoke(cStartRollingLiveDelegate);
+                CompleteRollingLiveThreadDelegate cCompleteDelegate = new CompleteRollingLiveThreadDelegate(CompleteRollingLiveThread);
+                this.Invoke(cCompleteDelegate);
             }
         }
 
@@ -838,13 +838,13 @@ namespace TDIDemo
             // Total TDI lines = textBox18 + cyImage × (nFWPlus + nBKPlus).
             int nTDILineNumber = int.Parse(textBox18.Text) + cyImage * (nFWPlus + nBKPlus);
             int nFWViewPos = int.Parse(textBox17.Text);
-            bool bDummy = checkBox5.Checked;
+            bool bMakeImage = checkBox5.Checked;
 
-            int dbLineTransferIntervalVal = int.Parse(textBox13.Text);
+            int nLineRate = int.Parse(textBox13.Text);
 
             SetTDILineNumber(nTDILineNumber);
             SetTDIStageStartPosition(0, nFWViewPos);
-            SetTDILineRate(dbLineTransferIntervalVal);
+            SetTDILineRate(nLineRate);
             ClearPicTDI();
             if (bColor)
             {
@@ -899,12 +899,12 @@ namespace TDIDemo
             // at least 1 GB of physical memory free.
             ManagementClass mc = new ManagementClass("Win32_OperatingSystem");
             ManagementObjectCollection moc = mc.GetInstances();
-            long nFreeMemory = 1024 * 1024 * 1024; // 1GB
+            long nReserve = 1024 * 1024 * 1024; // 1GB
             foreach (ManagementObject mo in moc)
             {
-                long nTotalMemory = Convert.ToInt64(mo["FreePhysicalMemory"]);
-                nTotalMemory *= 1024;
-                if (nMemSize > nTotalMemory - nFreeMemory)
+                long nFreeMemory = Convert.ToInt64(mo["FreePhysicalMemory"]);
+                nFreeMemory *= 1024;
+                if (nMemSize > nFreeMemory - nReserve)
                 {
                     MessageBox.Show("The image size is too big.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     ClearPicTDI();
@@ -923,33 +923,33 @@ namespace TDIDemo
             mc.Dispose();
             int nImgBmpX = m_nImageWidth;
             int nImgBmpY = m_nImageHeight;
-            int nLaneNum2 = 0;
+            int nScalingDown = 0;
             // If a 24bpp bitmap of the whole mosaic would exceed 100 MB, the display bitmap is
             // reduced by 8 in each direction, with its width rounded up to a multiple of 8. For
-            // example, 16384 × 8192 (about 400 MB) is shown as 2048 × 1024. nLaneNum2 is that
+            // example, 16384 × 8192 (about 400 MB) is shown as 2048 × 1024. nScalingDown is that
             // factor, and 0 means full size.
             long nParentBitmapBitsSize = 100 * 1024 * 1024;
             if ((long)m_nImageWidth * (long)m_nImageHeight * 3 > nParentBitmapBitsSize)
             {
-                nLaneNum2 = 8;
-                nImgBmpX = m_nImageWidth / nLaneNum2;
+                nScalingDown = 8;
+                nImgBmpX = m_nImageWidth / nScalingDown;
                 if (nImgBmpX % 8 != 0)
                 {
                     nImgBmpX = (nImgBmpX / 8 + 1) * 8;
                 }
-                nImgBmpY = m_nImageHeight / nLaneNum2;
+                nImgBmpY = m_nImageHeight / nScalingDown;
             }
             // Bitmap width must stay at or below Int16.MaxValue (32767), so the factor grows in
             // steps of 8 until it fits.
             while (nImgBmpX > Int16.MaxValue)
             {
-                nLaneNum2 += 8;
-                nImgBmpX = m_nImageWidth / nLaneNum2;
+                nScalingDown += 8;
+                nImgBmpX = m_nImageWidth / nScalingDown;
                 if (nImgBmpX % 8 != 0)
                 {
                     nImgBmpX = (nImgBmpX / 8 + 1) * 8;
                 }
-                nImgBmpY = m_nImageHeight / nLaneNum2;
+                nImgBmpY = m_nImageHeight / nScalingDown;
             }
             m_bmpTDI = new Bitmap(nImgBmpX, nImgBmpY, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             DateTime dtStart = DateTime.Now;
@@ -969,7 +969,7 @@ namespace TDIDemo
                 {
                     m_bFirstLane = true;
                 }
-                bTDI = Sequential(nFWPlus, nBKPlus, i, true, false, bDummy, true, bAutoEnhance, nLaneNum2);
+                bTDI = Sequential(nFWPlus, nBKPlus, i, true, false, bMakeImage, true, bAutoEnhance, nScalingDown);
                 m_bFirstLane = false;
                 // The Y stage is waited for even when the lane failed, before the loop breaks.
                 WaitToStopYStage(int.Parse(textBox27.Text), nWaitPause, true);
@@ -991,8 +991,8 @@ namespace TDIDemo
             // has selected.
             if (bColor)
             {
-                int roll = m_formEnhance.GetRGB();
-                m_formEnhance.SetEnhance(m_nTDIMaxRGBLut[roll], m_nTDIMinRGBLut[roll]);
+                int nrgb = m_formEnhance.GetRGB();
+                m_formEnhance.SetEnhance(m_nTDIMaxRGBLut[nrgb], m_nTDIMinRGBLut[nrgb]);
             }
             else
             {
