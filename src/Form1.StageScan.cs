@@ -857,11 +857,11 @@ namespace TDIDemo
 
             int nNumberOfLane = (int)numericUpDown15.Value;
 
-            bool bDummy = this.checkBox12.Checked;
+            bool bOffTrigger = this.checkBox12.Checked;
             int nLines = Int32.Parse(this.textBox18.Text);
             // Example: textBox18 = 10000, cyImage 128, 4 lanes and repeat 2 give 10000 + 128*6 =
             // 10768 lines. The backward scan always adds these extra lines.
-            if (bDummy)
+            if (bOffTrigger)
                 nLines = nLines + cyImage * (nNumberOfLane + nLineRepeat);
                                 
             int nStart = Int32.Parse(this.textBox17.Text);
