@@ -14,13 +14,9 @@ namespace TDIDemo
     {
         private const string DCAMAPI = "dcamapi.dll";
 
-        // feature ids; LIGHTMODE, AMPLIFIERGAIN, FOCUS and TEMPERATURE also serve as plain numbers
+        // feature ids
         private const int DCAM_IDFEATURE_EXPOSURETIME = 1;
         private const int DCAM_IDFEATURE_GAIN = 2;
-        private const int DCAM_IDFEATURE_FOCUS = 12;
-        private const int DCAM_IDFEATURE_TEMPERATURE = 15;
-        private const int DCAM_IDFEATURE_LIGHTMODE = 17;
-        private const int DCAM_IDFEATURE_AMPLIFIERGAIN = 20;
         private const int DCAM_IDFEATURE_SENSITIVITY = 22;
 
         // dcam_extended: command and the parameter structure ids of PIDemo.cs
