@@ -18,11 +18,11 @@ namespace TDIDemo
             // Range codes match BestLineRate2: 1/2 is 1, 1/3 is 2, 1/4 falls through to 3. The
             // up-down minimums keep repeat and step at least 1, but skip may be 0.
             if(radioHalf.Checked)
-                OnStartRate(e, 1, (int)nUpDownRateRep.Value, (int)nUpDownRateSkip.Value, (int)nUpDownRateStep.Value);
+                OnStartRate(e, (int)BEST_LINE_RATE_RANGE.Half, (int)nUpDownRateRep.Value, (int)nUpDownRateSkip.Value, (int)nUpDownRateStep.Value);
             else  if(radioThird.Checked)
-                OnStartRate(e, 2, (int)nUpDownRateRep.Value, (int)nUpDownRateSkip.Value, (int)nUpDownRateStep.Value);
+                OnStartRate(e, (int)BEST_LINE_RATE_RANGE.Third, (int)nUpDownRateRep.Value, (int)nUpDownRateSkip.Value, (int)nUpDownRateStep.Value);
             else 
-                OnStartRate(e, 3, (int)nUpDownRateRep.Value, (int)nUpDownRateSkip.Value, (int)nUpDownRateStep.Value);
+                OnStartRate(e, (int)BEST_LINE_RATE_RANGE.Quarter, (int)nUpDownRateRep.Value, (int)nUpDownRateSkip.Value, (int)nUpDownRateStep.Value);
         }
 
         public event SetInt4ValueEventHandler bestRate1_StartRate;

@@ -18,17 +18,17 @@ namespace TDIDemo
         {
             int nPlusMinus;
             if (radioRatePlus.Checked)
-                nPlusMinus = 1;
+                nPlusMinus = (int)BEST_LINE_RATE_PLUS_MINUS.Plus;
             else
-                nPlusMinus = 0;
+                nPlusMinus = (int)BEST_LINE_RATE_PLUS_MINUS.Minus;
 
             int nRange;
             if (radioHalf.Checked)
-                nRange = 1;
+                nRange = (int)BEST_LINE_RATE_RANGE.Half;
             else if (radioThird.Checked)
-                nRange = 2;
+                nRange = (int)BEST_LINE_RATE_RANGE.Third;
             else
-                nRange = 3;
+                nRange = (int)BEST_LINE_RATE_RANGE.Quarter;
 
             // Direction goes first here, so handlers get a different argument order than
             // BestLineRate1.

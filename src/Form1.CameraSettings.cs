@@ -1108,14 +1108,14 @@ namespace TDIDemo
 		private void button20_Click(object sender, EventArgs e)
 		{
 			int nStart = (int)numericUpDown4.Value;
-			int ires = SetTDIStageStartPosition( STAGE_X, nStart );
+			int ires = SetTDIStageStartPosition( 0, nStart );
 			textBox10.Text = ires.ToString();
 		}
 
 		private void button21_Click(object sender, EventArgs e)
 		{
 			int nStart = (int)numericUpDown5.Value;
-			int ires = SetTDIStageStartPosition( STAGE_Y, nStart );
+			int ires = SetTDIStageStartPosition( 1, nStart );
 			textBox10.Text = ires.ToString();
 		}
 

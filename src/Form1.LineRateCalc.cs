@@ -696,11 +696,11 @@ namespace TDIDemo
 				// For example, 4096 x 40960 lines x 3 x 2 is about 1 GB.
 				long lBufSize = (long)m_nImageWidth * (long)m_nImageHeight * bits * 2;
 				// GHND: moveable, zero-initialized
-				m_ipMemory = GlobalAlloc(66u, lBufSize);
+				m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lBufSize);
 				m_pShtImage = (short *)GlobalLock((IntPtr)m_ipMemory);
 			} else {
 				long lBufSize = (long)m_nImageWidth * (long)m_nImageHeight * bits;
-				m_ipMemory = GlobalAlloc(66u, lBufSize);
+				m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lBufSize);
 				m_pByteImage = (byte *)GlobalLock((IntPtr)m_ipMemory);
 			}
 			// m_bmpTDI : Bitmap for displaying acquired image
