@@ -396,11 +396,11 @@ namespace TDIDemo
 	    /// Trigger mode 0 selects negative polarity and any other value selects positive. This
 	    /// matches comboBox4, where index 0 is negative.
 	    /// </summary>
-	    bool SetTriggerModePolarity(int TrigMode)
+	    bool SetTriggerModePolarity(int nTrigMode)
 	    {
 	        bool sPol = false;
 
-	        if(TrigMode == 0){
+	        if(nTrigMode == 0){
 	            sPol = dcam_settriggerpolarity( hDCAM, DCAM_TRIGPOL_NEGATIVE );
 	        }
 	        else{

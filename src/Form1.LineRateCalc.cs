@@ -482,9 +482,9 @@ namespace TDIDemo
 					m_pointObj[i].Y = e.Y;
 				}
 				bool bReady = true;
-				for (int i2 = 0; i2 < m_pointObj.Length; i2++) {
+				for (int j = 0; j < m_pointObj.Length; j++) {
 					// A mark at exactly (0,0) counts as unset.
-					if (m_pointObj[i2].IsEmpty) {
+					if (m_pointObj[j].IsEmpty) {
 						bReady = false;
 						break;
 					}
@@ -866,7 +866,7 @@ namespace TDIDemo
 			textPixelSize3.Text = dPixelSize.ToString();
 		}
 
-		double CalcPixelSize(double nScaleSize)
+		double CalcPixelSize(double dScaleSize)
 		{
 			// calculate a pixel size with two points and a scale size
 			// calculate the actual image region of the pictureBox1
@@ -883,10 +883,10 @@ namespace TDIDemo
 				// Converts display distance to image pixels. For example, with cxImage 2048 and w
 				// 512, 100 px equals 400 pixels. A scale of 200 then gives 0.5 per pixel.
 				double dPixelDist = (double)cxImage * (double)Math.Abs(m_pointSpecify[0].X - m_pointSpecify[1].X) / w;
-				dPixel = nScaleSize / dPixelDist;
+				dPixel = dScaleSize / dPixelDist;
 			} else {
 				double dPixelDist = (double)cyImage * (double)Math.Abs(m_pointSpecify[0].Y - m_pointSpecify[1].Y) / h;
-				dPixel = nScaleSize / dPixelDist;
+				dPixel = dScaleSize / dPixelDist;
 			}
 			return dPixel;
 		}

@@ -337,13 +337,13 @@ namespace TDIDemo
                 CheckScanSpeed();
 
 
-                int n, nMin;
+                int nMax, nMin;
                 //image gray level range
-                dcam_getdatarange(hDCAM, &n, &nMin);
-                // dcam_getdatarange writes the upper limit into n and the lower into nMin; the TDI
+                dcam_getdatarange(hDCAM, &nMax, &nMin);
+                // dcam_getdatarange writes the upper limit into nMax and the lower into nMin; the TDI
                 // and live contrast controls both start at the full camera range.
                 nMinLutVal = nMin;
-                nMaxLutVal = n;
+                nMaxLutVal = nMax;
 
                 m_nTDIMinLut = nMinLutVal;
                 m_nTDIMaxLut = nMaxLutVal;

@@ -39,9 +39,9 @@ namespace TDIDemo
         {
             textVLines.Text = nLines.ToString();
         }
-        public void SetScanSpeed(double nSpeed)
+        public void SetScanSpeed(double dSpeed)
         {
-            textScanSpeed.Text = nSpeed.ToString();
+            textScanSpeed.Text = dSpeed.ToString();
         }
 
         private void btnVSize_Click(object sender, EventArgs e)
