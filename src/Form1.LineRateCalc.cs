@@ -697,11 +697,11 @@ namespace TDIDemo
 				long lBufSize = (long)m_nImageWidth * (long)m_nImageHeight * bits * 2;
 				// GHND: moveable, zero-initialized
 				m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lBufSize);
-				m_pShtImage = (short *)GlobalLock((IntPtr)m_ipMemory);
+				m_pShtImage = (short *)GlobalLock(m_ipMemory);
 			} else {
 				long lBufSize = (long)m_nImageWidth * (long)m_nImageHeight * bits;
 				m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, lBufSize);
-				m_pByteImage = (byte *)GlobalLock((IntPtr)m_ipMemory);
+				m_pByteImage = (byte *)GlobalLock(m_ipMemory);
 			}
 			// m_bmpTDI : Bitmap for displaying acquired image
 			int nWidth, nHeight;
@@ -778,8 +778,7 @@ namespace TDIDemo
 
 		void btnDataClear_Click(object sender, System.EventArgs e)
 		{
-			System.Windows.Forms.DataGridViewRowCollection dRc = dataGridLineRate.Rows;
-			dRc.Clear();
+			dataGridLineRate.Rows.Clear();
 			btnCalcBest.Enabled = false;
 			btnDataClear.Enabled = false;
 		}

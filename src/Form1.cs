@@ -178,8 +178,8 @@ namespace TDIDemo
             // The ROI starts 200 by 200, its left edge 100 px left of half the picture box's Right
             // value, which is measured in the parent's coordinates. E.g. Right = 600 and Bottom =
             // 500 give X = 200, Y = 250.
-            m_nRoiX = (int)picTDIImage.Right / 2 - 100;
-            m_nRoiY = (int)picTDIImage.Bottom / 2;
+            m_nRoiX = picTDIImage.Right / 2 - 100;
+            m_nRoiY = picTDIImage.Bottom / 2;
             m_nRoiWidth = 200;
             m_nRoiHeight = 200;
             m_bMoveRoi = false;
@@ -358,8 +358,8 @@ namespace TDIDemo
                 trackBar6.Maximum = nMaxLutVal;
                 numericUpDown22.Value = (decimal)nMinLutVal;    // TDI image
                 numericUpDown23.Value = (decimal)nMaxLutVal;    // TDI image
-                trackBar5.Value = (int)nMinLutVal;
-                trackBar6.Value = (int)nMaxLutVal;
+                trackBar5.Value = nMinLutVal;
+                trackBar6.Value = nMaxLutVal;
 
                 // new enhance image
                 nUpDownMin.Maximum = nMaxLutVal;       // Live image
@@ -369,8 +369,8 @@ namespace TDIDemo
 
                 nUpDownMin.Value = (decimal)nMinLutVal;
                 nUpDownMax.Value = (decimal)nMaxLutVal;
-                trackMin.Value = (int)nMinLutVal;
-                trackMax.Value = (int)nMaxLutVal;
+                trackMin.Value = nMinLutVal;
+                trackMax.Value = nMaxLutVal;
 
                 // The manual live-image min/max controls are usable only while checkBox1 is
                 // unchecked.
@@ -393,7 +393,7 @@ namespace TDIDemo
                 // change events those calls raise reach this form.
                 m_formEnhance = new Enhance();
                 m_formEnhance.CreateControl();
-                m_formEnhance.Owner = (Form)this;
+                m_formEnhance.Owner = this;
                 m_formEnhance.checkAutoCheckedChanged += new StatusChangedEventHandler(m_formEnhance_checkAutoCheckedChanged);
                 m_formEnhance.checkLeftCheckedChanged += new StatusChangedEventHandler(m_formEnhance_checkLeftCheckedChanged);
                 m_formEnhance.MinValueChanged += new StatusChangedEventHandler(m_formEnhance_MinValueChanged);
@@ -457,7 +457,7 @@ namespace TDIDemo
             ModelessDlg.CreateControl();
             if (m_bTdiPeri)
             {
-                ModelessDlg.Owner = (Form)this;
+                ModelessDlg.Owner = this;
                 ModelessDlg.Show();
             }
 
@@ -465,7 +465,7 @@ namespace TDIDemo
             TimeInfoDlg.CreateControl();
             if (m_bTdiPeri)
             {
-                TimeInfoDlg.Owner = (Form)this;
+                TimeInfoDlg.Owner = this;
                 TimeInfoDlg.Show();
                 m_sTDItime = "TDI     = ";
                 m_sAREAtime = "AREA = ";
@@ -559,12 +559,10 @@ namespace TDIDemo
             objArray[2] = 0;
             objArray[3] = 39800;
             objArray[4] = 18;
-            object[] objRows;
-            objRows = objArray;
             for (int k = 1; k <= 8; k++)
             {
-                objRows[0] = k;
-                dataGridView1.Rows.Add(objRows);
+                objArray[0] = k;
+                dataGridView1.Rows.Add(objArray);
             }
 
             CalcFieldSizeY();

@@ -103,7 +103,7 @@ namespace TDIDemo
             double dScannedLength = nLineRate * dLineSize;  // um
             // The rate is per second, so um per second divided by 1000 gives mm/s. Example: 50000
             // lines/s × 0.343 um = 17143 um/s, or 17.14 mm/s.
-            double scanSpeed = (double) dScannedLength / 1000; // first convert to mm, second divided by 1s
+            double scanSpeed = dScannedLength / 1000; // first convert to mm, second divided by 1s
 
             textScanSpeed.Text = scanSpeed.ToString();
         }
@@ -120,7 +120,7 @@ namespace TDIDemo
             double dVSize = double.Parse(textVSize.Text);
 
             int nVerticalLines = int.Parse(textVLines.Text);
-            double dScanSpeed = (double)(double.Parse(textScanSpeed.Text)) *1000;// mm/s ->um/s
+            double dScanSpeed = double.Parse(textScanSpeed.Text) *1000;// mm/s ->um/s
 
             double dLineSize = dVSize / nVerticalLines;  // um/line
 
