@@ -746,9 +746,8 @@ namespace TDIDemo
                 if (nDataBits == 16)
                 {
                     memSize = (long)m_nImageWidth * (long)m_nImageHeight * nCh * 2;
-                    // The block starts zeroed, and
-                    // GlobalLock is needed to get a usable pointer. A 16-bit image takes 2 bytes
-                    // per channel, and colour uses 3 channels.
+                    // The block starts zeroed, and GlobalLock is needed to get a usable pointer.
+                    // A 16-bit image takes 2 bytes per channel, and colour uses 3 channels.
                     m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, memSize);
                     m_pShtImage = (short*)GlobalLock(m_ipMemory);
                 }

@@ -81,8 +81,8 @@ namespace TDIDemo
                 // 8000 x 3 samples x 2 = 98,304,000 bytes.
                 long sizeMem = (long)m_nImageWidth * (long)m_nImageHeight*nColor;
                 sizeMem *= 2;
-                // The buffer starts zeroed and
-                // is reached only through the pointer from GlobalLock.
+                // The buffer starts zeroed and is reached only through the pointer from
+                // GlobalLock.
                 m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, sizeMem);
                 //アロケートしたメモリにアクセス出来るようにイメージのポインタを取得
                 unsafe

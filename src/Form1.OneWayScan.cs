@@ -171,9 +171,9 @@ namespace TDIDemo
             {
                 // 16bit画像のメモリサイズ[Byte]
                 nAllocSize = (long)m_nImageWidth * m_nImageHeight * nColor * 2;
-                // The block starts zeroed and must be
-                // locked to get a usable pointer. The long casts keep the size from overflowing
-                // int, e.g. 40960 x 8192 x 3 x 2 = 2,013,265,920 bytes.
+                // The block starts zeroed and must be locked to get a usable pointer. The long
+                // casts keep the size from overflowing int, e.g. 40960 x 8192 x 3 x 2 =
+                // 2,013,265,920 bytes.
                 m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nAllocSize);
                 m_pShtImage = (short*)GlobalLock(m_ipMemory);
             }

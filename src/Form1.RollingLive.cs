@@ -871,9 +871,8 @@ namespace TDIDemo
             if (nDataBits == 16)
             {
                 nMemSize = (long)m_nImageWidth * (long)m_nImageHeight * nPix * 2;
-                // The block starts zeroed and must
-                // be locked to get a pointer. The products are taken in long so sizes beyond int
-                // range do not overflow.
+                // The block starts zeroed and must be locked to get a pointer. The products are
+                // taken in long so sizes beyond int range do not overflow.
                 m_ipMemory = GlobalAlloc(GMEM_MOVEABLE | GMEM_ZEROINIT, nMemSize);
                 m_pShtImage = (short*)GlobalLock(m_ipMemory);
             }
