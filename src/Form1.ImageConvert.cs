@@ -123,25 +123,25 @@ namespace TDIDemo
         {
             // Both limits start at pixel 0, which lies in the 5-pixel border the loops skip, so
             // that one border pixel still counts.
-            nMax = shtImg[0];
-            nMin = shtImg[0];
+            nMax = (ushort)shtImg[0];
+            nMin = (ushort)shtImg[0];
             // A 5-pixel margin on every side is left out of the range. Images 10 or fewer pixels
             // in either dimension keep the pixel-0 values.
             for (int j = 5; j < nHeight - 5; j++)
             {
                 for (int i = 5; i < nWidth - 5; i++)
                 {
-                    if (nMax < shtImg[j * nWidth + i])
-                        nMax = shtImg[j * nWidth + i];
-                    if (nMin > shtImg[j * nWidth + i])
-                        nMin = shtImg[j * nWidth + i];
+                    if (nMax < (ushort)shtImg[j * nWidth + i])
+                        nMax = (ushort)shtImg[j * nWidth + i];
+                    if (nMin > (ushort)shtImg[j * nWidth + i])
+                        nMin = (ushort)shtImg[j * nWidth + i];
                 }
             }
         }
         unsafe void ImageMaxMin(short* pShtImg, int nWidth, int nHeight, out int nMax, out int nMin)
         {
-            nMax = pShtImg[0];
-            nMin = pShtImg[0];
+            nMax = (ushort)pShtImg[0];
+            nMin = (ushort)pShtImg[0];
             for (int j = 5; j < nHeight - 5; j++)
             {
                 for (int i = 5; i < nWidth - 5; i++)
@@ -150,10 +150,10 @@ namespace TDIDemo
                     // example, 50000 rows times 50000 columns is 2.5e9, which is above
                     // int.MaxValue.
                     Int64 lIdx = (Int64)j * nWidth + i;
-                    if (nMax < pShtImg[lIdx])
-                        nMax = pShtImg[lIdx];
-                    if (nMin > pShtImg[lIdx])
-                        nMin = pShtImg[lIdx];
+                    if (nMax < (ushort)pShtImg[lIdx])
+                        nMax = (ushort)pShtImg[lIdx];
+                    if (nMin > (ushort)pShtImg[lIdx])
+                        nMin = (ushort)pShtImg[lIdx];
                 }
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -54,6 +55,24 @@ namespace TDIDemo.Tests
                     C<NumericUpDown>(f, "numericUpDown22").Value = 200;
                     Assert.Equal(200, C<TrackBar>(f, "trackBar5").Value);
                     Assert.Equal(200, C<int>(f, "nMinLutVal"));
+
+                    // at sensitivity 50 samples pass 32767: the auto range reads them unsigned
+                    C<NumericUpDown>(f, "numericUpDown9").Value = 50;
+                    ImageTests.Capture(f, 2);
+                    C<CheckBox>(f, "checkBox1").Checked = true;
+                    int w = C<int>(f, "m_nImageWidth"), h = C<int>(f, "m_nImageHeight");
+                    var s = new short[w * h];
+                    Marshal.Copy(Slide.Ptr(f, "m_pShtImage"), s, 0, s.Length);
+                    int hi = (ushort)s[0], lo = (ushort)s[0];
+                    for (int y = 5; y < h - 5; y++)
+                        for (int x = 5; x < w - 5; x++)
+                        {
+                            hi = Math.Max(hi, (ushort)s[y * w + x]);
+                            lo = Math.Min(lo, (ushort)s[y * w + x]);
+                        }
+                    Assert.InRange(hi, 32768, 65535);
+                    Assert.Equal(hi, (int)C<NumericUpDown>(f, "nUpDownMax").Value);
+                    Assert.Equal(lo, (int)C<NumericUpDown>(f, "nUpDownMin").Value);
                 });
         }
 
